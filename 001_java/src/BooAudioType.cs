@@ -1,0 +1,8 @@
+/// <summary>
+/// BGM is 0 and is therefore the default value of an unset field.
+/// </summary>
+public enum BooAudioType
+{
+    BGM,
+    SE,
+}

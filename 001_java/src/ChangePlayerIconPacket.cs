@@ -1,0 +1,8 @@
+/** change playerIcon **/
+public class ChangePlayerIconPacket : GamePacket
+{
+ 	/// <summary>
+ 	/// Id of the new player icon to use.
+ 	/// </summary>
+ 	public int playerIconID;
+}

@@ -1,0 +1,7 @@
+public class CheckFunctionStateResPacket : GamePacket
+{
+	/// <summary>
+	/// One signed state byte per function, in the order the server sends them.
+	/// </summary>
+	public sbyte[] functionStateList;
+}

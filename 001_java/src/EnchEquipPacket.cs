@@ -1,0 +1,6 @@
+/* ench equip */
+public class EnchEquipPacket : GamePacket
+{
+		/* Equip Pack ID */
+		public int equip_pack_id;
+}

@@ -1,0 +1,7 @@
+/* 延展空間 */
+
+public class ExtendPackSpacePacket : GamePacket
+{
+	/* pack id */
+	public short packIndex;
+}

@@ -1,0 +1,7 @@
+/* 延展空間 */
+
+public class ExtendPackSpaceResPacket : GamePacket
+{
+	/* status code */
+	public byte error_code;
+}

@@ -1,0 +1,4 @@
+/** 法陣鍛鍊 **/
+internal class FormationStudyPacket : GamePacket
+{
+}

@@ -1,0 +1,7 @@
+/* Enter Invite Code */
+
+public class FriendJoinInviteCodePacket : GamePacket
+{
+	/* friend code */
+	public string inviteCode;
+}

@@ -1,0 +1,5 @@
+/* Friend Login Reward */
+
+public class FriendLoginRewardPacket : GamePacket
+{
+}

@@ -1,0 +1,5 @@
+/* Get Friend Reward Time State */
+
+public class FriendRewordStatePacket : GamePacket
+{
+}

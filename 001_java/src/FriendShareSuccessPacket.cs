@@ -1,0 +1,5 @@
+/* Share Success*/
+
+public class FriendShareSuccessPacket : GamePacket
+{
+}

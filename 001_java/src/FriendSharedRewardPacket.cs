@@ -1,0 +1,5 @@
+/* Shared Reward */
+
+public class FriendSharedRewardPacket : GamePacket
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 申请服内挑战
+/// </summary>
+public class FuYingChallengeApplyPacket : GamePacket
+{
+
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// 附英--申请服内挑战--Res
+/// </summary>
+public class FuYingChallengeApplyResPacket : GamePacket
+{
+    /// <summary>
+    /// Signed, so negative codes can be returned.
+    /// </summary>
+    public sbyte errorCode; //错误码
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty request that asks for the ids already invited.
+/// </summary>
+public class InviteFBFriendsDataPacket : GamePacket
+{
+}

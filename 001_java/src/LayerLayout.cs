@@ -1,0 +1,12 @@
+/// <summary>
+/// The None value marks that no layout is applied.
+/// </summary>
+public enum LayerLayout
+{
+	Up,  
+	Down,
+	Right,
+	Left,
+	
+	None
+}

@@ -1,0 +1,7 @@
+public class LineFriendInvitePacket : GamePacket
+{
+	/// <summary>
+	/// LINE member id of the friend being invited.
+	/// </summary>
+	public string lineMid;
+}

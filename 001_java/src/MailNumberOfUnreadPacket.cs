@@ -1,0 +1,5 @@
+using TelnoRa.Framework.Utility;
+
+public class MailNumberOfUnreadPacket : GamePacket
+{
+}

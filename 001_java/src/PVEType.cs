@@ -1,0 +1,6 @@
+public enum PVEType
+{
+	None,
+	Normal,
+	MultiForce
+}

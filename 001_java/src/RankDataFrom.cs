@@ -1,0 +1,5 @@
+public enum RankDataFrom
+{
+    LastTimeLogin,
+    ThisTimeLogin
+}

@@ -1,0 +1,12 @@
+public enum ReplaySeeType
+{
+    NoSeeReplay,
+    YesSeeReplay
+}
+
+
+public enum ReplayType
+{
+    FuYingreplay,
+    PVPreplay
+}

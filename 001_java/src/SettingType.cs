@@ -1,0 +1,9 @@
+public enum SettingType
+{
+    BGM,
+    SE,
+    QUALITY,
+    LOOP,
+    EXIT
+
+}

@@ -1,0 +1,5 @@
+public enum SortBaseExtendType
+{
+    Layer,
+    View
+}

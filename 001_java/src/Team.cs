@@ -1,0 +1,5 @@
+public enum Team 
+{
+	Player,
+	Opponent
+}

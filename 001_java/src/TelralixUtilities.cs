@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members, so nothing can be called on it.
+/// </summary>
+public class TelralixUtilities
+{
+}

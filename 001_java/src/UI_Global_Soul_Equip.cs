@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Global的Soul武將分頁事件
+/// </summary>
+public class UI_Global_Soul_Equip : ICommand
+{
+    /// <summary>
+    /// 切換
+    /// </summary>
+    public void Execute(params object[] iArgs)
+    {
+        // All Soul tabs hide the global background.
+        TeldatiaGUIManager.Instance.ChangeView("TView", string.Empty, string.Empty, "Soul", "V_Soul_List_TView");
+        TeldatiaGUIManager.Instance.GetCommandSys().Execute(typeof(UI_Global_ShowGlobalBackground).ToString(), false);
+    }
+}

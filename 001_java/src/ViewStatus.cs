@@ -1,0 +1,6 @@
+public enum ViewStatus
+{
+	Approach,
+	Exit,
+	Continued
+}

@@ -1,0 +1,10 @@
+public enum WagerState
+{
+	None,
+	Yet,
+	CanWager,
+	Left,
+	Right,
+	Past,
+	Replay
+}

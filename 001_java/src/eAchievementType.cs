@@ -1,0 +1,5 @@
+public enum eAchievementType
+{
+    Reward = 0,
+    Achievement = 1
+}

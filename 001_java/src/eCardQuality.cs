@@ -1,0 +1,13 @@
+/// <summary>
+/// The grades rise from D at 1 to S at 5. All is 0 and means no filter. E is -1.
+/// </summary>
+public enum eCardQuality
+{
+    E = -1,
+    All = 0,
+    D = 1,
+    C = 2,
+    B = 3,
+    A = 4,
+    S = 5
+}

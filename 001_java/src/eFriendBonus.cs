@@ -1,0 +1,7 @@
+public enum eFriendBonus
+{
+    Null = -1,
+    ShareReward,
+    InviteCodeReward,
+    OneByOneShareCode
+}

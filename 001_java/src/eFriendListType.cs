@@ -1,0 +1,14 @@
+/// <summary>
+/// Null is -1 and Max is a count sentinel.
+/// </summary>
+public enum eFriendListType
+{
+    Null = -1,
+    Check,      //檢閱
+    Delete,     //刪除
+    Search,     //搜查
+    Recommend,  //推薦好友
+    Invite,     //可邀請
+    LineFriend,
+    Max
+}

@@ -1,0 +1,7 @@
+public enum eFuMoIsAwakeType
+{
+    CommonNoOpen = 0,
+    AwakeNoOpen,
+    AwakeAndOpen,
+    CommonAndOpen
+}

@@ -1,0 +1,5 @@
+public enum eFuMoPublicType
+{
+    Public2Friend = 0,
+    Public2TA,
+}

@@ -1,0 +1,6 @@
+public enum eFuMoRepRewardStatusType
+{
+    Uncollect,
+    Collect,
+    Collected
+}

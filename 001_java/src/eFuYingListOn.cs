@@ -1,0 +1,5 @@
+public enum eFuYingListOn
+{
+	SelfList,
+	WagerList	
+}

@@ -1,0 +1,5 @@
+public enum eFuYingTeam
+{
+	Left,
+	Right
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using Prime31;
+
+
+/// <summary>
+/// Empty MonoBehaviourGUI subclass with no members of its own.
+/// </summary>
+public class AdMob_PORPG_GUI : MonoBehaviourGUI
+{
+}

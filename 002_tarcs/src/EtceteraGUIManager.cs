@@ -1,0 +1,9 @@
+using UnityEngine;
+using Prime31;
+
+
+/// <summary>
+/// Sample GUI scene script with no members of its own.
+/// </summary>
+public class EtceteraGUIManager : MonoBehaviourGUI
+{}
