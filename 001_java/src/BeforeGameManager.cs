@@ -99,7 +99,7 @@ public class BeforeGameManager {
 	public void InstaitateCancelLINELisence(){
 		TeldatiaGUIManager.Instance.ChangeView("TMessage",string.Empty,string.Empty,"Global","V_Global__TMessage");		
 	}
-	public void SetDialogUI(string _title,string _content,string _btnText,System.Action action,string _cancelText = "")
+	public void SetDialogUI(string _title,string _content,string _btnText,System.Action action = null,string _cancelText = "")
 	{
 		// Both tests are the same, so a dialog gets a confirm button only when a cancel text is
 		// given; otherwise the single button text is put in cancelText and no buttonText is set.
@@ -131,7 +131,7 @@ public class BeforeGameManager {
 		};
 		ShowDialogUI(member,action,cancelAction);
 	}
-	public void SetLINELisenseUI(System.Action action,System.Action notagreeaction)
+	public void SetLINELisenseUI(System.Action action,System.Action notagreeaction = null)
 	{
 		ShowLineLisenseUI(action,notagreeaction);
 	}

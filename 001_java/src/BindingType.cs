@@ -7,4 +7,6 @@ public enum BindingType
     FB,
     TWITTER,
     WEIBO,
+    BTYPE_GUEST = NONE,         // no account bound: a guest (Evnenia_Store_GoodsContent)
+    FacebookBinding = FB,       // (Evnenia_Setting_Player)
 }

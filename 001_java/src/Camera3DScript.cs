@@ -5,6 +5,8 @@ public class Camera3DScript : MonoBehaviour
 {
     public Director director;
     public int fovType = 0;
+    /// <summary>fovType values the stages set: battle follows the actors' spread, partner is the narrowest view.</summary>
+    public enum FOV { battle = 0, partner = 1 }
 
     public float maxFieldOfView = 55f;
     public float minFieldOfView = 35f;

@@ -58,6 +58,26 @@ public class ComboSkillData
     /// </summary>
     public string comboRatio;
     public float delaytime;
+
+    /// <summary>
+    /// activePassive: 0 an active combo skill, 1 a passive one (also the index of their lists).
+    /// </summary>
+    public enum eActivePassive
+    {
+        Active = 0,
+        Passive = 1,
+    }
+
+    /// <summary>
+    /// Where sfx_target puts the combo effect: on the user, on its target, or on the user and
+    /// parented to it (ComboSkillCheck: 0 and 2 on the hero, 1 on the enemy).
+    /// </summary>
+    public enum SFX_Target
+    {
+        SELF = 0,
+        ENEMY = 1,
+        PARENT = 2,
+    }
 }
 
 public class ConsumedItemData

@@ -33,6 +33,20 @@ public class DataModule : TeldatiaModule, IDataForGUI, IDataForLogic
 	private const int MAX_ACTIVE_BOLL = 999999999;
 	private const int MAX_SPIRIT_POWER = 999999999;
 	public const int HERO_03_JIANG_JIN = 100003;
+
+	// Messages the response modules send to DataModule: the eMsgCode the listening screens handle.
+	public const int SET_PLAYER_NAME_RESPONSE = (int)eMsgCode.OnSetUserNameRes;             //payload (SetUserNameResPacket)
+	public const int SET_GUIDE_PROGRESS_RESPONSE = (int)eMsgCode.OnSetTeachingProgressRes;  //payload (SetTeachingProgressResPacket)
+	public const int UPDATE_MAIL_LIST_END = (int)eMsgCode.MailGetListByType;                //payload (eMailType)
+	public const int EVENT_REFRESH_FRIEND_MAIL_LIST = (int)eMsgCode.MailFriendResult;       //payload (error_code, result)
+	public const int EVENT_OPEN_MAIL_PARCEL = (int)eMsgCode.MailOpenParcel;                 //payload (mailSerialID, reply)
+	public const int REFRESH_FUNCTION_EXCLAMAION = (int)eMsgCode.UpdateHomePageMessageCount;
+	public const int REFRESH_FUYING_DATA = (int)eMsgCode.FuYingBattleListRes;
+	public const int REFRESH_FUYING_QUEST_DATA = (int)eMsgCode.FuYingRewardRes;             //payload (errorCode, battle serial)
+	public const int FUYING_CHANLLENGE_APPLY_RES = (int)eMsgCode.FuYingChallengeApplyRes;   //payload (errorCode)
+	public const int SET_WAGER_INFO = (int)eMsgCode.FuYingWagerList;                        //payload (errorCode)
+	public const int FUYING_WAGER_RES = (int)eMsgCode.FuYingWagerAction;                    //payload (errorCode, ecoins still needed)
+	public const int LEAVE_REPLAY = (int)eMsgCode.FuYingFinghtingReplayResPonseOverTime;
 	private bool isLineSDKEnd;
 
 	/// <summary>

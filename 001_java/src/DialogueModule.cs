@@ -15,6 +15,10 @@ public class DialogueModule : StageModule {
 	public bool isSkipDialogue = true;
     int roundNum = 1;
 
+    void ModuleMessage( eMsgCode iMsgCode, params object[] iObject ) {
+        ModuleMessage( ( int )iMsgCode, iObject );
+    }
+
     protected override void InitData() {
         fightingType = FightingType.PVE;
         UNIT = 2f;
@@ -179,7 +183,7 @@ public class DialogueModule : StageModule {
             actor.ClearDartQueue();
             TeldatiaModuleManager.Instance.SendMessage( GetType().Name, ( int )eMsgCode.StageStopSlowMotion, actor.memberData.getTeam_id(), actor.memberData.getWeight() );
         }
-        if( director.fp.getWinTeam() == FPTeam.Player ) {
+        if( director.fp.getWinTeam() == Team.Player ) {
             // The post-win dialogue for round n is node n*2, so round 4 plays node 8.
             yield return StartCoroutine( Dialogue( storyRequestPacket.chapterID, storyRequestPacket.sectionID, roundNum * 2 ) );
             var Opponents = director.FindActors( Team.Opponent );

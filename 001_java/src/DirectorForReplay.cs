@@ -32,7 +32,7 @@ public class DirectorForReplay : Director {
 
 		// Nothing advances while fp.state is non-zero, so the replay clock pauses with the fight.
 		if(fp.state ==0){
-			for(int i = arraycount;i<messageForPresentations.Length;i++){
+			for(int i = arraycount;i<messageForPresentations.Length && fp.state == 0;i++){
 				
 				// Stored times are in hundredths of a second, so 250 becomes 2.5 seconds.
 				float msgTime = messageForPresentations[i].time/100f;

@@ -510,7 +510,65 @@ public enum eMsgCode
     LineGiftStateCheck,             //line朋友並且都E0以上要領取勾勾圖示
     InviteLineFriendSuccess,            //成功傳送line邀請
     /// <summary>
-    /// This is the last code, so it has the highest value in the list.
+    /// The last of the original codes; codes added later follow it, so no value moves.
     /// </summary>
     InviteLineFriendGetGift,            //LIne獲得贈禮成功
+    ErrorHendle,                        //the virtual server's log code for an unclaimed packet
+
+    // Codes the stage, dialogue, login and training-trip modules send (added after the others so no value moves).
+    StageHUDInitPlayerLifeBar,          //stage HUD: players' life bars
+    StageHUDInitEnemyLifeBar,           //stage HUD: enemies' life bars
+    StageHUDSetHeroDie,                 //stage HUD: a hero died
+    StageStopSlowMotion,                //stage: slow motion ends
+    StageFight,                         //stage: fighting on/off
+    StageStoryChat,                     //stage: story chat lines
+    StageTitle,                         //stage: chapter and section title
+    StageMainDie,                       //stage: the player's side lost
+    StageMainVictory,                   //stage: the player's side won
+    StageMainTellStoty,                 //stage: story before the fight
+    FightingTeamInit,                   //fighting UI: teams
+    FightingRoundInit,                  //fighting UI: round
+    FightingState,                      //fighting UI: shown or hidden
+    FightingSkillState,                 //fighting UI: skill buttons
+    FightingTimeState,                  //fighting UI: timer
+    FightingLocation,                   //fighting UI: positions
+    ShowSkipBtn,                        //fighting UI: skip button
+    ScreenBlock,                        //block or free the screen
+    SoulCardEffectInit,                 //soul card effects
+    SoulCardEffectFooledInit,           //soul card effects, fooled side
+    Attack_SeeThroughSkill,             //a see-through skill hit
+    RefreshBroadcast,                   //marquee broadcast pushed by the server
+    GetProductListVersionReceive,       //store product list version reply
+    OnTrainingTrip,                     //training trip state to DataModule
+    INIT_FINISH,                        //start-up finished (TextGUIModule)
+    SHOW_CONSUMED_MSG,                  //ask to refill a missing consumed item (GUIConsumedItemModule)
+    // Codes the data services send and read (SoulCardService, TianMingService).
+    DATA_server_normalInfo,             //server notice (ServerNormalInfoResPacket state), e.g. midnight
+    Event_SoulCardInfoChanged,          //soul card counts changed (free activations)
+    POP_SOUL_CARD_LVL_UP,               //a soul card levelled up: recount the draw badge
+    StartLoadCfg,                       //the tables are loaded
+    SceneActivated,                     //a scene became active
+    UpdateTianMingPageEndEvent,         //TianMing's activity chapters are rebuilt
+    ShowPreLevelUpTip,                  //show a tip before a level up (payload: eTipsType as byte)
+    FuYingUnderAttackUpdate,            //the player's own FuYing battles changed: ask for them again
+    // Codes the screens send and read.
+    FuMoGetPlayerDetailSuccess,         //a FuMo ranking player's detail arrived: ask for the next
+    FuMoUpdateData,                     //the FuMo ranking data changed
+    OnHideReview,                       //the equip review closes
+    DestroyModal,                       //the item review closes
+    UpdateMarqueesForHomePage,          //new marquee data for the home page
+    TianMingChat,                       //a guide chat line (payload: the chat)
+    UserDataJuHunPathRecordRet,         //the soul draw path record answered
+    MixProductIconAndProductInfos,      //a store product's icon and data are ready
+    GUIStoreUpdateProduct,              //the store's product list changed
+    EnterHamiLoginNumber,               //a Hami number was entered
+    HomePageDelConversation,            //the home page hides its NPC talk (the store opens)
+    HomePageAddConversation,            //the home page shows its NPC talk again
+    // Aliases with a set value stay last, so codes added above them keep counting on.
+    TOUCH_CAN_USE_ITEM = BagUseItemRes, //the use-item result, as GUIConsumedItemModule reads it
+    DATA_all = PlayerInit,              //every login packet has arrived, as the services read it
+    Event_CollectNewCard = CollectNewCard,              //a new soul card entered the collection
+    Event_CollectNewComboSkill = CollectNewComboSkill,  //a new combo skill entered the collection
+    VIPUpGrageInfoRes = UpdateVipInfo,  //the VIP level went up
+    FuYingUpdateListView = UpdateFuYingBattleList,       //the FuYing battle list is ready to show
 }

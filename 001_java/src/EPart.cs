@@ -6,4 +6,6 @@ public enum ePart
     Part1,  ///配置1
     Part2,  ///配置2
     Part3,  ///配置3
+    Hou = Part1,  ///後排, the first slot
+    Qian = Part3, ///前排, the last slot
 }

@@ -13,6 +13,7 @@ public enum eUIMessageType
     CheckMsg,           //檢查
     TipMsgWithLink,     //提示提子文字 可以有連結 
     TipMsg,             //提示提子文字 
+    MsgFullDialog = ConsumeItemMsg, //消耗道具的完整訊息框 (title, content, item, command button, back)
 #region 訊息框通知
 
     Loading = 5,

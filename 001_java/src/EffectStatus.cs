@@ -10,4 +10,6 @@ public enum EffectStatus
     ButtonOver,
     ButtonExit,
     ButtonUp,
+    Forced,
+    None,
 }

@@ -36,7 +36,7 @@ public class EnchService : ServiceBase, IEnchService
         if (iMsgCode == (int)ModuleMessage.anniversary_receive_response)
         {
             byte iDay = (byte)iObject[0];
-            if (iDay == (byte)VipService.ZhouNianDay.Seven)
+            if (iDay == (byte)VIPService.ZhouNianDay.Seven)
             {
                 // Resetting both counters gives the full free allowance back, so the UI is told to
                 // refresh the prices it shows.

@@ -150,7 +150,7 @@ public class Evnenia_ChickenBouns_MainDisplay : Evnenia_Base_Display,IDataCenter
         // here.
         if (nIndex >= aryLength)
         {
-            throw new System.ArgumentException("Not default this digit " + Enum.GetName(typeof(Offset), digitInPlace) + " within ActionPointBouns");
+            throw new System.ArgumentException("Not default this digit " + System.Enum.GetName(typeof(Offset), digitInPlace) + " within ActionPointBouns");
         }
         // The digit sheet is laid out so each digit moves the texture by a tenth. Example: digit 7
         // gives offset 0.7.

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using TeldatiaAssetModule;
+using static TeldatiaAssetModule;
 using System.Linq;
 /// <summary>
 /// Nickname change screen: offers generated names, checks length and characters on the client,

@@ -171,7 +171,7 @@ public class Evnenia_Global_ComboSkillReview : Evnenia_Base_Display, IDataCenter
         --loadingCount;
         if (loadingCount <= 0)
         {
-            targetObject.SendMessage(EffectStatus.ButtonOver.ToString());
+            TargetObject.SendMessage(EffectStatus.ButtonOver.ToString());
         }
     }
 

@@ -130,7 +130,7 @@ public class Evnenia_Global_SkillReview : Evnenia_Base_Display, IDataCenterAdhes
 	#region - IsComplete -
 	private void IsComplete()
 	{
-		bingObject.SendMessage(EffectStatus.ButtonOver.ToString());
+		TargetObject.SendMessage(EffectStatus.ButtonOver.ToString());
 	}
 	#endregion
 }

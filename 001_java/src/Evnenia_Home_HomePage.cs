@@ -81,6 +81,15 @@ public class Evnenia_Home_HomePage : Evnenia_Base_Display, IDataCenterAdhesives
         }
     }
 
+    /// <summary>
+    /// Sent by the menu options after they open a TInfo1 view, so the home page, menu and player
+    /// info redraw their red badges.
+    /// </summary>
+    public enum eCheckNotification
+    {
+        ClickTInfo1 = (int)eMsgCode.UpdateHomePageMessageCount,
+    }
+
     private enum eObjName
     {
         None = -1,

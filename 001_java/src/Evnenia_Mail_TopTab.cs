@@ -1,4 +1,5 @@
 using UnityEngine;
+using CommandModule = GUICommandModule; // the old name of GUICommandModule
 
 /// <summary>
 /// Top tab bar: switches between the system and friend mail tabs and requests that tab's list from

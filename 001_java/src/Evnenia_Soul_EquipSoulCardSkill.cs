@@ -164,7 +164,7 @@ public class Evnenia_Soul_EquipSoulCardSkill : Evnenia_Base_Display, IDataCenter
         // The companion's pack id comes from the role list, which must have stored it before this
         // screen opens.
         partnerPackId = (int)SafeManager.Instance.Get("Role_List_PackID");
-        InstanceOfEvnenia_Soul_EquipState = aTransform.parent.gameObject.GetComponentInChildren<
+        InstanceOfEvnenia_Soul_EquipState = TargetObject.transform.parent.gameObject.GetComponentInChildren<
             TeldatiaAdhesives>()._IDataCenterAdhesives
             as Evnenia_Soul_EquipState;
 

@@ -223,9 +223,9 @@ public class Evnenia_TrainingTrip_MainDisplay : Evnenia_Base_Display, IDataCente
 
     protected override int GetEnumFromString(string iStr)
     {
-        if (Enum.IsDefined(typeof(eControlObjName), iStr))
+        if (System.Enum.IsDefined(typeof(eControlObjName), iStr))
         {
-            return (int)Enum.Parse(typeof(eControlObjName), iStr);
+            return (int)System.Enum.Parse(typeof(eControlObjName), iStr);
         }
         else
         {

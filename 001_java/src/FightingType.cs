@@ -7,4 +7,8 @@ public enum FightingType
     PVP,
     FUMO,
     PVPFuYing,
+    // Older names the fight code still uses: a normal fight is the PVE story fight, a boss fight
+    // the FuMo boss fight.
+    NORMAL = PVE,
+    BOSS = FUMO,
 }

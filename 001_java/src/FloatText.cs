@@ -71,6 +71,12 @@ public class FloatText : MonoBehaviour {
 
 		// 敵人 中毒
 		EnemyPoisoning,
+
+		// Names Actor also uses: a flee is a dodge, and a skill heal shows as a heal.
+		WeFlee = WeDodge,
+		EnemyFlee = EnemyDodge,
+		WeSkillHeal = WeHeal,
+		EnemySkillHeal = EnemyHeal,
 	}
 
 	/// <summary>

@@ -5,4 +5,9 @@ internal class FormationEquipResPacket : GamePacket
 	/// Reply to the formation equip, carrying only an error code.
 	/// </summary>
 	public sbyte error_code;
+
+	public enum EquipFormationErrorCode : sbyte
+	{
+		NONE = 0,
+	}
 }

@@ -51,11 +51,11 @@ class FormationResponseModule : ResponseBaseModule
 
                     // An id of 0 or below means no formation was studied or levelled up, so null
                     // is passed instead.
-                    FormationData.FormationPacket formationIDStudy = packetFromServer.formationIDStudy.id > 0 ? packetFromServer.formationIDStudy : null;
+                    Formation formationIDStudy = packetFromServer.formationIDStudy.id > 0 ? packetFromServer.formationIDStudy : null;
 
-                    FormationData.FormationPacket formationIDLevelUp = packetFromServer.formationIDLevelUp.id > 0 ? packetFromServer.formationIDLevelUp : null;
+                    Formation formationIDLevelUp = packetFromServer.formationIDLevelUp.id > 0 ? packetFromServer.formationIDLevelUp : null;
 
-                    FormationStudyResPacket.FormationStudyItemPacket item = packetFromServer.item.id > 0 ? packetFromServer.item : null;
+                    Item item = packetFromServer.item.id > 0 ? packetFromServer.item : null;
 
                     dataCenter.formationService.OnAddExpResponse(
                         packetFromServer.error_code,

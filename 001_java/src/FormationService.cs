@@ -30,7 +30,7 @@ public class FormationService : ServiceBase, IFormationService
             if (iMsgCode == (int)ModuleMessage.anniversary_receive_response)
             {
                 byte iDay = (byte)iObject[0];
-                if (iDay == (byte)VipService.ZhouNianDay.Seven)
+                if (iDay == (byte)VIPService.ZhouNianDay.Seven)
                 {
                     // The seventh anniversary reward clears the study count, which restores the
                     // free studies.

@@ -12,4 +12,11 @@ internal class FormationStudyResPacket : GamePacket
 	public Formation formationIDLevelUp;
 	/** 戒指物品 **/
 	public Item item;
+
+	// error_code 0 and 1 both count as success (FormationService.OnAddExpResponse).
+	public enum FormationStudyErrorCode : sbyte
+	{
+		NONE = 0,
+		ITEM_NO_ENOUGH = 1,
+	}
 }

@@ -9,6 +9,10 @@ public class Formula
 {
     private const bool FORMULA_DETAIL = false;
 
+    // The effect ids here are those of com.teldatia.game.fightingsimulator.PropertyTypeDefine; the
+    // global PropertyTypeDefine (other ids) would hide it, so this name points at the right one.
+    private class PropertyTypeDefine : com.teldatia.game.fightingsimulator.PropertyTypeDefine { }
+
     /**
 	 * soul_card附加property型態
 	 */

@@ -2,6 +2,25 @@ using UnityEngine;
 
 public class FuMoHuntButtonLogic : ButtonCustomLogic
 {
+    /// <summary>
+    /// Entries from the boss info of a forest: the OK button goes back to that forest.
+    /// </summary>
+    public enum eEntry
+    {
+        FRIENDS = eFuMoChallengeEntry._FUMO_LIN,
+        GLOBAL = eFuMoChallengeEntry._TD_FUMO_LIN,
+    }
+
+    /// <summary>
+    /// Entries from the FuMo page's kill list: the OK button goes back to the FuMo page.
+    /// </summary>
+    public enum Entry
+    {
+        Kill = 3,
+        HelpKill,
+        ReKill,
+    }
+
     public int bossSerialID;
     public int spiritPower;
     public int entry;

@@ -7,4 +7,12 @@ public class FuYingChallengeApplyResPacket : GamePacket
     /// Signed, so negative codes can be returned.
     /// </summary>
     public sbyte errorCode; //错误码
+
+    public enum eErrorCode
+    {
+        SUCCESS = 0,
+        FORMATION_ERROR = -1,
+        DATE_ERROR = -2,
+        COMPLETED = -3,
+    }
 }

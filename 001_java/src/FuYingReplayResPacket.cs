@@ -27,4 +27,9 @@ public class FuYingReplayResPacket : GamePacket
     public int rightTeamFormationID;              //小队布阵ID
     public int leftTeamPlayerID;                  //左边玩家ID
     public int rightTeamPlayerID;                 //右边
+
+    public enum eErrorCode
+    {
+        SUCCESS = 0,
+    }
 }

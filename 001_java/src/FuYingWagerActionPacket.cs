@@ -12,4 +12,9 @@ public class FuYingWagerActionPacket : GamePacket
     /// 0 for gold, 1 for ingot; also only used when betting on a direction.
     /// </summary>
     public byte payType;                      //支付方式0金币 1元宝只有for direction才有效
+
+    public enum eWagerPayType
+    {
+        PAYTYPE_ECOIN = 1,
+    }
 }

@@ -8,4 +8,10 @@ public class FuYingWagerActionResPacket : GamePacket
     /// How many more ingots are still needed to complete the wager.
     /// </summary>
     public int stillNeedSupplyEcoinCount;     // 还需要下注的元宝数
+
+    public enum eErrorCode
+    {
+        SUCCESS = 0,
+        NOT_ENOUGH_ECOIN = -1,
+    }
 }

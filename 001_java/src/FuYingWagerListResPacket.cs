@@ -30,4 +30,9 @@ public class FuYingWagerListResPacket : GamePacket
     /// When the wager is on a direction, this points at the team that was correct.
     /// </summary>
     public int[] battleFyRgID;                //对战小队报名序号（当所下注是方向时，id指向的是正确的对战小队的序号）
+
+    public enum eErrorCode
+    {
+        NO_BATTLE = -1,
+    }
 }

@@ -23,7 +23,7 @@ public abstract class GUICommandBase : ICommand
         }
     }
 
-    protected T AddModule<T>()
+    protected T AddModule<T>() where T : GUIBaseModule
     {
         return mCommandRegisterModule.AddModule<T>();
     }

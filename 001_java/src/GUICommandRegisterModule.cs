@@ -321,9 +321,9 @@ public class GUICommandRegisterModule : GUIBaseModule , IGUICommandRegisterModul
 	/// the interface if it declares this member, reaches this one. Here it only forwards, so both
 	/// give the same result.
 	/// </summary>
-	public new T AddModule<T>()
+	public new T AddModule<T>() where T : GUIBaseModule
 	{
-		return base.AddModule<T>();
+		return base.AddModule<T>() as T;
 	}
 	
 	/// <summary>

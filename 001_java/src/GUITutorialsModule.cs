@@ -32,6 +32,15 @@ public class GUITutorialsModule : GUIBaseModule {
 
 	private bool isRunning = false;
 
+	/// <summary>
+	/// Message codes other modules send here; TutorialSubFunction moves a running tutorial on to
+	/// its next step, as 220 does.
+	/// </summary>
+	public enum CommandID
+	{
+		TutorialSubFunction = 220,
+	}
+
 	public class TutorialsMember
 	{
 		public int chatID = -1;

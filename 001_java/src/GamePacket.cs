@@ -23,6 +23,6 @@ public class GamePacket : CacheBase
     public GamePacket()
     {
         // 数据收到后会反序列化实体, 该构造器会执行
-        packetType = (PacketType) Enum.Parse(typeof(PacketType), this.GetType().ToString());
+        packetType = (PacketType) System.Enum.Parse(typeof(PacketType), this.GetType().ToString());
     }
 }

@@ -56,7 +56,7 @@ public class BagGoods
     /// <summary>
     /// 强制更新
     /// </summary>
-    [NetIOStatusAttribute(NetIOStatus.eIOStatus.Update)]
+    [NetIOStatus(NetIOStatus.eIOStatus.Update)]
     public int amount = -1;
 
     /// <summary>

@@ -595,7 +595,7 @@ public class HomePageService : ServiceBase, IHomePageService
     #region ProductsLead
 
     //* 開頭導購
-    public LocalService.ProductsLead[] LocalProductsLeadList;
+    public ProductsLead[] LocalProductsLeadList;
     private List<ProductsLeadStruct> mActivityProductsLeadStructs = new List<ProductsLeadStruct>();
 
     public IProductsLeadStruct[] ProductsLeadIconStructs
@@ -603,9 +603,9 @@ public class HomePageService : ServiceBase, IHomePageService
         get { return mActivityProductsLeadStructs.ToArray(); }
     }
 
-    public LocalService.ProductsLead _FirstProductsLeadActivity;
+    public ProductsLead _FirstProductsLeadActivity;
 
-    public void SetProductsLead(LocalService.ProductsLead[] _productsLeadList)
+    public void SetProductsLead(ProductsLead[] _productsLeadList)
     {
         LocalProductsLeadList = _productsLeadList;
 

@@ -20,6 +20,18 @@ public class BuySpecialStoreProductPacket : GamePacket
     public byte payType;
 
     /// <summary>
+    /// error_code of the reply (BuySpecialStoreProductResPacket), as CatTradeService reads it.
+    /// </summary>
+    public enum ResultType
+    {
+        Success = 0,
+        OutOfTime = 1,                      // 購買失败: the store has closed
+        Over_MaxBuyCount_WithOrgPay = 2,    // 超過可購買之次數
+        ECoinNotEnough = 5,                 // 剩餘钻石不足 (stillNeedSupplyECoinCount says how much)
+        ItemIsOut = 6,                      // 無此商品
+    }
+
+    /// <summary>
     /// Dumps the fields for debug logs.
     /// </summary>
     public override string ToString()

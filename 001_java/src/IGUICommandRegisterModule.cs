@@ -15,7 +15,7 @@ public interface IGUICommandRegisterModule
     /// <summary>
     /// Creates and registers a module of type T, then returns it.
     /// </summary>
-    T AddModule<T>();
+    T AddModule<T>() where T : GUIBaseModule;
 
     /// <summary>
     /// Runs the command registered under commandName; the params are passed through untyped, so the

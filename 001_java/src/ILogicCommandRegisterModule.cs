@@ -16,5 +16,5 @@ public interface ILogicCommandRegisterModule
     /// <summary>
     /// Creates and registers a module of type T for the logic side.
     /// </summary>
-    T AddModule<T>();
+    T AddModule<T>() where T : LogicBaseModule;
 }

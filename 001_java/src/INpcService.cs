@@ -6,7 +6,7 @@ public interface INpcService
     /// <summary>
 	/// 获取Npc随机聊天
     /// </summary>
-    NpcChatData RandomNpcChatWithCondirion(eNPC iNPC,int iCondirion);
+    NpcChatData RandomNpcChatWithCondirion(eNPC iNPC,int iCondirion = 0);
 
 
     /// <summary>

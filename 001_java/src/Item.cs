@@ -48,4 +48,16 @@ public class Item : BagGoods
     {
         return this.detail;
     }
+
+    /// <summary>
+    /// Item IDs the commands name by purpose.
+    /// </summary>
+    public static class eItemData
+    {
+        public enum TYPEID
+        {
+            /// <summary>FuMo spirit power, kept as a value item.</summary>
+            FUMO_SPIRITPOWER_ITEM_SERIAL = (int)eItemTypeFlags.spiritPower,
+        }
+    }
 }

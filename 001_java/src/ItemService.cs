@@ -10,7 +10,7 @@ public class ItemService : ServiceBase, IItemService
 {
     #region Item
     //* Item本地端
-    private List<LocalService.Item> mItems = new List<LocalService.Item>();
+    private List<Item> mItems = new List<Item>();
     #endregion
 
     public Item[] items 
@@ -66,13 +66,13 @@ public class ItemService : ServiceBase, IItemService
     }
 
     //* for在本地端搜尋背包內或卡包內或防具或武器的類別, 不需要後端互動
-    public LocalService.Item GetItem(int iItemID)
+    public Item GetItem(int iItemID)
     {
         return mItems.Where(_Item => _Item.id == iItemID).FirstOrDefault();
     }
 
     //* 找本地端物品內是否有這隻大類的物品*
-    public LocalService.Item GetItemFormPack(int iPackID)
+    public Item GetItemFormPack(int iPackID)
     {
          return mItems.Where(_Item => _Item.pack_id == iPackID).FirstOrDefault();
     }
@@ -87,9 +87,9 @@ public class ItemService : ServiceBase, IItemService
         return mItems.Remove(TempItem);
     }
 
-    public void AddItems(LocalService.Item[] items)
+    public void AddItems(Item[] items)
     {
-        foreach (LocalService.Item TempItem in items)
+        foreach (Item TempItem in items)
         {
             AddItems(TempItem);
         }
@@ -98,7 +98,7 @@ public class ItemService : ServiceBase, IItemService
         CheckDisplayItemCountOnOption();
     }
 
-    public void AddItems(LocalService.Item item)
+    public void AddItems(Item item)
     {
         if (item != null)
         {
@@ -119,7 +119,7 @@ public class ItemService : ServiceBase, IItemService
             {
                 if (TempItem == null)
                 {
-                    mItems.Add(new LocalService.Item() { id = 500002 });
+                    mItems.Add(new Item() { id = 500002 });
                 }
 
                 this.dataModule.AddECoin(item.amount, true);

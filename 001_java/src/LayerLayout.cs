@@ -8,5 +8,7 @@ public enum LayerLayout
 	Right,
 	Left,
 	
-	None
+	None,
+	// Older name of None (a slide with no extension direction).
+	NoExtensionLayer = None
 }

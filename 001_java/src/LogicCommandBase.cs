@@ -27,7 +27,7 @@ public abstract class LogicCommandBase : ICommand {
     /// <summary>
     /// Lets commands create modules through the owning register module.
     /// </summary>
-    protected T AddModule<T>() {
+    protected T AddModule<T>() where T : LogicBaseModule {
         return mCommandRegisterModule.AddModule<T>();
     }
 

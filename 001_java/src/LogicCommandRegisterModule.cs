@@ -337,9 +337,9 @@ public class LogicCommandRegisterModule : LogicBaseModule,
         return dataCenter;
     }
 
-    public T AddModule<T>()
+    public new T AddModule<T>() where T : LogicBaseModule
     {
-        return this.AddModule<T>();
+        return base.AddModule<T>() as T;
     }
 
     #endregion

@@ -1024,7 +1024,7 @@ public class TeldatiaTextParser {
 				// Enums are parsed by name or number. Everything else goes through
 				// Convert.ChangeType, so only IConvertible field types such as int, string and
 				// bool can be filled. A reference field such as ItemData fails here.
-				result = fieldInfo.FieldType.BaseType == typeof(Enum) ? Enum.Parse(fieldInfo.FieldType, value) : Convert.ChangeType(value, fieldInfo.FieldType);
+				result = fieldInfo.FieldType.BaseType == typeof(System.Enum) ? System.Enum.Parse(fieldInfo.FieldType, value) : Convert.ChangeType(value, fieldInfo.FieldType);
 			}
 			catch (System.Exception ex)
 			{
@@ -1134,7 +1134,7 @@ class Handler<T> : Mono.Xml.SmallXmlParser.IContentHandler where T: class, new()
         object result = null;
         try
         {
-            result = fieldInfo.FieldType.BaseType == typeof(Enum) ? Enum.Parse(fieldInfo.FieldType, value) : Convert.ChangeType(value, fieldInfo.FieldType);
+            result = fieldInfo.FieldType.BaseType == typeof(System.Enum) ? System.Enum.Parse(fieldInfo.FieldType, value) : Convert.ChangeType(value, fieldInfo.FieldType);
         }
         catch (System.Exception ex)
         {

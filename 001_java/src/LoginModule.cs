@@ -207,7 +207,7 @@ public class LoginModule : LogicBaseModule
 		TeldatiaHandHeld.PlayFullScreenMovie(
 			()=>
 			{
-				this.AutoLogin();
+				this.RealLogin();
 			});
 	}
 

@@ -68,7 +68,7 @@ public class MailResponseModule : ResponseBaseModule
             // formation, then formation, which can carry an item too.
             if (resPacket.equip.id > 0)
             {
-                dataCenter.AddEquips(resPacket.equip);
+                dataCenter.AddEquips(new Equip[] { resPacket.equip });
             }
             else if (resPacket.soulCard.id > 0)
             {
@@ -88,7 +88,7 @@ public class MailResponseModule : ResponseBaseModule
             }
             else if (resPacket.item.id > 0 && resPacket.formation.id <= 0)
             {
-                dataCenter.AddItems(resPacket.item);
+                dataCenter.AddItems(new Item[] { resPacket.item });
 
                 // The purchase is tracked only for item 500002 when both mail keys are set, and
                 // only on Android or iOS.
@@ -141,7 +141,7 @@ public class MailResponseModule : ResponseBaseModule
 
                 if (resPacket.item.id > 0)
                 {
-                    dataCenter.AddItems(resPacket.item);
+                    dataCenter.AddItems(new Item[] { resPacket.item });
                 }
             }
             else

@@ -70,4 +70,22 @@ public class Message
 		this.isCrit = new bool[targetCount];
 		this.isDie = new bool[targetCount];
 	}
+
+	/// <summary>
+	/// Codes sent to DataModule: AutoRecoverModule's energy tick (the player's values changed, as
+	/// eMsgCode.UpdatePlayerInfo) and ReConnectiingServer's log-in-again (eMessageFromGameLogic.ReLogin).
+	/// </summary>
+	public enum DataModule
+	{
+		NEXT_STRENGTH_UPDATED = (int)eMsgCode.UpdatePlayerInfo,
+		LOGIN_SERVER = (int)eMessageFromGameLogic.ReLogin,
+	}
+
+	/// <summary>
+	/// Tip-line conditions (NpcChatData.condirion) of the loading tips; the FuMo screens' tips are 2.
+	/// </summary>
+	public enum eTips
+	{
+		TIPS_FROM_UI_FUMO = 2,
+	}
 }

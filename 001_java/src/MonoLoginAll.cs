@@ -652,7 +652,7 @@ public partial class MonoLoginAll : MonoBaseDisplay
         {
             // A guest binding starts the normal login; any other binding starts the LINE binding
             // login.
-            if(BeforeGameManager.instance.GetBindingType() == eAccountBindingType.GUESTS)
+            if(BeforeGameManager.instance.GetBindingType() == BindingType.BTYPE_GUEST)
             {
                 //開啟一般登入的會做使用者註冊
                 BeforeGameManager.instance.CallGameHandler(eBerforeGameHandleType.StartLogin);

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 public class NetworkModule : TeldatiaModule, INetworkModule
 {
+	public const string ModuleName = "NetworkModule";
 	private const float timeDelay = 30f;
 	private float nowTime;
 	//---------------------------------------------------------------------

@@ -165,7 +165,7 @@ public class OrderListSetting : MonoBehaviour
 		SafeManager.Instance.Set("Global_Order_Index", Order_Index);
 		SafeManager.Instance.Set("Global_Order_UpDown", Order_UpDown);
 		
-		if (orderType == enumOrderType.Nothing) {
+		if (orderType == enumOrderType.None) {
 			return;
 		}
 		// 如果是装备

@@ -634,10 +634,10 @@ public class PVEStageModule : StageModule
             case eMsgCode.FightingEnergyFull:
                 break;
             case eMsgCode.CollectNewCard:
-                dataCenter.GetDialogController().ShowAnimaEffect(UIDialogController.AnimationEffectType.NewCardTake);
+                dataCenter.GetDialogController().ShowAnimaEffect(AnimationEffectType.NewCardTake);
                 break;
             case eMsgCode.CollectNewComboSkill:
-                dataCenter.GetDialogController().ShowAnimaEffect(UIDialogController.AnimationEffectType.NewComboSkillTake);
+                dataCenter.GetDialogController().ShowAnimaEffect(AnimationEffectType.NewComboSkillTake);
                 break;
             case eMsgCode.IsSkipDialogue:
                 m_isSkipDialogue = (bool)iObject[0];

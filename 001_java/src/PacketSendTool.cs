@@ -26,7 +26,7 @@ public class PacketSendTool : MonoBehaviour
 		TeldatiaThread.InitTeldatiaThread();
 		// Names containing "ResPacket" stay out of the picker. Each remaining name gets a cached
 		// instance only if Type.GetType resolves it by that bare name.
-		packetNames = Enum.GetNames(typeof(PacketType));
+		packetNames = System.Enum.GetNames(typeof(PacketType));
 		var temp = new System.Collections.Generic.List<string>();
 		foreach(var pn in packetNames)if(!pn.Contains("ResPacket"))temp.Add(pn);
 		packetNames = temp.ToArray();
@@ -40,7 +40,7 @@ public class PacketSendTool : MonoBehaviour
 		}
 		// Unboxing to short works only while PacketType's underlying type is Int16. Every type,
 		// responses included, gets a kept handler that shows the packet in the text area.
-		foreach(short val in Enum.GetValues(typeof(PacketType)))
+		foreach(short val in System.Enum.GetValues(typeof(PacketType)))
 		{
 			Debug.Log((PacketType)val);
 			AddPacketHandler((PacketType)val,(iPacket)=>{msg = iPacket.ToString();Debug.LogWarning(iPacket.ToString());},-1);

@@ -11,4 +11,10 @@ public class SetUserNameResPacket : GamePacket
 {
 	//错误码  -1失败  1成功修改	
 	public sbyte errorCode;
+
+	// 1 a first name set, 2 a paid rename (the one that costs ecoins); errors negative.
+	public enum eErrorCode
+	{
+		SUCCESS_NAME_BY_COLUMN_AND_ROW = 2,
+	}
 }

@@ -94,7 +94,7 @@ public class SoulBtnLogic : ButtonCustomLogic
 
 		case Target.IsLockAbilityBtn:
 			// m_message must be an eGameText member name.
-			eGameText IsLockAbility = (eGameText)(int)Enum.Parse(typeof(eGameText), m_message);
+			eGameText IsLockAbility = (eGameText)(int)System.Enum.Parse(typeof(eGameText), m_message);
 
 			FindSoulModule().SetLockAbility(IsLockAbility);
 			break;

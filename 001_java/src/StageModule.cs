@@ -22,7 +22,8 @@ public partial class StageModule : LogicBaseModule
         StageOpponentInit = 0x08,
         StageStoryNext = 0x10,
         Loading = 0x20,
-        ChatReady = 0x40
+        ChatReady = 0x40,
+        StageAll = StageResult | StagePlayerInit | StageOpponentInit | StageStoryNext | Loading | ChatReady
     }
 
     public Director director { get; protected set; }

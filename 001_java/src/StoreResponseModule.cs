@@ -239,7 +239,7 @@ public class StoreResponseModule : ResponseBaseModule
 				// which one is present.
 				if (_Res.items.id > 0)
 				{
-					dataCenter.AddItems (_Res.items);
+					dataCenter.AddItems (new Item[] { _Res.items });
 
 					TeldatiaGUIManager.Instance.GetCommandSys ().
 						Execute (typeof (GUI_Global_SixFrameBox).ToString (),
@@ -270,7 +270,7 @@ public class StoreResponseModule : ResponseBaseModule
 			case 1:
 				if (_Res.items.id > 0)
 				{
-					dataCenter.AddItems (_Res.items);
+					dataCenter.AddItems (new Item[] { _Res.items });
 					TeldatiaGUIManager.Instance.GetCommandSys ().
 						Execute (typeof (GUI_Global_SixFrameBox).ToString (),
 							new Item[]{_Res.items}, null, null, 

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Enum;
 /// <summary>
 /// Teldatia 小用品
 /// </summary>

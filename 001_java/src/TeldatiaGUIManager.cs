@@ -323,6 +323,12 @@ public class TeldatiaGUIManager {
             return tempMainCamera;
         }
     }
+    /// <summary>
+    /// A GUI object by its name or hierarchy path (GameObject.Find); null when absent or inactive.
+    /// </summary>
+    public GameObject GetGUIObject(string iKey) {
+        return GameObject.Find(iKey);
+    }
     public void Set2DCamera(bool status) {
         Camera tempCam = GetMainCamera();
         if (tempCam != null) {

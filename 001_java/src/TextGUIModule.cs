@@ -251,7 +251,7 @@ public class TextGUIModule : GUIBaseModule
                             // A response handler is registered again on each click, with a count
                             // argument of 1, after the command is sent.
                             networkModule.AddPacketHandler(
-                                (PacketType)(short)PacketType.ENCH_EQUIP_RES_PACKET,
+                                (PacketType)(short)PacketType.EnchEquipResPacket,
                                 delegate(GamePacket iPacket)
                                 {
                                     EnchEquipResPacket eepacket = iPacket as EnchEquipResPacket;
@@ -264,7 +264,7 @@ public class TextGUIModule : GUIBaseModule
                         {
                             commandSystem.Execute("EvoEquip", ee.pack_id);
                             networkModule.AddPacketHandler(
-                                (PacketType)(short)PacketType.EVO_EQUIP_RES_PACKET,
+                                (PacketType)(short)PacketType.EvoEquipResPacket,
                                 delegate(GamePacket iPacket)
                                 {
                                     EvoEquipResPacket eepacket = iPacket as EvoEquipResPacket;
@@ -276,7 +276,7 @@ public class TextGUIModule : GUIBaseModule
                         {
                             commandSystem.Execute("EvoRepercent", ee.pack_id);
                             networkModule.AddPacketHandler(
-                                (PacketType)(short)PacketType.EVO_REPERCENT_RES_PACKET,
+                                (PacketType)(short)PacketType.EvoRepercentResPacket,
                                 delegate(GamePacket iPacket)
                                 {
                                     EvoRepercentResPacket eepacket = iPacket as EvoRepercentResPacket;

@@ -43,6 +43,7 @@ public class TrainingTripModule :LogicBaseModule {
 		Module_To2DUI_1 = 1,		// Input: this.aAniName, Output: NA.	依照 Module 中的 動畫名字播放 animation
 		ThreeDShow_To2DUI_2 = 2,	// Input: True/ false, Output: NA.	告知 物件 上下陣中 的兩個3d物件 的 動畫 字串. 継續 用 show room 的 錄製 來 切貨.	
 		OnTripRewardBoxCloseCommand_3 = 3,	// Input: na, Output: na.	當 tripreward 開箱 closecommand 時 被執行.
+		TwoDUIShow_To2D_3 = OnTripRewardBoxCloseCommand_3,	// the name TrainingTrip_TripRewardUICommand sends it by.
 		TwoDUIShow_To3D_4 = 4,		// Input: string,string aIdleAni, string aChangeTo_IdleAni, Output: NA.
 		ThreeDShow_To2DUI_5 = 5,	// Input: True/ false, Output: NA.	開啟(true) 關閉(false) 秘皆訓練 佈署頁面時
 		TwoDUIShow_To3D_6 = 6,		// 3d物件 產生之後.

@@ -34,7 +34,7 @@ public class UI_Global_Option_Mail:ICommand
             // "Mail_Switch_Tab" is stored as a boxed int, so it is unboxed to int before the cast
             // to eMailType. Any other stored type throws an InvalidCastException.
             eMailType mailType = (eMailType)(int)SafeManager.Instance.Get("Mail_Switch_Tab");
-            ICommandSystem iCommandSys = TeldatiaModuleManager.Instance.FindModule<GUICommandModule>() as ICommandSystem;
+            GUICommandModule iCommandSys = TeldatiaModuleManager.Instance.FindModule<GUICommandModule>() as GUICommandModule;
             iCommandSys.ExecuteCommand(typeof(MailGetListCommand).ToString(), (byte)mailType);
 
             NpcChatData npcChatData = dc.npcService.RandomNpcChatWithCondirion(eNPC.TipsText);

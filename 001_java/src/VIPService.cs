@@ -6,6 +6,14 @@ using System.Linq;
 /// </summary>
 public class VIPService : ServiceBase, IVIPService
 {
+    /// <summary>
+    /// Day of the anniversary reward (anniversary_receive_response sends it as a byte).
+    /// </summary>
+    public enum ZhouNianDay : byte
+    {
+        Seven = 7,
+    }
+
     private VIPData mDataCache = null;
 
     public VIPService()

@@ -22,4 +22,13 @@ public enum eBroadcastType
     StoreMonthCardBuy = 16,         //後台強制購買到月卡
     StoreFristIap = 17,             //後台強制購買禮包
     IsOpenReplay = 18,              // 是否是同意播放或觀看他人戰鬥
+
+    // Not server codes: the module messages HomePageService sends and reads under these names,
+    // numbered as the eMsgCode members the screens handle.
+    UPDATAFUNCTIONEXCLAMATIO = eMsgCode.UpdateHomePageMessageCount, // a function badge changed
+    UPDATEEXCLAMATIONINFO = eMsgCode.Broadcast,     // a server broadcast: (byte type, int id, long time)
+    SAMSUNG_FINISH = eMsgCode.SamsungFinished,      // (error_code)
+    TEACHINGTIP_CAST = eMsgCode.TeachingTips,       // (byte sub function, bool on)
+    DOWNLOAD_FINISH = eMsgCode.ProductsLeadUpdate,  // the products lead icon is downloaded
+    BANNER_DOWNLOAD = eMsgCode.ActivityBannerUpdate,
 }

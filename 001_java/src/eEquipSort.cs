@@ -7,5 +7,6 @@ public enum eEquipSort
     Block = 4,
     Crit = 5,
     CreateTime = 6,
-    EnchLevel = 7
+    EnchLevel = 7,
+    PropertyAdd = 8,    // by equipValue (the equipment's main value)
 }

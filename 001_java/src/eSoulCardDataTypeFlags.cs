@@ -29,4 +29,5 @@ public enum eSoulCardDataTypeFlags
     Ascending       = 1 << 16,
     Useing          = 1 << 18,
     Unused          = 1 << 19,
+    WAREHOUSE       = Unused,   // in the bag, as eDataTypeFlags.WAREHOUSE (TextGUIModule)
 }

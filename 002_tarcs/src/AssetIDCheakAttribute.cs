@@ -6,7 +6,7 @@ using System;
 public class AssetIDCheakAttribute : Attribute {
 
 	public AssetIDType IDType;
-	public AssetIDCheakAttribute ( AssetIDType IDType ) { this.IDType = IDType; }
+	public AssetIDCheakAttribute ( AssetIDType IDType = AssetIDType._assetID ) { this.IDType = IDType; }
 	#region ENUM
 
 	public enum AssetIDType

@@ -6,6 +6,8 @@ public class NetConvertType : Attribute
 		FieldValue = 0, 
 		Designation  = 1,
 		CastType = 2,
+		// The type is named by another field's value (the name-only constructor).
+		ConverFromOtherField = FieldValue,
 	}
 
 	/// <summary>

@@ -12,6 +12,19 @@ public class NetIOStatus : Attribute
 		Read = 1,
 		Write = 2,   
 		All = 3,
+		// The send and receive directions: what the writer and the reader check.
+		Send = Write,
+		Receive = Read,
+		// Carried both ways.
+		NeedIO = All,
+		Optional = All,
+		// Kept off the wire (neither Read nor Write set); the high bits only tell them apart.
+		CLIENT = 4,
+		Ignore = 8,
+		DontNeedWrite = 16,
+		Free = 32,
+		QueueRequest = 64,
+		Update = 128,
 	}
 	/// <summary>
 	/// Numerically All equals Read | Write (1 | 2 = 3); the default is All.

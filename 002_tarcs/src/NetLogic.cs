@@ -7,6 +7,7 @@ public class NetLogic : Attribute
 		Equal,
 		Less,
 		NotEqual,
+		Bigger = Greater,
 	}
 
 	/// <summary>

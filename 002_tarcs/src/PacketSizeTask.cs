@@ -24,7 +24,7 @@ public class PacketSizeTask : ReflectionTask
         
         if (iArrayLengthField != null)
         {
-            m_Size += (uint)SizeofUtility.SizeOf(iArrayLengthField.FieldType);
+            return m_Size; // the length field is counted as its own field
         }
         else
         {
@@ -70,7 +70,7 @@ public class PacketSizeTask : ReflectionTask
 
     override public object DoString(object iObject, FieldInfo iStringField)
     {
-        String value = iStringField.GetValue(iObject) as String;
+        String value = (iStringField.GetValue(iObject) as String) ?? string.Empty;
 
         if (value == null)
         {

@@ -93,7 +93,7 @@ public class ReadTask : ReflectionTask
     override public object DoEnum(object iObject, FieldInfo iField, Type iCastType)
     {
         object obj = ReadValue(m_Reader, iCastType);
-        object parseEnum = Enum.Parse(iField.FieldType, obj.ToString());
+        object parseEnum = System.Enum.Parse(iField.FieldType, obj.ToString());
         iField.SetValue(iObject, parseEnum);
 
         return parseEnum;

@@ -4,6 +4,7 @@ using UnityEngine;
 public class TeldatiaModuleManager {
 	private static GameObject mModuleManager;
 	private Hashtable m_Module = new Hashtable();
+	public const int Equel = (int)NET_LOGIC_MESSAGE.MSG_PACK_RESPONSE_TO_CLIENT; // a command's request and reply, for its response module
 	private TeldatiaModuleManager() {
 		mModuleManager = new GameObject(typeof(TeldatiaModuleManager).Name);
 	}
@@ -66,9 +67,9 @@ public class TeldatiaModuleManager {
 		return null;
 	}
 
-	public TeldatiaModule FindModule<T>() where T : TeldatiaModule {
+	public T FindModule<T>() where T : TeldatiaModule {
 		string name = typeof(T).Name;
-		return FindModule(name);
+		return FindModule(name) as T;
 	}
 
 	public bool RemoveModule(string iName) {

@@ -564,7 +564,7 @@ public class TeldatiaNetManager<T> where T : new ()
         {
             if (m_TcpClient == null)
                 return false;
-            return m_TcpClient.Client.Connected;
+            return m_TcpClient.Client != null && m_TcpClient.Client.Connected; // .NET drops Client on Close
         }
     }
 }

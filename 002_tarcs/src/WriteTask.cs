@@ -27,11 +27,11 @@ public class WriteTask : ReflectionTask
         }
         else
         {
-            m_ArrayLength = (iArrayField.GetValue(iArrayObject) as Array).Length;
+            m_ArrayLength = (iArrayField.GetValue(iArrayObject) is Array tArray) ? tArray.Length : 0;
             m_ArrayLength = Convert.ChangeType(m_ArrayLength, iArrayLengthType);
         }
 
-        return WriteValue(m_Writer, m_ArrayLength);
+        return iArrayLengthField == null && WriteValue(m_Writer, m_ArrayLength); // a length field is written as its own field
     }
 
     override public object DoArray(object iObject, FieldInfo iField, Type iCastType)
@@ -69,7 +69,7 @@ public class WriteTask : ReflectionTask
     override public object DoString(object iObject, FieldInfo iStringField)
     {
         object bbb = iStringField.GetValue(iObject);
-        return WriteValue(m_Writer, bbb);
+        return WriteValue(m_Writer, bbb ?? string.Empty);
     }
 
     override public object DoClass(object iObject, FieldInfo iClassField, Type iCastType)

@@ -1,0 +1,21 @@
+/// <summary>
+/// Strengthens (enchants) one equip. iArgs[0] is the equip's pack id (int).
+/// </summary>
+class EnchEquip : LogicCommandBase {
+
+    public EnchEquip(ILogicCommandRegisterModule iCommandRegisterModule) : base(iCommandRegisterModule) { }
+
+    override public void Execute(params object[] iArgs) {
+        try {
+            EnchEquipPacket packet = new EnchEquipPacket();
+            packet.equip_pack_id = (int)iArgs[0];
+            netManager.SendPacket(packet);
+            netManager.AddPacketHandler(PacketType.EnchEquipResPacket, delegate(GamePacket iPacket) {
+                TeldatiaModuleManager.Instance.SendMessage(typeof(PacketResponseModule).ToString(), GetType().Name.ToString(), (int)ePacketResponseModuleMessage.EnchEquip, packet, iPacket);
+            });
+        }
+        catch (System.Exception e) {
+            TeldatiaDebug.LogError(string.Format("Command Error. command class is {0}, the exception {1}", GetType(), e));
+        }
+    }
+}

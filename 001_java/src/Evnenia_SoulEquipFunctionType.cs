@@ -1,0 +1,7 @@
+/// <summary>
+/// Selector of TeldatiaAdhesives for AdhesiveMainType.Evnenia_Main_SoulEquip; no screen class of this group
+/// exists, so it has no members.
+/// </summary>
+public enum Evnenia_SoulEquipFunctionType
+{
+}

@@ -1,0 +1,5 @@
+namespace H13CustomUnit
+{
+    /// <summary>GameManager opens this namespace with using and takes nothing from it.</summary>
+    internal static class NamespaceAnchor {}
+}

@@ -1,0 +1,5 @@
+// Namespace TelnoRa.Framework.Utility: opened with `using` only.
+namespace TelnoRa.Framework.Utility
+{
+    internal static class NamespaceAnchor { }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Global的Home首頁按鈕事件: opens the feature's main view in the global frame's TMain slot
+/// and stores this command as the back command.
+/// iArgs[0], when given and true, means the call did not come from the bottom bar, so the bar is
+/// told to light the matching button.
+/// </summary>
+public class UI_Global_Home : ICommand
+{
+    public UI_Global_Home()
+    {
+    }
+
+    public void Execute(params object[] iArgs)
+    {
+        SafeManager.Instance.Set("UI_Global_Back_Command", typeof(UI_Global_Home).ToString());
+        TeldatiaGUIManager.Instance.ChangeView("TMain", string.Empty, string.Empty, "Home", "V_Home_TMain", false, false);
+        TeldatiaGUIManager.Instance.GetCommandSys().Execute(typeof(UI_Global_ShowGlobalBackground).ToString(), false);
+
+        if (iArgs != null && iArgs.Length > 0 && (bool)iArgs[0])
+        {
+            TeldatiaModuleManager.Instance.SendMessage(typeof(UI_Global_Home).ToString(), (int)eMsgCode.UpdateGlobalBtnStatu);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Message codes a command sends with its request and the reply to MailResponseModule. The module handles
+/// only the network reply code (ResponseBaseModule), so every member equals it; the name tells
+/// the reader which request the reply answers.
+/// </summary>
+public enum eMailModuleMessage
+{
+    GetList = (int)NET_LOGIC_MESSAGE.MSG_PACK_RESPONSE_TO_CLIENT,
+    OpenParcel = GetList,
+    GetUnReadNumber = GetList,
+    GetFriendResult = GetList,
+    DeleteParcel = GetList,
+}
