@@ -2219,6 +2219,19 @@ public class DataModule : TeldatiaModule, IDataForGUI, IDataForLogic
     {
     }
 
+    /// <summary>
+    /// Codes the fighting chat screen (Evnenia_Fighting_Chat) reads from OnMessageHandle: a story
+    /// line to show (PVEStageModule.Dialogue sends it as StageMainTellStoty) and the typing sound
+    /// on or off (AutoTypeText sends 55, eMsgCode.FightingType). The five-minute result line has no
+    /// eMsgCode and no sender here, so it has a code of its own, clear of eMsgCode.
+    /// </summary>
+    public enum MessageType
+    {
+        FromServer_StartChat = eMsgCode.StageMainTellStoty,
+        FromChopper_PlayDialogSound = eMsgCode.FightingType,
+        FromServer_ShowFiveMinuteResult = 20300,
+    }
+
     private DataModuleMsgHandle mOnMessageHandle;
     public DataModuleMsgHandle OnMessageHandle
     {
@@ -2293,7 +2306,7 @@ public class DataModule : TeldatiaModule, IDataForGUI, IDataForLogic
         {
             yield break;
         }
-        WWW _www = new WWW("http://updates.example/data.txt");
+        WWW _www = new WWW(TordaRixUpdatesConfig.GetUrlSetting("ServerCheckUrl", "http://updates.example/data.txt"));
         yield return _www;
         TeldatiaDebug.LogWarning(_www.text);
 		if (string.IsNullOrEmpty(_www.error) && _www.text != null)

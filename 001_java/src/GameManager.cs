@@ -179,7 +179,7 @@ public class GameManager : MonoBehaviour
         //Step_1 開啟抓data.text讀取版號
         TeldatiaDebug.Log("Step_1 LoadingServerVersion - data.txt");
 
-		WWW _www = new WWW(ServerCheckURL);
+		WWW _www = new WWW(TordaRixUpdatesConfig.GetUrlSetting("ServerCheckUrl", ServerCheckURL));
 		yield return _www;
         TeldatiaDebug.LogWarning(_www.text);
 		if (string.IsNullOrEmpty(_www.error) && _www.text != null)

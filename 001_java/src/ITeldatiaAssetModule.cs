@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Loads assets by ID; works, pool and dict expose the module's internal bookkeeping.
 /// </summary>
-public interface ITeldatiaAssetModule
+public partial interface ITeldatiaAssetModule
 {
     List<TeldatiaAssetModule.TeldatiaWWW> works { get; }
     /// <summary>

@@ -3,9 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-public interface ITeldatiaAssetModule
+public partial interface ITeldatiaAssetModule
 {
-    AssetWork NewWork();
 }
 
 public class TeldatiaAssetModule : TeldatiaModule, ITeldatiaAssetModule

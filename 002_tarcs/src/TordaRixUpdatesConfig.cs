@@ -33,7 +33,7 @@ public class TordaRixUpdatesConfig
 			
 			Hashtable _localJson = _urlSetting["List"] as Hashtable;
 			
-			JSON_NODE_MD5_URL_ROOT = "http://updates.example/get_app_node/";
+			JSON_NODE_MD5_URL_ROOT = GetUrlSetting("NodeMd5UrlRoot", "http://updates.example/get_app_node/");
 			JSON_APP_ID = _requestJson["AppId"] as string;
 			JSON_NODE_ID = _requestJson["NodeId"] as string;
 			JSON_NODE_TYPE = _requestJson["NodeType"] as string;
@@ -51,6 +51,18 @@ public class TordaRixUpdatesConfig
 		}
 	}
 	
+	/// <summary>
+	/// A top-level string of the UrlSetting resource (a setting such as "NodeMd5UrlRoot" or "ServerCheckUrl"),
+	/// or iDefault when the resource, the key or its value is missing or empty.
+	/// </summary>
+	public static string GetUrlSetting(string iKey, string iDefault)
+	{
+		var _urlSettingTxt = UnityEngine.Resources.Load(PATH_URL_SETTING, typeof(TextAsset)) as TextAsset;
+		Hashtable _urlSetting = (null != _urlSettingTxt) ? MiniJSON.jsonDecode(_urlSettingTxt.text) as Hashtable : null;
+		string _value = (null != _urlSetting) ? _urlSetting[iKey] as string : null;
+		return string.IsNullOrEmpty(_value) ? iDefault : _value;
+	}
+
 	private static TordaRixUpdatesConfig instance = null;
 
 	public static readonly string STORAGE_PATH = Application.persistentDataPath;
