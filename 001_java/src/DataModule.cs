@@ -47,6 +47,18 @@ public class DataModule : TeldatiaModule, IDataForGUI, IDataForLogic
 	public const int SET_WAGER_INFO = (int)eMsgCode.FuYingWagerList;                        //payload (errorCode)
 	public const int FUYING_WAGER_RES = (int)eMsgCode.FuYingWagerAction;                    //payload (errorCode, ecoins still needed)
 	public const int LEAVE_REPLAY = (int)eMsgCode.FuYingFinghtingReplayResPonseOverTime;
+
+	/// <summary>
+	/// Messages the chat and dialog screens broadcast, under the eMsgCode numbers of the same events.
+	/// </summary>
+	public enum MethodType
+	{
+		StartChat = eMsgCode.FightingChatStart,
+		InChat = eMsgCode.FightingChatContinue,
+		OutChat = eMsgCode.FightingChatEnd,
+		Press_Any_Key = eMsgCode.IsSkipDialogue,        //payload (bool skip)
+		PlayShowOffViewAnimation = eMsgCode.ShowOffOver,
+	}
 	private bool isLineSDKEnd;
 
 	/// <summary>

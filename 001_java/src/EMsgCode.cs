@@ -537,7 +537,6 @@ public enum eMsgCode
     SoulCardEffectInit,                 //soul card effects
     SoulCardEffectFooledInit,           //soul card effects, fooled side
     Attack_SeeThroughSkill,             //a see-through skill hit
-    RefreshBroadcast,                   //marquee broadcast pushed by the server
     GetProductListVersionReceive,       //store product list version reply
     OnTrainingTrip,                     //training trip state to DataModule
     INIT_FINISH,                        //start-up finished (TextGUIModule)
@@ -571,4 +570,5 @@ public enum eMsgCode
     Event_CollectNewComboSkill = CollectNewComboSkill,  //a new combo skill entered the collection
     VIPUpGrageInfoRes = UpdateVipInfo,  //the VIP level went up
     FuYingUpdateListView = UpdateFuYingBattleList,       //the FuYing battle list is ready to show
+    RefreshBroadcast = Broadcast,       //a server broadcast (type, id, time), as its listeners read it
 }

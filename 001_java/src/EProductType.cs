@@ -8,6 +8,7 @@ public enum eProductType
     /// </summary>
     None,   //普通
     LowPrice,   //特價    
+    SpecialDiscount = LowPrice, //特價: effect_value is the price
     Popularity, //人氣
     Hot,        //熱銷商品
     Activity,        //活動

@@ -112,4 +112,13 @@ public enum eSubFunction
     FormationTutorial       = 93,   //隊伍編成
     CardActive              = 94,
     ActivityBonus           = 95,   //活勭奬勵
+
+    // The main functions under the names Evnenia_Story_BookList gives them (the main menu
+    // buttons main_menu_02..05 of HomePageService), and the functions it opens by name.
+    Mission                 = Partner,
+    StatusPages             = WuYing,
+    Packs                   = FuMo,
+    CatTrade                = JyuHun,
+    SpecialStore            = CatBusinessman,
+    HunSelect               = JiangJin,     //opens when HERO_03_JIANG_JIN joins
 }

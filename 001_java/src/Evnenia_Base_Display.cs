@@ -69,6 +69,11 @@ public class Evnenia_Base_Display
     }
     #region protected GameObject TargetObject;
     protected GameObject TargetObject;
+    /// <summary>The target object set by SetUpData, under the short name the screens use.</summary>
+    protected GameObject akg { get { return TargetObject; } }
+    /// <summary>The target object, under the MonoBehaviour-like names some screens use.</summary>
+    protected GameObject gameObject { get { return TargetObject; } }
+    protected GameObject targetObject { get { return TargetObject; } }
     static Action<GameObject> targetObjectCallback;
     #endregion
     #region protected string AttentionData = string.Empty;
@@ -77,6 +82,12 @@ public class Evnenia_Base_Display
     protected virtual int GetEnumFromString(string inStr)
     {
         return -1;
+    }
+
+    /// <summary>Fills ObjectList from the children of the target object set by SetUpData.</summary>
+    protected bool FindGameObject(ref GameObject[] ObjectList)
+    {
+        return FindGameObject(ref ObjectList, TargetObject);
     }
 
     protected bool FindGameObject(ref GameObject[] ObjectList, GameObject targetObject, System.Func<string, int> _GetEnumFromString = null)

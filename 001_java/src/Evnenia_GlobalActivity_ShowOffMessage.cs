@@ -187,7 +187,7 @@ public class Evnenia_GlobalActivity_ShowOffMessage : Evnenia_Base_Display, IData
         if (isShowOffClick) { return; }
         isShowOffClick = Switch.Open;
 
-        DC.GetDialogController().ShowLoading();
+        DC.GetDialogController().ShowLoading(string.Empty);
         ExceCommand(typeof(LineShowOffCommand).ToString(), typeOfShowOffForLine, LineID, LineAccessToken, ShowOffObjectName);
         SafeManager.Instance.Set("OpenDialogByShowOff", isShowOffClick);
     }

@@ -124,7 +124,7 @@ public class Evnenia_Global_ItemReview : Evnenia_Base_Display, IDataCenterAdhesi
     {
         // Sent as the icon-load callback, so the ButtonOver effect only plays once the icon has
         // loaded.
-        m_targetObject.SendMessage(EffectStatus.ButtonOver.ToString());
+        TargetObject.SendMessage(EffectStatus.ButtonOver.ToString());
     }
     #endregion
 

@@ -39,7 +39,7 @@ public class Evnenia_Global_OrderDialog : Evnenia_Base_Display, IDataCenterAdhes
         FindGameObject(ref m_objectList, iTargetObject);
         
         // SetupOrderFinished is called back by OrderListSetting when the player confirms a choice.
-        order_setting = m_targetObject.AddComponent<OrderListSetting>() as OrderListSetting;
+        order_setting = TargetObject.AddComponent<OrderListSetting>() as OrderListSetting;
         order_setting.SetOrderFinished = SetupOrderFinished;
         
         // The dialog type comes from the "Global_Order_Type" slot; any other value leaves the
@@ -60,7 +60,7 @@ public class Evnenia_Global_OrderDialog : Evnenia_Base_Display, IDataCenterAdhes
                 break;
         }
         
-        m_targetObject.SendMessage(EffectStatus.ButtonOver.ToString(), SendMessageOptions.DontRequireReceiver);
+        TargetObject.SendMessage(EffectStatus.ButtonOver.ToString(), SendMessageOptions.DontRequireReceiver);
     }
 
     public void DoGetMethod(GameObject iTargetObject, System.Object iDataCenter, string iAttentionData) { }

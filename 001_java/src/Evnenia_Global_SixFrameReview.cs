@@ -18,7 +18,7 @@ public class Evnenia_Global_SixFrameReview : Evnenia_Base_Display ,IDataCenterAd
 	void IDataCenterAdhesives.DoStart(GameObject targetObject , object datacenter,string attentionData)
 	{
 		SetUpData (datacenter,attentionData,targetObject);
-		FindGameObject(ref m_objectList, bingObject);
+		FindGameObject(ref m_objectList, TargetObject);
 		SetObject();
 	}
 	
@@ -238,7 +238,7 @@ SafeManager.Instance.Remove("FuMo_ShowOffFlag");
 		else
 		{
 			// With nothing queued the panel reports itself done and lets the action queue move on.
-			bingObject.SendMessage(EffectStatus.ButtonOver.ToString());
+			TargetObject.SendMessage(EffectStatus.ButtonOver.ToString());
 			TeldatiaModuleManager.Instance.SendMessage(string.Empty, JUST_FOR_QUEUE_ACTION_GO_TO_NEXT);
 		}
 	}
@@ -254,7 +254,7 @@ SafeManager.Instance.Remove("FuMo_ShowOffFlag");
 		}
 		else
 		{
-			bingObject.SendMessage(EffectStatus.ButtonOver.ToString());
+			TargetObject.SendMessage(EffectStatus.ButtonOver.ToString());
 			TeldatiaModuleManager.Instance.SendMessage(string.Empty, JUST_FOR_QUEUE_ACTION_GO_TO_NEXT);
 		}
 	}

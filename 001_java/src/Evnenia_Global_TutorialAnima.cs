@@ -12,7 +12,7 @@ public class Evnenia_Global_TutorialAnima : Evnenia_Base_Display, IDataCenterAdh
     {
         SetUpData(datacenter, attentionData, targetObject);
         // Objects are found by name, so each enum member must match a child name in the prefab.
-        FindGameObject<Transform>(ref objectList, rootTransform);
+        FindGameObject<Transform>(ref objectList, TargetObject);
     }
 
     void IDataCenterAdhesives.DoGetMethod(GameObject targetObject, object datacenter, string attentionData)

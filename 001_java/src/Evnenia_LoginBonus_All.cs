@@ -93,7 +93,7 @@ public class Evnenia_LoginBonus_All : Evnenia_Base_Display,IDataCenterAdhesives
 		BonusItem = DC.playerService.GetLoginBonus();
 		AllItem = (LoginRewardData[])DC.LoadSourceData<LoginRewardData>();
 
-		this.FindGameObject<Transform>(ref ObjectList, EvneniaBase, null);
+		this.FindGameObject<Transform>(ref ObjectList, TargetObject, null);
 		this.FindGameObject(ref msg1 , ObjectList[(int)eObjName.msg1] , GetMsgEnum) ;
 		this.FindGameObject(ref msg2 , ObjectList[(int)eObjName.msg2] , GetMsgEnum) ;
 
@@ -311,7 +311,7 @@ public class Evnenia_LoginBonus_All : Evnenia_Base_Display,IDataCenterAdhesives
 			}
 			particle.SetActive(true);
 			particle.GetComponent<ParticleSystem>().Play();
-			EvneniaBase.SendMessage(EffectStatus.ButtonDown.ToString()) ;
+			TargetObject.SendMessage(EffectStatus.ButtonDown.ToString()) ;
 		}else if(tempState == boxState.login_gift_standby){
 			// The standby clip name is built from the 1-based box number, e.g. box 0 looks for
 			// login_gift_into_01_anime; each box starts standby at 90% of its intro length.

@@ -61,7 +61,7 @@ public class Evnenia_Login_All : Evnenia_Base_Display, IDataCenterAdhesives
         {
             SetUpData(datacenter, attentionData, targetObject);
 
-            this.FindGameObject(ref ObjectList, EvneniaBase, null);
+            this.FindGameObject(ref ObjectList, TargetObject, null);
             ObjectList[(int)eObjName.L_Login_Account].SetActive(true);
             ObjectList[(int)eObjName.L_Login_Password].SetActive(true);
             ObjectList[(int)eObjName.L_Login_Btn].SetActive(true);

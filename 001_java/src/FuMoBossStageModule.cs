@@ -18,6 +18,22 @@ public class FuMoBossStageModule : StageModule {
 	private bool isVictory = false;
 	private VIPData vipData;
 	private bool isSkipBattle = false;
+
+	// The fighting UI messages this stage sends, under the eMsgCode numbers the fighting screens
+	// (Evnenia_Fighting_StageControl, L_Fighting_3D) handle, with the payloads they read.
+	private const int UPDATE_OPPONENT_BLOOD = (int)eMsgCode.FightingStageInit;          // (eStageType)
+	private const int UPDATE_PLAYER_MEMBER_DATA = (int)eMsgCode.FightingButtonInit;     // the player's MemberData
+	private const int INIT_SKILL_SWITCH = (int)eMsgCode.FightingStatusInit;             // every fighter's MemberData
+	private const int POPUP_BATTLEUI_IS_PLAYING = (int)eMsgCode.FightingEnableUI;       // (bool)
+	private const int POPUP_BATTLEUI_TOGGLE_SKILL = (int)eMsgCode.FightingManual;       // (bool)
+	private const int POPUP_BATTLEUI_REELING = (int)eMsgCode.FightingManualVisible;     // (bool)
+	private const int ENABLE_SKILL_BUTTON = (int)eMsgCode.FightingButtonEnabled;        // (team, bool)
+	private const int ENABLE_PLAYER_BLOOD_BAR = (int)eMsgCode.FightingButtonGuideActive; // (team, bool)
+	private const int ENABLE_BATTLE_SPEED_UP = (int)eMsgCode.FightingNormalVisible;     // (bool, float time scale)
+	private const int UPDATE_OPPONENT_BQOSS_BLOOD = (int)eMsgCode.FightingFuMoHPBar;    // (float 0..1)
+	private const int FUMO_SKIP = (int)eMsgCode.FightingFuMoSkipActive;                 // (bool)
+	private const int DESTROY_WIN = (int)eMsgCode.FightingDestroy;
+	private const int DESTROY_LOSE = (int)eMsgCode.FightingFail;
 	private float skipCountdown = 15f;
 
 	protected override void InitData() {

@@ -54,7 +54,7 @@ public interface IDataForGUI
     /// <summary>
     /// 玩家名稱
     /// </summary>
-    string playerName { get; }
+    string playerName { get; set; }
     /// <summary>
     /// 玩家暫存名稱
     /// </summary>

@@ -6,6 +6,9 @@ using com.teldatia.game.fightingsimulator;
 /// </summary>
 public class LogShowMsg : IShowMsg
 {
+    // The ids here are those of com.teldatia.game.fightingsimulator.PropertyTypeDefine, which the global one hides.
+    private class PropertyTypeDefine : com.teldatia.game.fightingsimulator.PropertyTypeDefine { }
+
     public LogShowMsg()
     {
     }

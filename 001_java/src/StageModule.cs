@@ -8,6 +8,15 @@ using System.Runtime.CompilerServices;
 public partial class StageModule
 {
     public bool isAbsorbSoulStone = false;
+
+    /// <summary>
+    /// Slots of Partner.equips, by equip_parts (eEquipBodyPart).
+    /// </summary>
+    public enum Position
+    {
+        Weapon = 0,
+        Armor = 1,
+    }
 }
 
 public partial class StageModule : LogicBaseModule

@@ -160,4 +160,12 @@ public class WuYingPartnerData
 	[NetIOStatus(NetIOStatus.eIOStatus.CLIENT)]
 	public FormationSkillData[] formationSkillData;
 
+	/// <summary>
+	/// The fighting power of this partner, as the Partner it converts to reckons it.
+	/// </summary>
+	public int GetPower()
+	{
+		return ((Partner)this).GetPower();
+	}
+
 }

@@ -232,7 +232,7 @@ public class WuYingService : ServiceBase, IWuYingService
     }
     public void AddNewFastReport(WuYingReport[] iWuYingReport)
     {
-        mAllWuYingFastReport.Add(new WuYingReport());
+        mAllWuYingFastReport.AddRange(iWuYingReport);
         if (mAllWuYingFastReport.Count > WUYING_REPORT_MAX)
         {
             int tRemoveRange = mAllWuYingFastReport.Count - WUYING_REPORT_MAX;

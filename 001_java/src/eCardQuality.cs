@@ -5,6 +5,7 @@ public enum eCardQuality
 {
     E = -1,
     All = 0,
+    NULL = All,     //no quality chosen: the base of the quality buttons' values
     D = 1,
     C = 2,
     B = 3,

@@ -5,6 +5,7 @@ public enum eFriendListType
 {
     Null = -1,
     Check,      //檢閱
+    Friend = Check, //好友列表: the friend list is the one shown for checking
     Delete,     //刪除
     Search,     //搜查
     Recommend,  //推薦好友

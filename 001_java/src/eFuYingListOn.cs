@@ -1,5 +1,6 @@
 public enum eFuYingListOn
 {
 	SelfList,
-	WagerList	
+	WagerList,
+	TargetList	//another player's battles
 }

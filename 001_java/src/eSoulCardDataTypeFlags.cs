@@ -30,4 +30,6 @@ public enum eSoulCardDataTypeFlags
     Useing          = 1 << 18,
     Unused          = 1 << 19,
     WAREHOUSE       = Unused,   // in the bag, as eDataTypeFlags.WAREHOUSE (TextGUIModule)
+    /// <summary>Every owned card, used or not, one per card id.</summary>
+    Have_Active_Used_Able = Useing | Unused | NotRepeat,
 }
