@@ -15,4 +15,6 @@ public enum AnimationEffectType
     /// effects.
     /// </summary>
     Max,
+    // The animation dialog's name for the combo (linked) skill effect; after Max so Max keeps its number.
+    NewRelationTake = NewComboSkillTake,
 }

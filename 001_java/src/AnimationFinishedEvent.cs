@@ -15,6 +15,12 @@ public class AnimationFinishedEvent : MonoBehaviour
         Cat_Buy = 2,
         Cat_Buy_2 = 3,
 
+        // The cat trader screen's names for the same slots (its 3D controller writes slots 1 and 3).
+        Cat_appear = Cat_Move_In,
+        Cat_leave = Cat_Move_Out,
+        Cat_purchased = Cat_Buy,
+        Cat_wants = Cat_Buy_2,
+
         MAX = 10,
     };
 

@@ -25,6 +25,22 @@ public class DialogModule : LogicBaseModule, IDialogModule
         THREAD_CREATE_FEILED,
     }
 
+    /// <summary>
+    /// The "window out" notices the dialog screens send when their window goes (MessageHandle frees
+    /// that queue); the numbers are eMsgTable's.
+    /// </summary>
+    public enum eMessageType
+    {
+        RunningDialogOver = eMsgTable.eLoadingWindowOut,    //the loading window is gone (Evnenia_Dialog_Loading)
+        EndAnimation = eMsgTable.eAnimaWindowOut,           //the animation window is gone (Evnenia_Dialog_Anima)
+    }
+
+    /// <summary>The message dialog's notice (Evnenia_Dialog_Msg), under eMsgTable's number.</summary>
+    public enum MethodType
+    {
+        CloseDailog = eMsgTable.eMessageWindowOut,
+    }
+
     //Error処理を実装する際に必要な項目
     private bool isGotErrorMsg = false;
 

@@ -27,6 +27,7 @@ public class Evnenia_0 : Evnenia_Base_Display, IDataCenterAdhesives
         assets = TeldatiaModuleManager.Instance.FindModule<TeldatiaAssetModule>() as ITeldatiaAssetModule;
 
         transform = targetObject.transform;
+        TargetObject = targetObject; // the base's target, read as gameObject
         this.attentionData = attentionData;
         Awake();//Awake after initials global variables, so derived class can access those variables.
 

@@ -74,6 +74,8 @@ public class Evnenia_Base_Display
     /// <summary>The target object, under the MonoBehaviour-like names some screens use.</summary>
     protected GameObject gameObject { get { return TargetObject; } }
     protected GameObject targetObject { get { return TargetObject; } }
+    protected GameObject myGameObject { get { return TargetObject; } }
+    protected GameObject Dictionary_Object { get { return TargetObject; } }
     static Action<GameObject> targetObjectCallback;
     #endregion
     #region protected string AttentionData = string.Empty;

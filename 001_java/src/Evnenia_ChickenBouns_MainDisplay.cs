@@ -39,6 +39,8 @@ public class Evnenia_ChickenBouns_MainDisplay : Evnenia_Base_Display,IDataCenter
     private bool stateFromServer;
     private bool isGetResPacket;
     private byte errorCode;
+    // The home view to go back to when the screen goes; nothing in this build sets it, so DoDestroy stays put.
+    private GameObject playHome = null;
 
     //member function
     public void DoStart(GameObject iTargetObject, object iDataCenter, string iAttentionData)
@@ -821,6 +823,13 @@ public sealed class Index
     public static byte OfFirstData { get { return 0; } }
     public static byte OfSecondData { get { return 1; } }
 
+    //for the bag's use-item result (BagResponseModule: itemID, error code, equips, items, soul cards)
+    public static byte BagChangeItemDoneCount_ItemId { get { return 0; } }
+    public static byte BagChangeItemDoneCount_ResultCode { get { return 1; } }
+    public static byte BagChangeItemDoneCount_ListOfNewEquipData { get { return 2; } }
+    public static byte BagChangeItemDoneCount_ListOfOldItemData { get { return 3; } }
+    public static byte BagChangeItemDonCount_ListOfNewSoulCardData { get { return 4; } }
+
     public static byte OfShowOffEcoin { get { return 47; } }
 }
 
@@ -836,6 +845,8 @@ public class Evnenia_Dialog_Anima : Evnenia_Base_Display,IDataCenterAdhesives
     public bool isOver = false;
     public float nowTime = 0;
     public float targetTime = 0;
+    // The animation view this dialog plays on (its target object).
+    private GameObject playHome { get { return TargetObject; } }
     
     
     //-------Member Function--------

@@ -63,11 +63,11 @@ public class Evnenia_Colosseum_Homepage : Evnenia_Base_Display, IDataCenterAdhes
     public void DoStart( GameObject targetObject, object datacenter, string attentionData )
     {
         // 戰報關閉後顯示2
-        if ( this.SafeManager.Instance.ContainsKey( "ClickPVPPageGoReplay" ) )
+        if ( SafeManager.Instance.ContainsKey( "ClickPVPPageGoReplay" ) )
         {
             // The flag is removed before the report view opens, so returning to this page does not
             // reopen that view.
-            this.SafeManager.Instance.Remove( "ClickPVPPageGoReplay" );
+            SafeManager.Instance.Remove( "ClickPVPPageGoReplay" );
             TeldatiaGUIManager.Instance.ChangeView( "TSecond", string.Empty, string.Empty, "WuYing", "V_WuYing_Report_TSecond", false, false );
         }
 
@@ -237,7 +237,7 @@ public class Evnenia_Colosseum_Homepage : Evnenia_Base_Display, IDataCenterAdhes
     private bool UpdateStaticData()
     {
         // 選戰鬥
-        if ( this.SafeManager.Instance.ContainsKey( "ColosseumSelectTarget" ) )
+        if ( SafeManager.Instance.ContainsKey( "ColosseumSelectTarget" ) )
         {
             return false;
         }

@@ -241,7 +241,7 @@ class Evnenia_Formation_ReviewList : Evnenia_Base_Display, IDataCenterAdhesives
 	{
 		if (item_list == null) return;
 		// -1 asks the slide for its current page; the callers here always pass nowPage explicitly.
-		nowPage = newPageIndex == -1 ? item_list.SendReviceObjectSlidePage() : newPageIndex;
+		nowPage = newPageIndex == -1 ? (int)item_list.SendReviceObjectSlidePage() : newPageIndex;
 
         // With one page or none, the whole pager is hidden.
         if (nowPageCount > 1)

@@ -141,7 +141,7 @@ internal partial class Evnenia_Formation_Room : Evnenia_Base_Display, IDataCente
         // The back button's default ChangeView is removed and an escape view is registered with
         // the same button instead.
         var tButtonChangeView = m_objectList[(int)eObjName.backBtn].GetComponent<ButtonChangeView>();
-        DestroyImmediate(tButtonChangeView);
+        UnityEngine.Object.DestroyImmediate(tButtonChangeView);
 
         var changeView = new UIChangeViewMember
         {
@@ -1091,6 +1091,7 @@ internal partial class Evnenia_Formation_Room
         hadBookAmount = 12,
         studyBtn = 13,
         studyBtnText = 14,
+        studyText = studyBtnText,   // the child "studyText" (GetEnumFromString), as the main file names it
         canUseBackground = 15,
         noUseBackground = 16,
         L_Formation_Info = 17,

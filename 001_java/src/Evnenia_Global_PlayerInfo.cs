@@ -606,7 +606,7 @@ public class Evnenia_Global_PlayerInfo : Evnenia_Base_Display, IDataCenterAdhesi
                         {
                         string tips = DC.GetGameText(eGameText.MSG_T_NEW_STORY_OPEN);
                         string contecnt = DC.GetGameText(eGameText.MSG_C_NEW_SECTION_OPEN,DC.GetSectionData(sectionID).sectionName);
-                        DC.GetDialogController().ShowDialog(tips, contecnt, DC.GetGameText(eGameText.CONFIRM), string.Empty, string.Empty, string.Empty,string.Empty, 0, autoClose:false);
+                        DC.GetDialogController().ShowDialog(tips, contecnt, DC.GetGameText(eGameText.CONFIRM), string.Empty, string.Empty, string.Empty,string.Empty, 0, isUseCancel:false);
                         }
                         break;
                     default: break;

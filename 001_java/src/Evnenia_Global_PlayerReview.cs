@@ -302,10 +302,10 @@ public class Evnenia_Global_PlayerReview : Evnenia_Base_Display, IDataCenterAdhe
 
     private void DisplayStatic()
     {
-        ChangeText(DC.GetGameText(eGameText.PLAYER_ID), ref m_objectListBase[(int)eObjName.playerNameText], doUpperCaseString: false);
-        ChangeText(DC.GetGameText(eGameText.PLAYER_LEVEL), ref m_objectListBase[(int)eObjName.playerLvText], doUpperCaseString: false);
-        ChangeText(DC.GetGameText(eGameText.ACTIVITY), ref m_objectListBase[(int)eObjName.playerActiveText], doUpperCaseString: false);
-        ChangeText(DC.GetGameText(eGameText.WUYING_NOW_RANKING), ref m_objectListBase[(int)eObjName.nowRankText], doUpperCaseString: false);
+        ChangeText(DC.GetGameText(eGameText.PLAYER_ID), ref m_objectListBase[(int)eObjName.playerNameText]);
+        ChangeText(DC.GetGameText(eGameText.PLAYER_LEVEL), ref m_objectListBase[(int)eObjName.playerLvText]);
+        ChangeText(DC.GetGameText(eGameText.ACTIVITY), ref m_objectListBase[(int)eObjName.playerActiveText]);
+        ChangeText(DC.GetGameText(eGameText.WUYING_NOW_RANKING), ref m_objectListBase[(int)eObjName.nowRankText]);
     }
 
     private void DisplayDetail()
@@ -578,7 +578,7 @@ public class Evnenia_Global_PlayerReview : Evnenia_Base_Display, IDataCenterAdhe
         {
             for (int i = 0; i <= 2; i++)
             {
-                iPlayerPartner[i] = (m_player.wuYingPartnerData[i].partnerID <= 0) ? null : m_player.wuYingPartnerData[i];
+                iPlayerPartner[i] = (m_player.wuYingPartnerData[i].partnerID <= 0) ? null : (Partner)m_player.wuYingPartnerData[i];
             }
         }
 

@@ -7,6 +7,18 @@ using UnityEngine;
 /// </summary>
 internal class FuYingWagerPlayerDetailCommand : LogicCommandBase
 {
+ /// <summary>The mode byte: where the replay is asked from (FuYingReplayPacket.MODE_*).</summary>
+ public enum eLoadType : byte
+ {
+  REPORT = FuYingReplayPacket.MODE_WUYING, //the WuYing report list
+ }
+
+ /// <summary>The seeReplay byte: 1 asks for the replay too (0, the two formations only).</summary>
+ public enum eResendType : byte
+ {
+  RESEND = 1,
+ }
+
  public FuYingWagerPlayerDetailCommand(ILogicCommandRegisterModule iCommandRegisterModule)
   : base(iCommandRegisterModule)
  {

@@ -10,6 +10,12 @@ public class GUI_EcoinEnough_SupplyPay : GUICommandBase {
     /// </summary>
     private static int mProductID = 0;
     private static byte mPayType  = 0;
+
+    /// <summary>The pay type set before the purchase (PayType's numbers).</summary>
+    public enum eAutoPayType
+    {
+        Type_AutoPayExchange = PayType.SupplyPay_Type,  //make up what is short with ecoin
+    }
     
     //指定於購買物品前
     public static void SetBuyProductInfo(int iProductID, byte iPayType)

@@ -496,7 +496,7 @@ public class GameManager : MonoBehaviour
             };
 
             network.OnErrorHandler += DisConnection;
-			network.Connect("203.0.113.10", 1610);
+			network.Connect(LogicModule.SERVERLIST_IP, LogicModule.SERVERLIST_PORT);
         }
     }
 

@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// Contract for running callbacks when a clock deadline arrives.
 /// </summary>
-public interface IReckonTimingModule
+public partial interface IReckonTimingModule
 {
 	/// <summary>
 	/// The timeBlockOfMinuteToCheck parameter defaults to a one-minute check interval. The callback

@@ -31,8 +31,8 @@ public class LogicModule : LogicBaseModule
     /// A separate port and address pair for the server list, distinct from the game server pair in
     /// ip and PORT.
     /// </summary>
-    public const int SERVERLIST_PORT = 1610;
-    public const string SERVERLIST_IP = "203.0.113.13";
+    public static int SERVERLIST_PORT = 1610;
+    public static string SERVERLIST_IP = "203.0.113.13";
 
     /// <summary>
     /// Set to true only when the connection attempt reports failure. It is never reset here.

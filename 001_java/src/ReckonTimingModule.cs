@@ -2,11 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 
-public interface IReckonTimingModule
+// Its members are declared in HomePage.TimingTask.cs.
+public partial interface IReckonTimingModule
 {
-	void setOnArriveTimeLogic(System.Action timingUpExecuteLogic,int timeBlockOfMinuteToCheck = 1);
-	bool[] isNowTimeOnDeadlinesTimeBlock(params int[] deadlineIDs);
-	void cancelReckonTiming(System.Action logicKey);
 }
 /// <summary>
 /// Per-callback minute timers polled every frame; each Action is its own key, so re-registering the

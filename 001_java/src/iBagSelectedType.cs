@@ -5,6 +5,7 @@ public enum iBagSelectedType
     /// </summary>
     None = -1,
     ALLItem = 0,
+    all = ALLItem,  //the bag title's name for the unfiltered tab
     boxItem = 1,
     useItem = 2,
     normalItem = 3,

@@ -113,16 +113,16 @@ namespace UnityEngine
 		{
 			try
 			{
-				Uri uri;
-				if (!Uri.TryCreate(url, UriKind.Absolute, out uri)) { m_Error = "Malformed URL: " + url; return; }
-				if (uri.IsFile)
+				if (url != null && url.StartsWith("file:", StringComparison.OrdinalIgnoreCase))
 				{
-					string path = uri.LocalPath;
+					string path = LocalPath(url);
 					if (Directory.Exists(path)) { m_LocalFolder = path; m_Bytes = new byte[0]; return; }
 					if (!File.Exists(path)) { m_Error = "Couldn't open file " + path; return; }
 					m_Bytes = File.ReadAllBytes(path);
 					return;
 				}
+				Uri uri;
+				if (!Uri.TryCreate(url, UriKind.Absolute, out uri)) { m_Error = "Malformed URL: " + url; return; }
 				using (var req = new HttpRequestMessage(post ? HttpMethod.Post : HttpMethod.Get, uri))
 				{
 					string contentType = null;
@@ -159,6 +159,16 @@ namespace UnityEngine
 			{
 				if (m_Bytes == null) m_Bytes = new byte[0];
 			}
+		}
+
+		/// <summary>The file a file: URL names, as Unity reads it: any number of slashes after "file:", then an absolute
+		/// path ("file:///C:/x" on Windows, "file:///tmp/x" or "file:////tmp/x" on Unix).</summary>
+		private static string LocalPath(string url)
+		{
+			string p = Uri.UnescapeDataString(url.Substring(5)).TrimStart('/');
+			if (p.StartsWith("localhost/", StringComparison.OrdinalIgnoreCase)) p = p.Substring(10).TrimStart('/');
+			bool drive = p.Length >= 2 && p[1] == ':' && char.IsLetter(p[0]);
+			return drive ? p : "/" + p;
 		}
 
 		public string url { get; private set; }
@@ -258,4 +268,38 @@ namespace UnityEngine
 	public enum AudioType { UNKNOWN = 0, ACC = 1, AIFF = 2, MOD = 12, MPEG = 13, OGGVORBIS = 14, S3M = 17, WAV = 20, XM = 21 }
 
 	public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+}
+
+namespace UnityEngine
+{
+	/// <summary>An ICMP ping to an IP address, sent in the background (System.Net.NetworkInformation).
+	/// time is the round trip in milliseconds once isDone, -1 when no answer came (isDone is then true as well).</summary>
+	public sealed class Ping
+	{
+		private volatile bool m_Done;
+		private int m_Time = -1;
+
+		public Ping(string address)
+		{
+			ip = address;
+			System.Threading.Tasks.Task.Run(async () =>
+			{
+				try
+				{
+					using (var p = new System.Net.NetworkInformation.Ping())
+					{
+						var reply = await p.SendPingAsync(address, 5000).ConfigureAwait(false);
+						if (reply.Status == System.Net.NetworkInformation.IPStatus.Success) m_Time = (int)reply.RoundtripTime;
+					}
+				}
+				catch (Exception) { }
+				finally { m_Done = true; }
+			});
+		}
+
+		public bool isDone { get { return m_Done; } }
+		public int time { get { return m_Done ? m_Time : -1; } }
+		public string ip { get; private set; }
+		public void DestroyPing() { }
+	}
 }

@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+// The engine stand-in is static, like Unity's main thread: tests that drive it run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	/// <summary>Drives the engine stand-in's frames for the tests.</summary>
+	public static class Engine
+	{
+		public const float Dt = 1f / 30f;
+
+		/// <summary>A clean engine and a fresh data folder; the game's own singletons forgotten.</summary>
+		public static void Fresh()
+		{
+			Player.Reset();
+			Player.DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+			Forget(typeof(TeldatiaThread), "threadObjectQueue");
+			Forget(typeof(TeldatiaModuleManager), "m_Instance");
+			Forget(typeof(TeldatiaModuleManager), "mModuleManager");
+		}
+
+		static void Forget(Type type, string field)
+		{
+			type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, null);
+		}
+
+		public static void Frames(int count)
+		{
+			for (int i = 0; i < count; i++) Player.Frame(Dt);
+		}
+
+		/// <summary>Runs frames until the condition holds; fails after maxFrames.</summary>
+		public static void Until(Func<bool> condition, int maxFrames = 600)
+		{
+			for (int i = 0; i < maxFrames; i++)
+			{
+				if (condition()) return;
+				Player.Frame(Dt);
+			}
+			Assert.True(condition(), "condition not reached in " + maxFrames + " frames");
+		}
+	}
+}
