@@ -538,7 +538,6 @@ public enum eMsgCode
     SoulCardEffectFooledInit,           //soul card effects, fooled side
     Attack_SeeThroughSkill,             //a see-through skill hit
     GetProductListVersionReceive,       //store product list version reply
-    OnTrainingTrip,                     //training trip state to DataModule
     INIT_FINISH,                        //start-up finished (TextGUIModule)
     SHOW_CONSUMED_MSG,                  //ask to refill a missing consumed item (GUIConsumedItemModule)
     // Codes the data services send and read (SoulCardService, TianMingService).
@@ -563,7 +562,11 @@ public enum eMsgCode
     EnterHamiLoginNumber,               //a Hami number was entered
     HomePageDelConversation,            //the home page hides its NPC talk (the store opens)
     HomePageAddConversation,            //the home page shows its NPC talk again
+    MailOpenParcelFail,                 //a mail parcel could not be claimed: the mail list goes on with the next
+    WaitingSocket,                      //a screen waits for a reply (payload: byte WaitSocketType)
+    StoryHunYanBack,                    //the story book goes back with its stored back command
     // Aliases with a set value stay last, so codes added above them keep counting on.
+    OnTrainingTrip = OnTrainingTrip_InternalMsg, //TrainingTripModule's show start (0) and trip button (1) notices, which the training trip screens read as internal messages
     TOUCH_CAN_USE_ITEM = BagUseItemRes, //the use-item result, as GUIConsumedItemModule reads it
     DATA_all = PlayerInit,              //every login packet has arrived, as the services read it
     Event_CollectNewCard = CollectNewCard,              //a new soul card entered the collection

@@ -823,6 +823,9 @@ public sealed class Index
     public static byte OfFirstData { get { return 0; } }
     public static byte OfSecondData { get { return 1; } }
 
+    //for the soul draw balls (Evnenia_Soul_DrawCard.IndexOfTenDraw)
+    public static byte OfTypeTen { get { return 2; } }
+
     //for the bag's use-item result (BagResponseModule: itemID, error code, equips, items, soul cards)
     public static byte BagChangeItemDoneCount_ItemId { get { return 0; } }
     public static byte BagChangeItemDoneCount_ResultCode { get { return 1; } }

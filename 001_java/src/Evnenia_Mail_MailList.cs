@@ -87,7 +87,7 @@ public class Evnenia_Mail_MailList : Evnenia_Base_Display, IDataCenterAdhesives 
         // after one redraw.
         if (SafeManager.Instance.ContainsKey("Mail_IsSlide") && (bool)SafeManager.Instance.Get("Mail_IsSlide")) {
             isPlayAnimation = true;
-            TeldatiaModuleManager.Instance.SendMessage(typeof(Evnenia_Mail_Homepage).ToString(), (int)Enum_MailMsgDef.eMAIL_QUEST_MESSAGE_MSG_FORCE);
+            TeldatiaModuleManager.Instance.SendMessage(Evnenia_MailFunctionType.Evnenia_Mail_Homepage.ToString(), (int)Enum_MailMsgDef.eMAIL_QUEST_MESSAGE_MSG_FORCE);
             UpdateList();
             SafeManager.Instance.Set("Mail_IsSlide", false);
         }

@@ -227,7 +227,7 @@ public class Evnenia_RoleList_RoleList : Evnenia_Base_Display , IDataCenterAdhes
     {
         if (item_list != null)
         {
-            nowPage = newPageIndex == -1 ? item_list.SendReviceObjectSlidePage() : newPageIndex;
+            nowPage = newPageIndex == -1 ? (int)item_list.SendReviceObjectSlidePage() : newPageIndex;
             // With one page or fewer the whole page layer is hidden, so the arrows and counter
             // need no update.
             if (nowPageCount > 1)

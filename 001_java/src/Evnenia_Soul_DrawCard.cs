@@ -969,6 +969,12 @@ public class Evnenia_Soul_DrawCard : Evnenia_Base_Display , IDataCenterAdhesives
         }
         PlaySE(nameOfSE);
     }
+    /// <summary>Indexes of the summon balls the ten-draw review reads.</summary>
+    public enum IndexIngredient : int
+    {
+        OfTypeTen = IndexOfTenDraw          // the ten-draw ball: its cost in AmountOfResource
+      , OfType_Sub_Error = IndexOfTenDraw   // the ball whose error state is checked before drawing ten again
+    }
     enum eCallSoul : int
     {
         None = -1

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Str = System.String;
 
 /// <summary>
 /// 元寶頁面

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Security.Cryptography;
 using System;
+using Str = System.String;
 
 /// <summary>
 /// Detail panel for one product, chosen by the serial ID passed as attention data.

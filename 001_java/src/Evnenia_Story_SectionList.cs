@@ -512,10 +512,10 @@ public class Evnenia_Story_SectionList:Evnenia_Base_Display, IDataCenterAdhesive
             // The first payload item is a byte broadcast type; only DailyReset is handled, and it
             // reloads progress because attempt counts may have changed.
             byte broadcast_type = (byte)iObject[0];
-            CS.Broadcast.eBroadcastType eType = (CS.Broadcast.eBroadcastType)broadcast_type;
+            eBroadcastType eType = (eBroadcastType)broadcast_type;
             switch (eType)
             {
-                case CS.Broadcast.eBroadcastType.DailyReset:
+                case eBroadcastType.DailyReset:
                     resetPage();
                     break;
             }

@@ -602,7 +602,7 @@ public class Evnenia_TrainingTrip_3DController : Evnenia_Base_Display, IDataCent
 		for(int i = 0; i < iRewardIDs.Length; i++)
 		{
 			string _AssetName = _RewardIndex_ToAssetName[ iRewardIDs[ i ] ];
-			GameObject _go =  Instantiate( mM.ChestAsset[ _AssetName ] ) as GameObject;
+			GameObject _go =  UnityEngine.Object.Instantiate( mM.ChestAsset[ _AssetName ] ) as GameObject;
 			_go.name = _RewardIndex_ToAssetName[ iRewardIDs[ i ] ];
 			_go.transform.parent = _ChestParent[i].transform ;
 			_go.transform.localPosition = Vector3.zero;

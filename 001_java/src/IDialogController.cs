@@ -32,7 +32,7 @@ public interface IDialogModule
     /// 显示状态信息框
     /// </summary>
     /// <param name="iLoadingMsg">状态信息</param>
-    void ShowLoading(string iLoadingMsg);
+    void ShowLoading(string iLoadingMsg = "");
     /// <summary>
     /// 关闭状态信息框
     /// </summary>

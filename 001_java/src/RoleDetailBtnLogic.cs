@@ -10,6 +10,14 @@ public class EventHandlerBtnLogic : ButtonCustomLogic
 {
     public delegate void delOnClick(int iValue);
 
+    /// <summary>Values a button hands on: the soul card stat lock buttons (the stat's index).</summary>
+    public enum EnumType
+    {
+        Lock_Hp = 0,
+        Lock_Atk = 1,
+        Lock_Def = 2,
+    }
+
     public int EnterValue;
     public delOnClick OnClickHandler;
     public delOnClick OnClickHandlerDown;

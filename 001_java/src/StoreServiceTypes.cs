@@ -8,7 +8,7 @@ public enum TrueOrFalse
 }
 
 /// <summary>
-/// Module messages about the store, under the eMsgCode numbers their listeners read.
+/// Module messages about the store and the mail, under the eMsgCode numbers their listeners read.
 /// </summary>
 public enum eMessageCode
 {
@@ -21,6 +21,10 @@ public enum eMessageCode
     BUY_STORE_PRODUCTLIST_REMOVE = eMsgCode.GUIStoreUpdateProduct,
     /// <summary>A product's countdown ended and it counts as bought.</summary>
     BUY_STOREBTN_TIMEREFRESH = eMsgCode.GUIStoreUpdateProduct,
+    /// <summary>A friend mail was answered (payload: sbyte error code, ePlayerToPlayerState).</summary>
+    MAIL_RESPONSE_RESULT = eMsgCode.MailFriendResult,
+    /// <summary>A mail was deleted (payload: error code).</summary>
+    MAIL_DELETE_RESULT = eMsgCode.MailDelete,
 }
 
 /// <summary>

@@ -49,6 +49,12 @@ public class TrainingTripModule :LogicBaseModule {
 		TwoDUIShow_To3D_6 = 6,		// 3d物件 產生之後.
 		ThreeDShow_To2DUI_7 = 7,	// Input: True/ false, Output: NA.	切集換完成 時 通知.
 		TwoDShow_ToModule__Last = 8,	// show Room 結束.( touch 解放 )
+		// The names the training trip screens send and read them by.
+		TwoDUIShow_To3D_0 = Module_To3DShow_1,	// the module's show start, payload (reward indexes, partner pack id, exp added, reward items).
+		TwoDUIShow_To2D_1_1 = ThreeDShow_To2DUI_2,	// the 3d show part 1 ended, payload (partner pack id, exp added, reward items).
+		TwoDUIShow_To2D_5 = ThreeDShow_To2DUI_5,	// the chests are cleared: the 2d ui opens the reward box.
+		TwoDUIShow_To2D_8 = ThreeDShow_To2DUI_7,	// the door closed: the 2d ui ends the show.
+		Module_To3D_8 = TwoDShow_ToModule__Last,	// the 2d ui ended the show.
 	}
 	#endregion
 	

@@ -1,8 +1,9 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.StandIn;
+using StandIn = UnityEngine.StandIn;
 using Xunit;
 
 // The engine stand-in is static, like Unity's main thread: tests that drive it run one at a time.
@@ -15,11 +16,20 @@ namespace Game.Tests
 	{
 		public const float Dt = 1f / 30f;
 
+		/// <summary>The repository's root folder (the one holding Game.sln).</summary>
+		public static readonly string RepoRoot = Root();
+
+		static string Root([CallerFilePath] string path = "")
+		{
+			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
+		}
+
 		/// <summary>A clean engine and a fresh data folder; the game's own singletons forgotten.</summary>
 		public static void Fresh()
 		{
-			Player.Reset();
-			Player.DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+			StandIn.Player.Reset();
+			StandIn.Player.ResourcesRoot = Path.Combine(RepoRoot, "Resources");
+			StandIn.Player.DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 			Forget(typeof(TeldatiaThread), "threadObjectQueue");
 			Forget(typeof(TeldatiaModuleManager), "m_Instance");
 			Forget(typeof(TeldatiaModuleManager), "mModuleManager");
@@ -32,7 +42,7 @@ namespace Game.Tests
 
 		public static void Frames(int count)
 		{
-			for (int i = 0; i < count; i++) Player.Frame(Dt);
+			for (int i = 0; i < count; i++) StandIn.Player.Frame(Dt);
 		}
 
 		/// <summary>Runs frames until the condition holds; fails after maxFrames.</summary>
@@ -41,7 +51,7 @@ namespace Game.Tests
 			for (int i = 0; i < maxFrames; i++)
 			{
 				if (condition()) return;
-				Player.Frame(Dt);
+				StandIn.Player.Frame(Dt);
 			}
 			Assert.True(condition(), "condition not reached in " + maxFrames + " frames");
 		}
