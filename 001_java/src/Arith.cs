@@ -71,7 +71,7 @@ public class Arith {
 	   * @return 四舍五入后的结果
 	   */
 	public static double round(double v, int scale) {
-		return (double)(decimal.Round(new decimal(v) , scale));
+		return (double)(decimal.Round(new decimal(v) , scale, MidpointRounding.AwayFromZero));
 	}
 	
 	public static int round(double v) {

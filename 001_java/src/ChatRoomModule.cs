@@ -47,6 +47,6 @@ public class ChatRoomModule : LogicBaseModule
 			{
 				ModuleMessage(typeof(DataModule), (int)eGDataModuleMsg.eDM_ChatRoom_NoErrorMsg);
 			}
-		});
+		}, ListenerPriority.LOW);
 	}
 }

@@ -8,11 +8,11 @@ public class GameErrorCommand : LogicCommandBase {
     }
     /// <summary>
     /// Entry point for callers that hold no command reference; it routes through the command system
-    /// by type name.
+    /// by type name. Before the GUI module sets the command system (before login) the report is dropped.
     /// </summary>
     public static void Send(string text) {
         ICommandSystem cs = TeldatiaGUIManager.Instance.GetCommandSys();
-        cs.Execute(typeof(GameErrorCommand).ToString(), text);
+        if (cs != null) cs.Execute(typeof(GameErrorCommand).ToString(), text);
     }
 
     override public void Execute(params object[] iArgs) {
@@ -37,7 +37,8 @@ public class GameErrorCommand : LogicCommandBase {
             netManager.SendPacket(errorPacket);
         }
         catch (System.Exception e) {
-            TeldatiaDebug.LogError(string.Format("Command Error. command class is {0}, the exception {1}", GetType(), e));
+            // Logged locally only: TeldatiaDebug.LogError would report through this command again.
+            UnityEngine.Debug.LogError(string.Format("Command Error. command class is {0}, the exception {1}", GetType(), e));
         }
     }
 }

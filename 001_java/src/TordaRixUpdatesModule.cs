@@ -89,6 +89,7 @@ public class TordaRixUpdatesModule : TeldatiaModule {
     public void ReSetNodeNum()
     {
         nodeNum = 0;
+        isNeedDownStatus = false; preDownloadSize = 0;
     }
 
      bool isNeedDownStatus;
@@ -96,8 +97,8 @@ public class TordaRixUpdatesModule : TeldatiaModule {
 
     /// <summary>
     /// Checks one node per call and recurses through the callback, using nodeNum as the cursor.
-    /// nodeNum is never reset here, so ReSetNodeNum must be called before the check is repeated.
-    /// Sizes are summed into preDownloadSize, and isNeedDownStatus only changes from false to true.
+    /// nodeNum is never reset here, so ReSetNodeNum must be called before the check is repeated
+    /// (it also clears the summed preDownloadSize and isNeedDownStatus).
     /// </summary>
     public void IsNeedDownload(Action<bool, uint> _action)
     {
@@ -109,11 +110,9 @@ public class TordaRixUpdatesModule : TeldatiaModule {
                 {
                     isNeedDownStatus = iRes;
                 }
+                preDownloadSize += iDownload;
                 if (nodeNum < tempNodes.Length)
                 {
-                    // This sum is added only while nodes remain, so the size reported for the last
-                    // node is left out of the total.
-                    preDownloadSize += iDownload;
                     IsNeedDownload(_action);
                 }
                 else {

@@ -38,7 +38,7 @@ public class RequestNodeMd5 : TordaRixUpdatesTask
                 Hashtable mHashtable =
                     MiniJSON.jsonDecode(mHttpHelper.text) as Hashtable;
 
-                if (!mHashtable.ContainsKey(TordaRixUpdatesConfig.Instance.JSON_NODE_STATUS))
+                if (mHashtable == null || !mHashtable.ContainsKey(TordaRixUpdatesConfig.Instance.JSON_NODE_STATUS))
                 {
                     TeldatiaDebug.LogError("MD5 Analysis Fail!!");
                     mError = "MD5 Analysis Fail!!";
@@ -46,7 +46,7 @@ public class RequestNodeMd5 : TordaRixUpdatesTask
                 else
                 {
                     string tempStatus = mHashtable[TordaRixUpdatesConfig.Instance.JSON_NODE_STATUS] as string;
-                    TordaRixUpdatesData.Instance.NodeStatus = TordaRixUpdatesData.Instance.FormatNodeStatus(tempStatus);
+                    try { TordaRixUpdatesData.Instance.NodeStatus = TordaRixUpdatesData.Instance.FormatNodeStatus(tempStatus); } catch (System.NotSupportedException e) { TeldatiaDebug.LogWarning(e.Message); } // an unknown status stays None: disabled
 
                     if (TordaRixUpdatesData.Instance.NodeStatus == TordaRixUpdatesData.eNodeStatus.On)
                     {

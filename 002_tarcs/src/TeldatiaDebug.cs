@@ -141,9 +141,9 @@ public sealed class TeldatiaDebug
 	/// </summary>
 	public static void LogToServer(string text)
 	{
-		// Resolved by reflection; if the type or its Send method is absent, the report is silently
-		// dropped.
-		Assembly assembly = Assembly.Load("Assembly-CSharp");
+		// Resolved by reflection in the game's own assembly (Unity's Assembly-CSharp); if the type or
+		// its Send method is absent, the report is silently dropped.
+		Assembly assembly = typeof(TeldatiaDebug).Assembly;
 		if (assembly == null)
 			return;
 		

@@ -1,5 +1,8 @@
 // Stand-in for the Unity engine: Animation, AnimationState, AnimationClip, Animator and AnimatorStateInfo, data only:
 // nothing moves; a state plays for its clip's length (0 for the art-less placeholder clips) measured in frame time.
+// Clip events are kept and sent (SendMessage to the Animation's object) as a playing state's time passes them, once a
+// frame after the coroutines (Player.Frame); a playAutomatically Animation plays its clip at its first step.
+// A clip asset is a plain-text .anim file under Resources (see AnimationClip.Read).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,7 +16,28 @@ namespace UnityEngine
 		public WrapMode wrapMode { get; set; }
 		public bool legacy { get; set; } = true;
 		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) { }
-		public void AddEvent(AnimationEvent evt) { }
+		[SerializeField] private AnimationEvent[] m_Events = new AnimationEvent[0];
+		public AnimationEvent[] events { get { return (AnimationEvent[])m_Events.Clone(); } set { m_Events = value == null ? new AnimationEvent[0] : (AnimationEvent[])value.Clone(); } }
+		public void AddEvent(AnimationEvent evt) { var l = new List<AnimationEvent>(m_Events) { evt }; l.Sort((a, b) => a.time.CompareTo(b.time)); m_Events = l.ToArray(); }
+		internal AnimationEvent[] EventsRaw { get { return m_Events; } }
+
+		/// <summary>A clip asset from a .anim file, one statement a line ('#' lines skipped):
+		/// "length &lt;seconds&gt;", "wrapMode &lt;WrapMode&gt;", "event &lt;time&gt; &lt;functionName&gt; [stringParameter]".</summary>
+		internal static AnimationClip Read(string file, string name)
+		{
+			var clip = new AnimationClip { m_Name = name };
+			foreach (string raw in System.IO.File.ReadAllLines(file))
+			{
+				string[] w = raw.Trim().Split(new[] { ' ', '\t' }, 4, StringSplitOptions.RemoveEmptyEntries);
+				if (w.Length < 2 || w[0].StartsWith("#")) continue;
+				var inv = System.Globalization.CultureInfo.InvariantCulture;
+				if (w[0] == "length") clip.length = float.Parse(w[1], inv);
+				else if (w[0] == "wrapMode") clip.wrapMode = (WrapMode)System.Enum.Parse(typeof(WrapMode), w[1], true);
+				else if (w[0] == "event" && w.Length >= 3) clip.AddEvent(new AnimationEvent { time = float.Parse(w[1], inv), functionName = w[2], stringParameter = w.Length > 3 ? w[3] : null });
+				else Debug.LogWarning("Clip " + file + ": unknown line '" + raw.Trim() + "'");
+			}
+			return clip;
+		}
 		public void ClearCurves() { }
 	}
 
@@ -94,6 +118,7 @@ namespace UnityEngine
 		internal float m_StartTime;
 		internal float m_TimeOffset;
 		internal bool m_Enabled;
+		internal float m_EventTime = -1f;
 
 		public string name { get; set; }
 		public AnimationClip clip { get; internal set; }
@@ -107,7 +132,7 @@ namespace UnityEngine
 		public bool enabled
 		{
 			get { return m_Enabled; }
-			set { if (value && !m_Enabled) { m_StartTime = Time.time; m_TimeOffset = 0f; } m_Enabled = value; }
+			set { if (value && !m_Enabled) { m_StartTime = Time.time; m_TimeOffset = 0f; m_EventTime = -1f; } m_Enabled = value; }
 		}
 
 		/// <summary>Seconds into the clip, from the frame time since Play.</summary>
@@ -143,6 +168,51 @@ namespace UnityEngine
 		[SerializeField] private AnimationClip[] m_Animations = new AnimationClip[0];
 		private readonly List<AnimationState> m_States = new List<AnimationState>();
 		private readonly List<string> m_Queue = new List<string>();
+		[NonSerialized] private bool m_Stepped;
+
+		/// <summary>The animation step of a frame: every enabled Animation of an active object.</summary>
+		internal static void RunEvents()
+		{
+			foreach (GameObject go in Scene.LiveObjects())
+			{
+				if (!go.activeInHierarchy) continue;
+				foreach (Component c in go.m_Components.ToArray())
+				{
+					Animation a = c as Animation;
+					if (!ReferenceEquals(a, null) && !a.m_Destroyed && a.enabled) a.Step();
+				}
+			}
+		}
+
+		/// <summary>Sends the events between a state's last step and its time now (up to the clip's end unless it loops).</summary>
+		private void Step()
+		{
+			if (!m_Stepped) { m_Stepped = true; if (playAutomatically && m_Clip != null) Play(); }
+			foreach (AnimationState s in m_States.ToArray())
+			{
+				if (!s.m_Enabled || s.clip == null || s.m_StartTime > Time.time) continue;
+				WrapMode w = s.EffectiveWrap;
+				float t = s.time;
+				bool loops = (w == WrapMode.Loop || w == WrapMode.PingPong) && s.length > 0f;
+				if (!loops) t = Math.Min(t, s.length);
+				float from = s.m_EventTime;
+				if (t <= from) continue;
+				s.m_EventTime = t;
+				// A looping clip sends its events again on every pass (at most a few passes a frame).
+				int firstPass = loops ? (int)Math.Floor(Math.Max(from, 0f) / s.length) : 0;
+				int lastPass = loops ? Math.Min((int)Math.Floor(t / s.length), firstPass + 8) : 0;
+				for (int pass = firstPass; pass <= lastPass; pass++)
+				{
+					float offset = pass * s.length;
+					foreach (AnimationEvent e in s.clip.EventsRaw)
+					{
+						float at = e.time + offset;
+						if (at <= from || at > t || this.m_Destroyed || !s.m_Enabled) continue;
+						gameObject.SendMessage(e.functionName, e.stringParameter, SendMessageOptions.RequireReceiver);
+					}
+				}
+			}
+		}
 
 		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
@@ -222,6 +292,7 @@ namespace UnityEngine
 				st.m_Enabled = true;
 				st.m_StartTime = end;
 				st.m_TimeOffset = 0f;
+				st.m_EventTime = -1f;
 			}
 			return st;
 		}

@@ -9,6 +9,7 @@
 //                         objects (all but DontDestroyOnLoad ones) are destroyed. StartScene(name) builds the first one.
 //   Player.Frame(dt)      runs one frame: pending scene load, time advances by dt (Time.deltaTime = dt * timeScale),
 //                         pending Starts, Update, Invokes, coroutines (yield null / WaitForSeconds / WWW / nested),
+//                         animation events,
 //                         LateUpdate, OnGUI, end-of-frame coroutines (WaitForEndOfFrame), end-of-frame Destroys,
 //                         OnApplicationQuit once after Application.Quit, then a scene load LoadLevel asked for.
 //   Player.RunFrames(n, dt) n frames, stopping early when Application.Quit was called.
@@ -100,6 +101,7 @@ namespace UnityEngine.StandIn
 				Scene.RunMessage("Update");
 				Invokes.Run();
 				Coroutines.Run(false);
+				Animation.RunEvents();
 				Scene.RunMessage("LateUpdate");
 				Scene.RunMessage("OnGUI");
 				Coroutines.Run(true);

@@ -5,6 +5,7 @@
 //   .prefab                                       -> GameObject built from the prefab file below (an asset: no Awake)
 //   .png .jpg .jpeg .tga                          -> Texture2D of the image's size (PNG; pixels blank)
 //   .wav .mp3 .ogg                                -> AudioClip (silent); .ttf .otf .fontsettings -> Font; .mat -> Material
+//   .anim                                         -> AnimationClip (length and events, see AnimationClip.Read)
 // Missing files give null, as in Unity. The same path gives the same object until Player.Reset.
 //
 // PREFAB FILE FORMAT (<path>.prefab, UTF-8). One statement a line; nesting by indentation (spaces or tabs, a tab
@@ -219,6 +220,7 @@ namespace UnityEngine
 		private static readonly string[] AudioExt = { ".wav", ".mp3", ".ogg" };
 		private static readonly string[] FontExt = { ".ttf", ".otf", ".fontsettings" };
 		private static readonly string[] MaterialExt = { ".mat" };
+		private static readonly string[] AnimExt = { ".anim" };
 
 		private static IEnumerable<string[]> ExtensionsFor(Type type)
 		{
@@ -228,7 +230,8 @@ namespace UnityEngine
 			if (type == typeof(AudioClip)) { yield return AudioExt; yield break; }
 			if (type == typeof(Font)) { yield return FontExt; yield break; }
 			if (type == typeof(Material)) { yield return MaterialExt; yield break; }
-			yield return PrefabExt; yield return TextExt; yield return TextureExt; yield return AudioExt; yield return FontExt; yield return MaterialExt;
+			if (type == typeof(AnimationClip)) { yield return AnimExt; yield break; }
+			yield return PrefabExt; yield return TextExt; yield return TextureExt; yield return AudioExt; yield return FontExt; yield return MaterialExt; yield return AnimExt;
 		}
 
 		internal static string FindFile(string root, string path, Type type)
@@ -277,6 +280,7 @@ namespace UnityEngine
 			if (Array.IndexOf(AudioExt, ext) >= 0) return new AudioClip { m_Name = name };
 			if (Array.IndexOf(FontExt, ext) >= 0) return new Font(name);
 			if (Array.IndexOf(MaterialExt, ext) >= 0) return new Material(Shader.Find("Diffuse")) { m_Name = name };
+			if (Array.IndexOf(AnimExt, ext) >= 0) return AnimationClip.Read(file, name);
 			return null;
 		}
 

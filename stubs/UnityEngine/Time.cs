@@ -3,22 +3,23 @@ namespace UnityEngine
 {
 	public sealed class Time
 	{
-		private static float s_Time;
+		// Clocks are summed in double so that many small steps land on round values.
+		private static double s_Time;
 		private static float s_DeltaTime;
-		private static float s_UnscaledTime;
+		private static double s_UnscaledTime;
 		private static float s_UnscaledDeltaTime;
-		private static float s_LevelLoadTime;
+		private static double s_LevelLoadTime;
 		private static int s_FrameCount;
 		private static float s_TimeScale = 1f;
 
-		public static float time { get { return s_Time; } }
+		public static float time { get { return (float)s_Time; } }
 		public static float deltaTime { get { return s_DeltaTime; } }
 		public static float smoothDeltaTime { get { return s_DeltaTime; } }
-		public static float unscaledTime { get { return s_UnscaledTime; } }
+		public static float unscaledTime { get { return (float)s_UnscaledTime; } }
 		public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-		public static float realtimeSinceStartup { get { return s_UnscaledTime; } }
-		public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
-		public static float fixedTime { get { return s_Time; } }
+		public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
+		public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
+		public static float fixedTime { get { return (float)s_Time; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static int frameCount { get { return s_FrameCount; } }
@@ -45,7 +46,8 @@ namespace UnityEngine
 
 		internal static void ResetClock()
 		{
-			s_Time = s_DeltaTime = s_UnscaledTime = s_UnscaledDeltaTime = s_LevelLoadTime = 0f;
+			s_Time = s_UnscaledTime = s_LevelLoadTime = 0.0;
+			s_DeltaTime = s_UnscaledDeltaTime = 0f;
 			s_FrameCount = 0;
 			s_TimeScale = 1f;
 		}

@@ -33,6 +33,8 @@ namespace Game.Tests
 			Forget(typeof(TeldatiaThread), "threadObjectQueue");
 			Forget(typeof(TeldatiaModuleManager), "m_Instance");
 			Forget(typeof(TeldatiaModuleManager), "mModuleManager");
+			TeldatiaGUIManager.Instance.ResetAllManagerData(); Forget(typeof(TeldatiaGUIManager), "_Instance"); Forget(typeof(BeforeGameManager), "_instance");
+			TordaRixUpdates.DestroyInstance(); TordaRixUpdatesConfig.DestroyInstance();
 		}
 
 		static void Forget(Type type, string field)

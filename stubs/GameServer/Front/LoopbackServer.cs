@@ -151,7 +151,7 @@ namespace GameServer
 		/// Reads one packet: the header (size, packetType) as TeldatiaNetManager reads it, then the body of the class the
 		/// packet type names. A type the client has no class for is skipped by its size. Returns null for a skipped packet.
 		/// </summary>
-		static GamePacket ReadPacket(BinaryReader iReader)
+		public static GamePacket ReadPacket(BinaryReader iReader)
 		{
 			GamePacket header = new GamePacket();
 			PacketUtility.ReadDataToFields(iReader, typeof(GamePacket), typeof(GamePacket), header, true);
@@ -171,7 +171,7 @@ namespace GameServer
 		/// <summary>
 		/// Writes one packet as NetworkModule does: size = packet size - 2, then every field from GamePacket down.
 		/// </summary>
-		static void WritePacket(Stream iStream, GamePacket iPacket)
+		public static void WritePacket(Stream iStream, GamePacket iPacket)
 		{
 			iPacket.size = (short)(PacketUtility.GetPacketSize(iPacket, iPacket.GetType(), NetIOStatus.eIOStatus.Write, false) - 2);
 			using (MemoryStream buffer = new MemoryStream())
