@@ -364,7 +364,7 @@ public class TeldatiaNetManager<T> where T : new ()
         List<PacketHendle<T>> tCollect = new List<PacketHendle<T>>();
         bool hasInvokeOnce = false;
 
-        foreach (var mPacketHendle in m_HendleList)
+        lock (m_HendleList) foreach (var mPacketHendle in m_HendleList) // AddHendle runs on the main thread meanwhile
         {
             bool tHendleCheck = false;
             if (m_ReceiveCheck != null)
@@ -389,7 +389,7 @@ public class TeldatiaNetManager<T> where T : new ()
             }
         }
 
-        DestroyCollect(tCollect);
+        lock (m_HendleList) DestroyCollect(tCollect);
 
         // PACKET_DISCARD means no handle accepted the packet.
         if (!hasInvokeOnce)
@@ -441,7 +441,7 @@ public class TeldatiaNetManager<T> where T : new ()
 
 	public void AddHendle(PacketHendle<T> iPacketHendle)
     {
-        m_HendleList.Add(iPacketHendle);
+        lock (m_HendleList) m_HendleList.Add(iPacketHendle); // the read thread walks the list
     }
 
     /// <summary>

@@ -32,7 +32,7 @@ public class TeldatiaThread : MonoBehaviour {
 
         threadGameObject = new GameObject(typeof(TeldatiaThread).Name);
         threadGameObject.AddComponent<TeldatiaThread>();
-        threadObjectQueue = new Queue();
+        threadObjectQueue = Queue.Synchronized(new Queue()); // the socket threads queue their callbacks too
         DontDestroyOnLoad(threadGameObject);
     }
 
