@@ -47,13 +47,18 @@ namespace Game.Tests
 			for (int i = 0; i < count; i++) StandIn.Player.Frame(Dt);
 		}
 
-		/// <summary>Runs frames until the condition holds; fails after maxFrames.</summary>
+		/// <summary>
+		/// Runs frames until the condition holds; fails once both maxFrames frames and ten seconds have passed
+		/// (worker threads, sockets and HTTP answer in real time, on cores the other tests share).
+		/// </summary>
 		public static void Until(Func<bool> condition, int maxFrames = 600)
 		{
-			for (int i = 0; i < maxFrames; i++)
+			var clock = System.Diagnostics.Stopwatch.StartNew();
+			for (int i = 0; i < maxFrames || clock.ElapsedMilliseconds < 10000; i++)
 			{
 				if (condition()) return;
 				StandIn.Player.Frame(Dt);
+				System.Threading.Thread.Sleep(1);
 			}
 			Assert.True(condition(), "condition not reached in " + maxFrames + " frames");
 		}
