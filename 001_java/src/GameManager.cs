@@ -279,6 +279,8 @@ public class GameManager : MonoBehaviour
                 CheckServerStatus();
             }
         };
+        // The module outlives a return to the title: its check cursor starts again, as DataModule's re-login does.
+        //_module.ReSetNodeNum();
         _module.IsNeedDownload(CallBack);
     }
 
@@ -408,6 +410,8 @@ public class GameManager : MonoBehaviour
         //如果GameManager裡沒設定的話
         if (string.IsNullOrEmpty(LogicModule.ip))
         {
+            // No server-list server offline: the in-process server's list stands in, so a server is chosen as online.
+            BeforeGameManager.instance.SetServerList((AccountLoginResPacket)new Teldatia.ProjExpand.VirtualServer.VirtualServer().CreatePacket(typeof(AccountLoginResPacket)));
             StartCoroutine(StartModule());
         }
         else

@@ -76,7 +76,7 @@ namespace UnityPlayer
 		}
 
 		/// <summary>Builds a scene's objects, as the scene files would hold them.</summary>
-		static void BuildScene(string scene)
+		public static void BuildScene(string scene)
 		{
 			Console.WriteLine("UnityPlayer: scene " + scene);
 			if (scene == GameManager.PreFirstSceneName)

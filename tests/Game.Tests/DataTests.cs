@@ -301,5 +301,146 @@ namespace Game.Tests
 			Assert.Equal(1, dc.eliteStoryData.storyState);
 			Assert.Equal(0, dc.everydayStoryData.storyState);
 		}
+
+		#region Achievement, Battle, Chapter, ConsumedItem, Ench, Friends, FuMo, Partner
+
+		/// <summary>Adds a GUI module with the data center, as GUIBaseModule.AddModule does.</summary>
+		T Gui<T>() where T : GUIBaseModule
+		{
+			var gui = TeldatiaModuleManager.Instance.AddModule<T>();
+			gui.dataCenter = dc;
+			gui.commandSystem = new CommandSystem();
+			return gui;
+		}
+
+		[Fact]
+		public void AchievementServiceListsDoneFirstHidesLaterChainLinksAndCountsDone()
+		{
+			dc.gameFunctions = new[] { (byte)eSubFunction.Achievement };
+			Gui<GUIModule>();
+			Logic("DialogModule");
+			Reply("AchievementResponseModule", null, new AchievementFollowedListResPacket {
+				AchievementID = new[] { 4, 3, 2, 1 }, condition = new[] { 40, 30, 20, 10 }, isDone = new byte[] { 1, 0, 1, 0 } });
+
+			Assert.Equal(new[] { 4, 1 }, dc.achievementService.GetAchievementList(eAchievementType.Achievement).Select(a => a.ID));
+			Assert.Equal(new[] { 3 }, dc.achievementService.GetAchievementList(eAchievementType.Reward).Select(a => a.ID));
+			Assert.Equal(2, dc.homePageService.GetFunctionExclamation(eSubFunction.Achievement));
+			Reply("AchievementResponseModule", new AchievementRewardPacket { AchievementID = 4 }, new AchievementRewardResPacket { error_code = 1 });
+			Assert.Equal(-1, dc.achievementService.GetAchievementProcess(4));
+			Assert.Equal(1, dc.homePageService.GetFunctionExclamation(eSubFunction.Achievement));
+		}
+
+		[Fact]
+		public void BattleServiceMovesTheAcceptedLineupToTheFront()
+		{
+			dc.partners = Enumerable.Range(1, 4).Select(p => new Partner { pack_id = p, partner_id = p }).ToArray();
+			Reply("RoleResponseModule", new ChangeLineupPacket { position = new[] { 3, 0, 1 } }, new ChangeLineupResPacket());
+			Reply("RoleResponseModule", new ChangeLineupPacket { position = new[] { 4, 0, 0 } }, new ChangeLineupResPacket { error_code = 1 });
+
+			Assert.Equal(new[] { 3, 1, 2, 4 }, dc.partners.Select(p => p.pack_id));
+			Assert.Equal(new int?[] { 3, null, 1 }, dc.battleArray().Select(p => p?.pack_id));
+			Assert.True(dc.GetPartner(3).inBattleArray);
+			Assert.False(dc.GetPartner(4).inBattleArray);
+		}
+
+		[Fact]
+		public void ChapterProgressKeepsTheStorysListedChaptersAndMapsSectionStatesInOrder()
+		{
+			Reply("PacketResponseModule", new GetChapterProgressByStoryIDPacket { storyID = 1 },
+				new GetChapterProgressByStoryIDResPacket { storyID = 1, chapterIDs = new[] { 103, 201, 101 }, isHaveNew = new byte[] { 1, 1, 0 } });
+			Reply("PacketResponseModule", new GetSectionProgressByChapterIDPacket { chapterID = 101 },
+				new GetSectionProgressByChapterIDResPacket { chapterID = 101, sectionState = new byte[] { 2, 1 }, sectionClearCount = new byte[] { 3, 0 } });
+
+			var chapters = dc.GetChapterProgressByStoryID(1).enabledChapterData;
+			Assert.Equal(new[] { 101, 103 }, chapters.Select(c => c.chapterID));
+			Assert.Equal(new sbyte[] { 0, 1 }, chapters.Select(c => c.chapterState));
+			var sections = dc.GetSectionProgressByChapterID(101).sectionData;
+			Assert.Equal(new[] { 1001, 1002, 1003 }, sections.Select(s => s.sectionID));
+			Assert.Equal(new short[] { 3, 0, -1 }, sections.Select(s => s.currentChallngeCount));
+			Assert.Equal(new sbyte[] { 2, 1, 0 }, sections.Select(s => s.sectionState));
+			Assert.Equal(new[] { false, true, false }, sections.Select(s => s.isLaseSection));
+		}
+
+		[Fact]
+		public void ConsumedItemServiceRefillsFromTheFirstBackupHeldInEnough()
+		{
+			Logic("DialogModule");
+			Gui<GUIConsumedItemModule>();
+			System.Action ask = () => { TeldatiaModuleManager.Instance.SendMessage(string.Empty, (int)eMsgCode.SHOW_CONSUMED_MSG, 500004, 10, 3, "Battle"); Engine.Frames(2); };
+			UseItem(null, new[] { I(91, 500102, 1), I(92, 500101, 2) }, null);
+			ask();
+			Assert.False(SafeManager.Instance.ContainsKey("ConsumedUseItemID"));
+
+			UseItem(null, new[] { I(93, 500101, 1) }, null);
+			ask();
+			Assert.Equal(500101, SafeManager.Instance.Get("ConsumedUseItemID", null));
+			Assert.Equal(3, SafeManager.Instance.Get("ConsumedUseCount", null));
+		}
+
+		[Fact]
+		public void EnchServiceRerollsFreeFirstThenDoublesTheECoinCost()
+		{
+			UseItem(new[] { new Equip { pack_id = 95, id = 200001, equip_lv = 10, evo_chance = 10 } }, null, null);
+			dc.AddECoin(10);
+			for (sbyte percent = 20; percent <= 40; percent += 10)
+				Reply("PacketResponseModule", new EvoRepercentPacket { equip_pack_id = 95 }, new EvoRepercentResPacket { percent = percent });
+
+			Assert.Equal(4, dc.ecoin);
+			Assert.Equal(40, dc.GetEquip(95).evo_chance);
+			Assert.Equal(3, dc.enchService.RefreshAmountToday);
+			Assert.Equal(8, dc.enchService.RefreshPersentEcoin(0, 1, 1));
+		}
+
+		[Fact]
+		public void FriendsServiceCachesIconsAndDeletesOnlyWhatTheServerAccepts()
+		{
+			Reply("FriendsResponseModule", null, new FriendListResPacket { friendStruct = new[] { new FriendStruct { playerID = 21, partnerID = 7 }, new FriendStruct { playerID = 22, partnerID = 8 } } });
+			Reply("FriendsResponseModule", new FriendDeletePacket { playerID = 21 }, new FriendDeleteResPacket { error_code = 1 });
+			Assert.Equal(2, dc.friendList.Length);
+			Reply("FriendsResponseModule", new FriendDeletePacket { playerID = 21 }, new FriendDeleteResPacket());
+
+			Assert.Equal(new[] { 22 }, dc.friendList.Select(f => f.playerID));
+			Assert.Equal(8, dc.playerService.GetPlayerIcon(22));
+		}
+
+		[Fact]
+		public void FuMoServiceSortsHelpersByHarmFlagsBossesAndSpendsTheChallengedBossesEnergy()
+		{
+			dc.gameFunctions = new[] { (byte)eSubFunction.FuMo };
+			dc.playerLevel = 1;
+			dc.AddSpiritPower(20);
+			Reply("FuMoResponseModule", new FuMoSupportListPacket { bossSerialID = 5 }, new FuMoSupportListResPacket { fuMoSupportStruct = new[] {
+				new FuMoSupportStruct { playerID = 31, harm = 100, playerIcon = 3 }, new FuMoSupportStruct { playerID = 32, harm = 500, playerIcon = 4 } } });
+			Assert.Equal(new[] { 32, 31 }, dc.fuMoService.fuMoSupportListResPacket.fuMoSupportStruct.Select(s => s.playerID));
+			Assert.Equal(4, dc.playerService.GetPlayerIcon(32));
+
+			Reply("FuMoResponseModule", null, new FuMoFriendListResPacket { fuMoBossStruct = new[] { new FuMoBossStruct { bossSerialID = 5, energyCost = 6 }, new FuMoBossStruct { bossSerialID = 6, energyCost = 9 } } });
+			Assert.Equal(1, dc.homePageService.GetFunctionExclamation(eSubFunction.FuMo));
+			Reply("FuMoResponseModule", new FuMoChallengePacket { bossSerialID = 6 }, new FuMoChallengeResPacket { winLose = 1 });
+			Reply("FuMoResponseModule", new FuMoChallengePacket { bossSerialID = 5 }, new FuMoChallengeResPacket { winLose = 2 });
+			Assert.Equal(11, dc.spiritPower);
+		}
+
+		[Fact]
+		public void PartnerServiceKeepsANewPartnerUnseenUntilItIsViewed()
+		{
+			Logic("PlayerPrefsModule");
+			dc.gameFunctions = new[] { (byte)eSubFunction.PartnerDisplay };
+			dc.battleArrayIDs = new int[3];
+			var partner = new Partner { pack_id = 2, partner_id = 5 };
+			dc.battleService.SetBattleResultData(0, null, null, null, new[] { new NewFunctionEvent {
+				type = (byte)eNewFunctionEventType.ObtainNewResource, newEquips = new Equip[0], newSoulCards = new SoulCard[0], newPartners = new[] { partner } } });
+			new ApplyBattleResultToDC(dc).Execute();
+
+			Assert.Same(partner, dc.GetPartner(2));
+			Assert.True(dc.partnerService.HasNewPartner());
+			Assert.Equal(new[] { 5 }, dc.PlayerPrefsModule.GetIntArray("NEW_PARTNER", 0, 0, true));
+			Assert.Equal(1, dc.homePageService.GetFunctionExclamation(eSubFunction.PartnerDisplay));
+			dc.partnerService.RemoveNewPartner(partner);
+			Assert.False(dc.partnerService.HasNewPartner());
+			Assert.Empty(dc.PlayerPrefsModule.GetIntArray("NEW_PARTNER", 0, 0, true));
+		}
+
+		#endregion
 	}
 }

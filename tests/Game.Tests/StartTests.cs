@@ -10,7 +10,7 @@ namespace Game.Tests
 	{
 		/// <summary>The objects the player builds for scene GameManager; the GameManager behaviour is disabled so its
 		/// Start (the licence check) never runs, and the start begins at AfterStart.</summary>
-		static GameManager BehindTheLicenceCheck()
+		internal static GameManager BehindTheLicenceCheck()
 		{
 			Engine.Fresh();
 			var camera = new GameObject("Main Camera");
