@@ -280,7 +280,7 @@ public class GameManager : MonoBehaviour
             }
         };
         // The module outlives a return to the title: its check cursor starts again, as DataModule's re-login does.
-        //_module.ReSetNodeNum();
+        _module.ReSetNodeNum();
         _module.IsNeedDownload(CallBack);
     }
 
