@@ -76,15 +76,8 @@ namespace Game.Tests
 		public void AReplayPlaysOnTheFramesToTheWinnerOfItsFight()
 		{
 			Engine.Fresh();
-			string bundle = TordaRixUpdatesConfig.MergeLocalFilePath(TeldatiaAssetModule.AssetTable) + ".AssetBundle";
-			Directory.CreateDirectory(bundle);
-			File.WriteAllText(Path.Combine(bundle, "AssetRow.txt"), "AssetID|BundleName|AssetName;");
-			TeldatiaThread.InitTeldatiaThread();
-			TeldatiaModuleManager.CreateInstance();
 			new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
-			TeldatiaModuleManager.Instance.AddModule<TeldatiaAssetModule>();
-			DataModule dc = TeldatiaModuleManager.Instance.AddModule<DataModule>();
-			Engine.Until(() => dc.initFinish, 300);
+			DataModule dc = Engine.StartDataModule();
 			// The modules LogicModule and GameManager add beside it.
 			TeldatiaModuleManager.Instance.AddModule<CameraEffectModule>().dataCenter = dc;
 			ISafeModule safe = SafeManager.CreateInstnace();

@@ -14,18 +14,7 @@ namespace Game.Tests
 		public DataTests()
 		{
 			Engine.Fresh();
-			// The asset table a soft update leaves in the storage folder: empty, so every table is read from Resources.
-			string bundle = TordaRixUpdatesConfig.MergeLocalFilePath(TeldatiaAssetModule.AssetTable) + ".AssetBundle";
-			Directory.CreateDirectory(bundle);
-			File.WriteAllText(Path.Combine(bundle, "AssetRow.txt"), "AssetID|BundleName|AssetName;");
-			TeldatiaThread.InitTeldatiaThread();
-			TeldatiaModuleManager.CreateInstance();
-			TeldatiaModuleManager.Instance.AddModule<TeldatiaAssetModule>();
-			dc = TeldatiaModuleManager.Instance.AddModule<DataModule>();
-			// The asset table is read by WWW on a worker thread: wait on the clock, not on a frame count.
-			var until = System.DateTime.Now.AddSeconds(30);
-			Engine.Until(() => dc.initFinish || System.DateTime.Now > until, int.MaxValue);
-			Assert.True(dc.initFinish);
+			dc = Engine.StartDataModule();
 		}
 
 		public void Dispose()

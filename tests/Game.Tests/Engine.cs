@@ -37,6 +37,26 @@ namespace Game.Tests
 			TordaRixUpdates.DestroyInstance(); TordaRixUpdatesConfig.DestroyInstance();
 		}
 
+		/// <summary>The asset table a soft update leaves in the storage folder: empty, so every table is read from Resources.</summary>
+		public static void EmptyAssetTable()
+		{
+			string bundle = TordaRixUpdatesConfig.MergeLocalFilePath(TeldatiaAssetModule.AssetTable) + ".AssetBundle";
+			Directory.CreateDirectory(bundle);
+			File.WriteAllText(Path.Combine(bundle, "AssetRow.txt"), "AssetID|BundleName|AssetName;");
+		}
+
+		/// <summary>TeldatiaAssetModule, then DataModule, as GameManager.StartModule adds them, until the tables are read.</summary>
+		public static DataModule StartDataModule()
+		{
+			EmptyAssetTable();
+			TeldatiaThread.InitTeldatiaThread();
+			TeldatiaModuleManager.CreateInstance();
+			TeldatiaModuleManager.Instance.AddModule<TeldatiaAssetModule>();
+			DataModule data = TeldatiaModuleManager.Instance.AddModule<DataModule>();
+			Until(() => data.initFinish);	// the asset table is read on a worker thread
+			return data;
+		}
+
 		static void Forget(Type type, string field)
 		{
 			type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, null);
@@ -48,13 +68,13 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Runs frames until the condition holds; fails once both maxFrames frames and ten seconds have passed
+		/// Runs frames until the condition holds; fails once both maxFrames frames and 30 seconds have passed
 		/// (worker threads, sockets and HTTP answer in real time, on cores the other tests share).
 		/// </summary>
 		public static void Until(Func<bool> condition, int maxFrames = 600)
 		{
 			var clock = System.Diagnostics.Stopwatch.StartNew();
-			for (int i = 0; i < maxFrames || clock.ElapsedMilliseconds < 10000; i++)
+			for (int i = 0; i < maxFrames || clock.ElapsedMilliseconds < 30000; i++)
 			{
 				if (condition()) return;
 				StandIn.Player.Frame(Dt);

@@ -23,13 +23,7 @@ namespace Game.Tests
 		/// </summary>
 		static DataModule Login()
 		{
-			// The asset table a soft update leaves: empty, so every table is read from Resources.
-			string bundle = TordaRixUpdatesConfig.MergeLocalFilePath(TeldatiaAssetModule.AssetTable) + ".AssetBundle";
-			Directory.CreateDirectory(bundle);
-			File.WriteAllText(Path.Combine(bundle, "AssetRow.txt"), "AssetID|BundleName|AssetName;");
-			TeldatiaModuleManager.Instance.AddModule<TeldatiaAssetModule>();
-			DataModule data = TeldatiaModuleManager.Instance.AddModule<DataModule>();
-			NetworkTests.Until(() => data.initFinish);	// the asset table is read on a worker thread
+			DataModule data = Engine.StartDataModule();
 
 			var safeModule = SafeManager.CreateInstnace();
 			safeModule.Clear();

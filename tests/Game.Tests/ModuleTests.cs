@@ -19,14 +19,7 @@ namespace Game.Tests
 			Engine.Fresh();
 			new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
 			VirtualServer.DataPath = Path.Combine(Engine.RepoRoot, "stubs", "GameServer", VirtualServer.DataFileName);
-			string bundle = TordaRixUpdatesConfig.MergeLocalFilePath(TeldatiaAssetModule.AssetTable) + ".AssetBundle";
-			Directory.CreateDirectory(bundle);
-			File.WriteAllText(Path.Combine(bundle, "AssetRow.txt"), "AssetID|BundleName|AssetName;");
-			TeldatiaThread.InitTeldatiaThread();
-			TeldatiaModuleManager.CreateInstance();
-			TeldatiaModuleManager.Instance.AddModule<TeldatiaAssetModule>();
-			DataModule data = TeldatiaModuleManager.Instance.AddModule<DataModule>();
-			Engine.Until(() => { System.Threading.Thread.Sleep(1); return data.initFinish; }, 3000);	// its files are read in the background
+			DataModule data = Engine.StartDataModule();
 
 			var game = new GameObject("GameManager").AddComponent<GameManager>();
 			game.enabled = false;	// its Start is the licence check, which refuses: the steps after it start here

@@ -60,9 +60,7 @@ namespace Game.Tests
 			StandIn.Player.ResourcesRoot = res;
 			string soft = TordaRixUpdatesConfig.STORAGE_PATH + "/Teldatia/SoftUpdates/";
 			if (Directory.Exists(soft)) Directory.Delete(soft, true);
-			string bundle = TordaRixUpdatesConfig.MergeLocalFilePath(TeldatiaAssetModule.AssetTable) + ".AssetBundle";
-			Directory.CreateDirectory(bundle);
-			File.WriteAllText(Path.Combine(bundle, "AssetRow.txt"), "AssetID|BundleName|AssetName;");
+			Engine.EmptyAssetTable();
 		}
 
 		/// <summary>The open view of that name (the newest, while a slot changes over), or null.</summary>
