@@ -103,7 +103,7 @@ namespace UnityPlayer
 		/// Points the UrlSetting resource at a local web root: the resources are copied under the data folder with
 		/// that setting filled in, and read from there.
 		/// </summary>
-		static void UseUrlRoot(string urlRoot)
+		public static void UseUrlRoot(string urlRoot)
 		{
 			string source = StandIn.Player.ResourcesRoot;
 			string copy = Path.Combine(StandIn.Player.DataPath, "Resources");

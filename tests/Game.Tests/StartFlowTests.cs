@@ -29,7 +29,7 @@ namespace Game.Tests
 			url = "http://127.0.0.1:" + ((IPEndPoint)web.LocalEndpoint).Port;
 			// The version line for this client; status 1: soft update (node 39 lists only itself), then the server list.
 			routes["/data.txt"] = "platform=ANDROID_MYCARD;status=1;type=2;version=" + BundleVersionBindings.GetVersionInfo() + ";assetbundlenode=39;url=" + url + "/news\n";
-			routes["/node/39_"] = "{\"NodeStatus\":\"1\",\"NodeMd5\":\"start\",\"NodeUrlRoot\":\"" + url + "/list\",\"FileUrlRoot\":\"" + url + "/f/\"}";
+			routes["/get_app_node/39_"] = "{\"NodeStatus\":\"1\",\"NodeMd5\":\"start\",\"NodeUrlRoot\":\"" + url + "/list\",\"FileUrlRoot\":\"" + url + "/f/\"}";
 			routes["/list"] = "{\"AssetNodeList_39.txt\":[2,\"l\"]}";
 			routes["/f/AssetNodeList_39.txt"] = "39";
 			new Thread(Serve) { IsBackground = true }.Start();
@@ -48,16 +48,7 @@ namespace Game.Tests
 		void Begin()
 		{
 			StartTests.BehindTheLicenceCheck();
-			string source = Path.Combine(Engine.RepoRoot, "Resources"), res = Path.Combine(StandIn.Player.DataPath, "Resources");
-			foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
-			{
-				Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(res, Path.GetRelativePath(source, file))));
-				File.Copy(file, Path.Combine(res, Path.GetRelativePath(source, file)));
-			}
-			string setting = Path.Combine(res, "Teldatia", "SoftUpdates", "UrlSetting.txt");
-			File.WriteAllText(setting, File.ReadAllText(setting).Replace("\"NodeMd5UrlRoot\": \"\"", "\"NodeMd5UrlRoot\": \"" + url + "/node/\"")
-				.Replace("\"ServerCheckUrl\": \"\"", "\"ServerCheckUrl\": \"" + url + "/data.txt\""));
-			StandIn.Player.ResourcesRoot = res;
+			UnityPlayer.Program.UseUrlRoot(url);	// as the player's --url-root does
 			string soft = TordaRixUpdatesConfig.STORAGE_PATH + "/Teldatia/SoftUpdates/";
 			if (Directory.Exists(soft)) Directory.Delete(soft, true);
 			Engine.EmptyAssetTable();
