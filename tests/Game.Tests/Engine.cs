@@ -30,7 +30,8 @@ namespace Game.Tests
 			StandIn.Player.Reset();
 			StandIn.Player.ResourcesRoot = Path.Combine(RepoRoot, "Resources");
 			StandIn.Player.DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-			Forget(typeof(TeldatiaThread), "threadObjectQueue");
+			// A new queue at once: a socket thread of the last test may still report its close into it.
+			Forget(typeof(TeldatiaThread), "threadObjectQueue"); TeldatiaThread.InitTeldatiaThread();
 			Forget(typeof(TeldatiaModuleManager), "m_Instance");
 			Forget(typeof(TeldatiaModuleManager), "mModuleManager");
 			TeldatiaGUIManager.Instance.ResetAllManagerData(); Forget(typeof(TeldatiaGUIManager), "_Instance"); Forget(typeof(BeforeGameManager), "_instance");
