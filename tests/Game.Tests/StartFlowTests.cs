@@ -55,20 +55,20 @@ namespace Game.Tests
 		}
 
 		/// <summary>The open view of that name (the newest, while a slot changes over), or null.</summary>
-		static Transform View(string name)
+		internal static Transform View(string name)
 		{
 			return UnityEngine.Object.FindObjectsOfType<TeldatiaViewBase>().Where(v => v.name == name).Select(v => v.transform).LastOrDefault();
 		}
 
 		/// <summary>Waits (real time) for the object at the path under the view to be active, then presses it.</summary>
-		static void Press(string view, string path)
+		internal static void Press(string view, string path)
 		{
 			Until(() => View(view) != null && View(view).Find(path) != null && View(view).Find(path).gameObject.activeInHierarchy);
 			Engine.Frames(3);
 			View(view).Find(path).gameObject.SendMessage("ButtonUp");
 		}
 
-		static void Until(Func<bool> condition)
+		internal static void Until(Func<bool> condition)
 		{
 			var end = DateTime.Now.AddSeconds(60);
 			Engine.Until(() => { Thread.Sleep(2); return condition() || DateTime.Now > end; }, int.MaxValue);
@@ -76,7 +76,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The home page opens in TMain within the global frame (TAll) showing the player; nothing threw on the way.</summary>
-		static void HomePageOpens()
+		internal static void HomePageOpens()
 		{
 			Until(() => View("V_Home_TMain") != null && View("V_Global_TAll") != null);
 			Engine.Frames(30);
@@ -107,12 +107,19 @@ namespace Game.Tests
 			Assert.IsType<NetworkModule>(TeldatiaModuleManager.Instance.FindModule("NetworkModule")).Disconnect();
 		}
 
-		[Fact]
-		public void StartGameWithTheOfflineServerReachesTheHomePage()
+		/// <summary>The start with the offline server, to the home page: where the screens' tests begin (this class is their
+		/// fixture: its web server answers the version check; dispose it after).</summary>
+		internal void HomeOffline()
 		{
 			LogicModule.ip = "";
 			Begin();
 			HomePageOpens();
+		}
+
+		[Fact]
+		public void StartGameWithTheOfflineServerReachesTheHomePage()
+		{
+			HomeOffline();
 			Assert.IsType<VirtualServerModule>(TeldatiaModuleManager.Instance.FindModule("NetworkModule"));
 		}
 
