@@ -134,7 +134,43 @@ namespace UnityEngine
 			return false;
 		}
 
-		public byte[] EncodeToPNG() { return new byte[0]; }
+		/// <summary>The pixels as an 8-bit RGBA PNG (rows top first, as Unity writes them).</summary>
+		public byte[] EncodeToPNG()
+		{
+			var raw = new System.IO.MemoryStream();
+			using (var z = new System.IO.Compression.ZLibStream(raw, System.IO.Compression.CompressionLevel.Optimal, true))
+				for (int y = m_Height - 1; y >= 0; y--)
+				{
+					z.WriteByte(0);
+					for (int x = 0; x < m_Width; x++) { Color32 c = m_Pixels[y * m_Width + x]; z.Write(new byte[] { c.r, c.g, c.b, c.a }, 0, 4); }
+				}
+			var png = new System.IO.MemoryStream();
+			png.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, 0, 8);
+			byte[] header = new byte[13];
+			System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(header, m_Width);
+			System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(header.AsSpan(4), m_Height);
+			header[8] = 8; header[9] = 6;
+			PngChunk(png, "IHDR", header);
+			PngChunk(png, "IDAT", raw.ToArray());
+			PngChunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+
+		private static void PngChunk(System.IO.Stream png, string type, byte[] data)
+		{
+			byte[] chunk = new byte[data.Length + 12];
+			System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(chunk, data.Length);
+			System.Text.Encoding.ASCII.GetBytes(type, 0, 4, chunk, 4);
+			data.CopyTo(chunk, 8);
+			uint crc = 0xFFFFFFFF;
+			for (int i = 4; i < chunk.Length - 4; i++)
+			{
+				crc ^= chunk[i];
+				for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+			}
+			System.Buffers.Binary.BinaryPrimitives.WriteUInt32BigEndian(chunk.AsSpan(chunk.Length - 4), ~crc);
+			png.Write(chunk, 0, chunk.Length);
+		}
 		public byte[] EncodeToJPG() { return new byte[0]; }
 
 		public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); var c = new Color[16]; for (int i = 0; i < 16; i++) c[i] = Color.white; t.SetPixels(c); return t; } }

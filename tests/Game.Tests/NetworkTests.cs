@@ -139,5 +139,55 @@ namespace Game.Tests
 				listener.Stop();
 			}
 		}
+	
+		/// <summary>The log reporter, as a caller runs it: an error logged after Connect reaches its server as a StringPacket in
+		/// the module's format, a plain log sends nothing, and a screenshot arrives as a ScreenShotPacket with its PNG.</summary>
+		[Fact]
+		public void DrGameModuleSendsErrorsAndScreenShotsToItsServer()
+		{
+			Engine.Fresh();
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			DrGameModule reporter = DrGameModule.CreateInstnace();
+			bool connected = false;
+			reporter.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, result => connected = result);
+			using (TcpClient server = listener.AcceptTcpClient())
+				try
+				{
+					Until(() => connected);
+					UnityEngine.Debug.Log("a plain log");
+					UnityEngine.Debug.LogError("an error");
+					var shot = new UnityEngine.Texture2D(2, 1);
+					shot.SetPixel(0, 0, UnityEngine.Color.red);
+					reporter.SendScreenShot("shot01", shot);
+
+					var reader = new BinaryReader(server.GetStream());
+					var error = Assert.IsType<StringPacket>(ReadReport(reader));
+					Assert.StartsWith("an error\n", error.message);
+					Assert.Contains("Message ID : " + UnityEngine.Time.frameCount, error.message);
+					var screenShot = Assert.IsType<ScreenShotPacket>(ReadReport(reader));
+					Assert.Equal("shot01", screenShot.name);
+					Assert.Equal(shot.EncodeToPNG(), screenShot.screenShot);
+					var back = new UnityEngine.Texture2D(0, 0);
+					Assert.True(back.LoadImage(screenShot.screenShot));
+					Assert.Equal((2, 1), (back.width, back.height));
+				}
+				finally
+				{
+					reporter.Disconnect();
+					listener.Stop();
+				}
+		}
+
+		/// <summary>One packet of the log reporter's protocol, read as TeldatiaNetManager reads: the header, then the body its type names.</summary>
+		static PacketHeader ReadReport(BinaryReader reader)
+		{
+			var header = new PacketHeader();
+			PacketUtility.ReadDataToFields(reader, typeof(PacketHeader), typeof(PacketHeader), header, true);
+			PacketHeader packet = header.type == 0 ? new StringPacket() : new ScreenShotPacket();
+			PacketUtility.ReadDataToFields(reader, typeof(PacketHeader), packet.GetType(), packet, false);
+			Assert.Equal(PacketUtility.GetPacketSize(packet, packet.GetType(), NetIOStatus.eIOStatus.Write, false), header.size);
+			return packet;
+		}
 	}
 }
