@@ -51,6 +51,7 @@ namespace Teldatia.ProjExpand.VirtualServer
 			{ PacketType.WuYingChallengePacket, new PacketType[] { PacketType.WuYingStatePacket, PacketType.WuYingPvPDataPacket } },
 			{ PacketType.WuYingRevengePacket, new PacketType[] { PacketType.WuYingStatePacket, PacketType.WuYingPvPDataPacket } },
 			{ PacketType.WuYingStateDataPacket, new PacketType[] { PacketType.WuYingStatePacket } },	// WuYingResetChallengeAmount
+			{ PacketType.FuYingReplayPacket, new PacketType[] { PacketType.FuYingReplayResPacket, PacketType.FightingReplay } },	// FuYingWagerPlayerDetailCommand
 		};
 
 		static Dictionary<string, Type[]> s_Pairs;
