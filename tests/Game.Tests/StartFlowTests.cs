@@ -45,7 +45,7 @@ namespace Game.Tests
 
 		/// <summary>The login screen behind the licence check, with the UrlSetting pointed at this test's web server and the
 		/// storage folder as a soft update leaves it (an empty asset table: every table is read from Resources).</summary>
-		void Begin()
+		internal void Begin()
 		{
 			StartTests.BehindTheLicenceCheck();
 			UnityPlayer.Program.UseUrlRoot(url);	// as the player's --url-root does
