@@ -30,14 +30,22 @@ namespace Game.Tests
 			Press("V_Role_TMain", button);
 		}
 
+		/// <summary>The partners' list after the hub's button, once both rows show; the row of that partner.</summary>
+		static Transform Row(int packId)
+		{
+			Until(() => View("V_Role_List_TListView") != null && View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget") != null
+				&& View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget").childCount == 2);
+			Transform list = View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget");
+			Until(() => Text(list.GetChild(0).Find("name")) != "" && Text(list.GetChild(1).Find("name")) != "");
+			return Enumerable.Range(0, 2).Select(i => list.GetChild(i)).Single(r => r.GetComponent<TeldatiaAdhesives>().attentionData == packId.ToString());
+		}
+
 		[Fact]
 		public void TheRoleListShowsThePartnersAndARowOpensItsReview()
 		{
 			RoleHub("btn_View");
-			Until(() => View("V_Role_List_TListView") != null && View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget") != null
-				&& View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget").childCount == 2);
+			Row(101);
 			Transform list = View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget");
-			Until(() => Text(list.GetChild(0).Find("name")) != "");
 			string names = Text(list.GetChild(0).Find("name")) + Text(list.GetChild(1).Find("name"));
 			Assert.Contains(">Hero<", names);
 			Assert.Contains(">Archer<", names);
@@ -45,6 +53,26 @@ namespace Game.Tests
 			// The row's review: the partner is handed to the review pop-up (View.xml).
 			Until(() => SafeManager.Instance.Get("Global_RoleReview", null) is object[] review && review[0] is Partner p
 				&& Text(list.GetChild(1).Find("name")).Contains(">" + p.detail.name + "<"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>A gift to a partner's skill: the request goes out, the reply's 45 points lift the skill (10 of 50) to its
+		/// next level, and the gift is used up.</summary>
+		[Fact]
+		public void SkillTrainingSendsTheGiftAndTheSkillLevelFollowsTheReply()
+		{
+			RoleHub("btn_Gift");
+			Row(101).gameObject.SendMessage("ButtonUp");
+			Press("V_Role_Train_TInfo1", "btn_Skill");
+			Until(() => View("V_Role_Train_TInfo1").Find("V_Role_TrainList/movingTarget") != null
+				&& View("V_Role_Train_TInfo1").Find("V_Role_TrainList/movingTarget").childCount == 3);
+			Assert.Equal(100001, DC.GetPartner(101).partnerSkill[0].skill_id);
+			Press("V_Role_Train_TInfo1", "V_Role_TrainList/movingTarget/L_Role_TrainContent(Clone)/yesBtn");
+			Until(() => DC.GetPartner(101).partnerSkill[0].skill_id == 100002);
+			Assert.Equal(5, DC.GetPartner(101).partnerSkill[0].skill_exp);
+			Assert.Equal(2, DC.GetItem(500101).amount);
+			// The skill bar runs up to the new level's 5 of 100.
+			Until(() => Math.Abs(View("V_Role_Train_TInfo1").Find("skill/skillExpBar").GetComponent<TeldatiaLayerDefaultBar>().barThumb - 0.05f) < 0.001f);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 	}
