@@ -8,7 +8,7 @@ using static Game.Tests.StartFlowTests;
 namespace Game.Tests
 {
 	/// <summary>Roles, lineup, skills, gifts and equipment, from the home page by presses, against ServerData.json's partners
-	/// (pack ids 101 and 102), equipment (201 on 101, 202 in the bag) and gift items.</summary>
+	/// (pack ids 101 and 102), equipment (a sword on each, 203 and 204 in the bag) and gift items.</summary>
 	public class RoleTests : IDisposable
 	{
 		readonly StartFlowTests start = new StartFlowTests();
@@ -73,6 +73,26 @@ namespace Game.Tests
 			Assert.Equal(2, DC.GetItem(500101).amount);
 			// The skill bar runs up to the new level's 5 of 100.
 			Until(() => Math.Abs(View("V_Role_Train_TInfo1").Find("skill/skillExpBar").GetComponent<TeldatiaLayerDefaultBar>().barThumb - 0.05f) < 0.001f);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>The lineup shows the partners; the second part takes the other partner and confirm sends the new lineup,
+		/// which the player keeps (the screen goes back to the role hub).</summary>
+		[Fact]
+		public void TheLineupShowsThePartnersAndAChangeIsSentAndKept()
+		{
+			RoleHub("btn_Make");
+			Until(() => View("V_Lineup_TMain") != null && View("V_Lineup_TMain").Find("L_Lineup_3D/hero1").childCount > 0);
+			Press("V_Lineup_TMain", "V_Lineup_Part2");
+			Until(() => View("V_Lineup_TMain").Find("V_Lineup_RoleList/movingTarget").childCount == 2);
+			Transform list = View("V_Lineup_TMain").Find("V_Lineup_RoleList/movingTarget");
+			Until(() => Enumerable.Range(0, 2).All(i => list.GetChild(i).GetComponent<TeldatiaAdhesives>().attentionData.StartsWith("1,")));
+			Transform archer = Enumerable.Range(0, 2).Select(i => list.GetChild(i)).Single(r => r.GetComponent<TeldatiaAdhesives>().attentionData == "1,102");
+			Until(() => Text(archer.Find("name")).Contains(">Archer<"));
+			archer.Find("clickBtn").gameObject.SendMessage("ButtonUp");
+			Press("V_Lineup_TMain", "confirmBtn");
+			Until(() => DC.battleArrayIDs.SequenceEqual(new[] { 101, 102, -1 }));
+			Until(() => View("V_Role_TMain") != null);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 	}
