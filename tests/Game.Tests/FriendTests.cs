@@ -64,9 +64,12 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheListShowsTheServersFriends()
+		public void TheListShowsTheServersFriendsAndAFriendsInfo()
 		{
 			OpenFriends();
+			// The first friend's row: the player's details are asked for, then shown.
+			Press(Main, "L_Friend_List/V_Friend_SearchList/movingTarget/L_Friend_Info(Clone)");
+			Until(() => DC.GetOtherPlayerDeital(101) != null);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
