@@ -17,6 +17,6 @@ public class MonitorModule : LogicBaseModule
         // A packet without texts leaves the previous marquee texts in place.
         if (mPacket.texts == null) return;
         dataCenter.marqueesTexts = mPacket.texts;
-        ModuleMessage(typeof(DataModule), 170);
+        ModuleMessage(typeof(DataModule), (int)eMsgCode.UpdateMarqueesForHomePage);
     }
 }

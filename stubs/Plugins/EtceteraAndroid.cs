@@ -30,17 +30,23 @@ public static class EtceteraAndroid
 		EtceteraAndroidManager.onWebViewCancelled();
 	}
 
+	/// <summary>The address the inline web view shows; null while none is open.</summary>
+	public static string inlineWebViewUrl { get; private set; }
+
 	/// <summary>The inline web view stays until inlineWebViewClose, and raises no event.</summary>
 	public static void inlineWebViewShow( string url, int x, int y, int width, int height )
 	{
+		inlineWebViewUrl = url;
 	}
 
 	public static void inlineWebViewSetUrl( string url )
 	{
+		inlineWebViewUrl = url;
 	}
 
 	public static void inlineWebViewClose()
 	{
+		inlineWebViewUrl = null;
 	}
 
 	/// <summary>The native web view object: none without a device.</summary>

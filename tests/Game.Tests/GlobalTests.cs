@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using LitJson;
+using Teldatia.ProjExpand.VirtualServer;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
 using Xunit;
@@ -9,8 +12,31 @@ namespace Game.Tests
 	public class GlobalTests : IDisposable
 	{
 		readonly StartFlowTests start = new StartFlowTests();
+		readonly string dataPath = VirtualServer.DataPath;
 
-		public void Dispose() { start.Dispose(); }
+		public void Dispose()
+		{
+			start.Dispose();
+			VirtualServer.DataPath = dataPath;
+		}
+
+		/// <summary>The server's data with these replies set (a JSON object of replies; a data file of this test's own).</summary>
+		void ServerData(string replies)
+		{
+			JsonData data = JsonMapper.ToObject(File.ReadAllText(dataPath));
+			JsonData set = JsonMapper.ToObject(replies);
+			foreach (string key in set.Keys)
+				data["replies"][key] = set[key];
+			string file = Path.Combine(StandIn.Player.DataPath, "ServerData.json");
+			Directory.CreateDirectory(StandIn.Player.DataPath);
+			File.WriteAllText(file, data.ToJson());
+			VirtualServer.DataPath = file;
+		}
+
+		static string Text(string view, string path)
+		{
+			return StartFlowTests.View(view).Find(path).GetComponent<TextMesh>().text;
+		}
 
 		/// <summary>The menu icon of the global frame opens the menu; each of its buttons carries its option's command.</summary>
 		[Fact]
@@ -65,6 +91,65 @@ namespace Game.Tests
 			StartFlowTests.Until(() => StartFlowTests.View("V_Global_TMessage") != null);
 			Engine.Frames(3);
 			Assert.Contains(dc.GetGameText(eGameText.MSG_C_NICKNAME_NOT_KEY_IN), StartFlowTests.View("V_Global_TMessage").Find("V_Global_MessageAll/L_Global_MsgInfo/content").GetComponent<TextMesh>().text);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>The home page shows the server's activity icon and marquee lines; the menu's mail tip follows the unread mails.</summary>
+		[Fact]
+		public void TheHomePageShowsTheActivityIconTheMarqueeAndTheTips()
+		{
+			ServerData("{ \"MailNumberOfUnreadResPacket\": { \"numberOfUnread\": [ 0, 2, 0, 0, 0 ] }, \"GameFunctionInitPacket\": { \"functionIDs\": [ 6 ] } }");
+			start.HomeOffline();
+			StartFlowTests.Until(() => StartFlowTests.View("V_Home_TMain").Find("L_Home_Activity").gameObject.activeSelf);
+			// The server pushes its marquee lines; they scroll one after the other.
+			VirtualServer server = ((VirtualServerModule)TeldatiaModuleManager.Instance.FindModule("NetworkModule")).m_VirtualServer;
+			server.virtualPacketQueue.Enqueue(server.CreatePacket(typeof(MarqueesInfoPacket)));
+			StartFlowTests.Until(() => Text("V_Global_TMarquees", "L_Global_Marquees/text").Contains("Welcome to the game!"));
+			StartFlowTests.Until(() => Text("V_Global_TMarquees", "L_Global_Marquees/text").Contains("The server restarts at noon."));
+			StartFlowTests.Press("V_Global_TAll", "L_Global_Menu");
+			StartFlowTests.Until(() => StartFlowTests.View("V_Global_Menu_TInfo1") != null);
+			Engine.Frames(3);
+			Assert.True(StartFlowTests.View("V_Global_Menu_TInfo1").Find("mailBtnN/tip").gameObject.activeSelf);
+			Assert.False(StartFlowTests.View("V_Global_Menu_TInfo1").Find("friendBtnN/tip").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>A login whose bonus push lists two items opens the login bonus; two boxes show the day's rewards, the claim
+		/// follows, the six-frame box shows the items and its button goes on to the global frame.</summary>
+		[Fact]
+		public void TheLoginBonusShowsTheDaysRewardAndItsBoxesClaimIt()
+		{
+			ServerData("{ \"LoginBounsPacket\": { \"bounsItem\": [ { \"itemid\": 500101, \"itemnumber\": 3 }, { \"itemid\": 500102, \"itemnumber\": 1 } ] } }");
+			LogicModule.ip = "";
+			start.Begin();
+			StartFlowTests.Until(() => StartFlowTests.View("V_LoginBonus_TAll") != null);
+			Engine.Frames(3);
+			Assert.Contains("2", Text("V_LoginBonus_TAll", "msg2/msgText"));
+			StartFlowTests.Press("V_LoginBonus_TAll", "boxCollider_03");
+			StartFlowTests.Until(() => Text("V_LoginBonus_TAll", "box_03/gift_box/gift_cardbc/gift_text").Contains("3"));
+			StartFlowTests.Press("V_LoginBonus_TAll", "boxCollider_05");
+			StartFlowTests.Until(() => StartFlowTests.View("V_Global_ItemBox_TInfo4") != null);
+			Engine.Frames(3);
+			Assert.Contains("Potion", Text("V_Global_ItemBox_TInfo4", "itemFile1/iconName"));
+			StartFlowTests.Press("V_Global_ItemBox_TInfo4", "yesBtn");
+			StartFlowTests.Until(() => StartFlowTests.View("V_Global_TAll") != null && StartFlowTests.View("V_Global_ItemBox_TInfo4") == null);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>The menu's activity button opens the activities page over the web view, and its exit closes both.</summary>
+		[Fact]
+		public void TheActivitiesPageOpensTheWebViewAndClosesIt()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "L_Global_Menu");
+			StartFlowTests.Press("V_Global_Menu_TInfo1", "activityBtnN/activityBtn");
+			StartFlowTests.Until(() => StartFlowTests.View("V_Activity_TInfo2") != null);
+			Engine.Frames(3);
+			Assert.Equal(DataModule.GetDataCenterForGUI().GetGameText(eGameText.OPTION_ACTIVITY_URL), EtceteraAndroid.inlineWebViewUrl);
+			Assert.Contains("Activities", Text("V_Activity_TInfo2", "title"));
+			StartFlowTests.Press("V_Activity_TInfo2", "Global_ExitBtn");
+			StartFlowTests.Until(() => StartFlowTests.View("V_Activity_TInfo2") == null);
+			Assert.Null(EtceteraAndroid.inlineWebViewUrl);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 	}
