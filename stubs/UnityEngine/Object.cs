@@ -133,7 +133,9 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object target)
 		{
 			Transform t = Cloner.TransformOf(target);
-			if (t != null) t.root.gameObject.m_DontDestroyOnLoad = true;
+			// As in Unity: only a root object is kept (with its children); for a child it only warns.
+			if (t != null && ReferenceEquals(t.m_Parent, null)) t.gameObject.m_DontDestroyOnLoad = true;
+			else if (t != null) Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
 		}
 
 		// ---- finding --------------------------------------------------------------------------

@@ -92,19 +92,30 @@ namespace Game.Tests
 			LogicModule.ip = LogicModule.SERVERLIST_IP = front.Address;
 			LogicModule.PORT = LogicModule.SERVERLIST_PORT = front.Port;
 			Begin();
-			// The server is chosen; the LINE adapter (Java, absent here) answers its terms status by UnitySendMessage: not signed in.
+			GuestLogin();
+			Assert.Equal(front.Port, BeforeGameManager.instance.GetNowChoiceServer().server_port);
+			HomePageOpens();
+			Assert.IsType<NetworkModule>(TeldatiaModuleManager.Instance.FindModule("NetworkModule")).Disconnect();
+		}
+
+		/// <summary>From the login screen, once the server is chosen: the LINE adapter (Java, absent here) answers its terms status by
+		/// UnitySendMessage (not signed in); then start game as a guest.</summary>
+		internal static void StartAsGuest()
+		{
 			var status = typeof(LineSDK_PORPG).GetField("mGet_LINEGameTermsOfService_Status_CallBack", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 			Until(() => status.GetValue(LineSDK_PORPG.instance) != null);
 			LineSDK_PORPG.instance.SendMessage("OnGet_LINEGameTermsOfService_Status_Res", "1");
 			Assert.True(View("V_Login_TMain").Find("Login/L_Login_FBLogin").gameObject.activeSelf);
-			Assert.Equal(front.Port, BeforeGameManager.instance.GetNowChoiceServer().server_port);
-			// Guest login: LINE or guest, the guest tip, the terms page.
 			Press("V_Login_TMain", "Login/L_Login_FBLogin/gameBtn");
+		}
+
+		/// <summary>A first guest login: start game as a guest, the guest tip, the terms page.</summary>
+		internal static void GuestLogin()
+		{
+			StartAsGuest();
 			Press("V_Global_Mono_TMessage", "V_Global_Mono_MessageAll/L_Global_MsgBtn/noBtn");
 			Press("V_Global_Mono_TMessage", "V_Global_Mono_MessageAll/L_Global_MsgBtn/yesBtn");
 			Press("V_Login_TMessage", "L_Login_Web/ONBtn");
-			HomePageOpens();
-			Assert.IsType<NetworkModule>(TeldatiaModuleManager.Instance.FindModule("NetworkModule")).Disconnect();
 		}
 
 		/// <summary>The start with the offline server, to the home page: where the screens' tests begin (this class is their
