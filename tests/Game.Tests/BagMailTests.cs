@@ -1,0 +1,60 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using StandIn = UnityEngine.StandIn;
+using Xunit;
+using static Game.Tests.StartFlowTests;
+
+namespace Game.Tests
+{
+	/// <summary>The bag, mail, achievement and chat room screens, from the home page by presses, on ServerData.json's rows.</summary>
+	public class BagMailTests : IDisposable
+	{
+		readonly StartFlowTests start = new StartFlowTests();
+
+		public BagMailTests()
+		{
+			start.HomeOffline();
+		}
+
+		public void Dispose()
+		{
+			start.Dispose();
+		}
+
+		/// <summary>The texts (without their colour tags) of the objects of that name under the view's object at the path, in order.</summary>
+		static string[] Texts(string view, string path, string name)
+		{
+			return View(view).Find(path).GetComponentsInChildren<TextMesh>(true).Where(t => t.name == name).Select(t => Regex.Replace(t.text, "<[^>]*>", "")).ToArray();
+		}
+
+		/// <summary>Opens the home page's menu and presses its icon.</summary>
+		static void HomeIcon(string icon)
+		{
+			Press("V_Home_TMain", "L_Home_Animation/icon00");
+			Press("V_Home_TMain", "L_Home_Animation/" + icon);
+		}
+
+		static void Dump(Transform t, string ind) { if (t == null) { Console.WriteLine("DUMP null"); return; } var tm = t.GetComponent<TextMesh>(); Console.WriteLine("DUMP " + ind + t.name + (t.gameObject.activeSelf ? "" : " (off)") + (tm != null ? " '" + tm.text + "'" : "")); foreach (Transform c in t) Dump(c, ind + "  "); }
+		const string BagList = "V_Bag_List/V_Bag_Content_ListBox";
+
+		[Fact]
+		public void TheBagListsTheItemsByPagesAndUsingABoxSendsTheRequestAndTheCountFollowsTheReply()
+		{
+			HomeIcon("icon02");
+			Until(() => View("V_Bag_TInfo1") != null && Texts("V_Bag_TInfo1", BagList, "name").Length == 5);
+			Assert.Equal(new[] { "Gift box", "Scroll", "Potion", "Elixir", "Key" }, Texts("V_Bag_TInfo1", BagList, "name"));
+			Press("V_Bag_TInfo1", "V_Bag_List/pageLayer/nextPageBtn");
+			Until(() => Texts("V_Bag_TInfo1", BagList, "name").SequenceEqual(new[] { "Ticket" }));
+			Press("V_Bag_TInfo1", "V_Bag_List/pageLayer/prePageBtn");
+			Until(() => Texts("V_Bag_TInfo1", BagList, "name").Length == 5);
+			// The gift box (two of them) is opened: one is used, and what it gave arrives.
+			Press("V_Bag_TInfo1", BagList + "/movingTarget/L_Bag_Item(Clone)/body/yesBtn");
+			Until(() => Texts("V_Bag_TInfo1", BagList, "number")[0] == "1");
+			Assert.Equal("4", Texts("V_Bag_TInfo1", BagList, "number")[3]);
+			Assert.True(View("V_Bag_TInfo1").Find("V_Bag_List/V_Bag_OpenBoxView").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+	}
+}
