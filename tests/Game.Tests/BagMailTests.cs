@@ -49,11 +49,20 @@ namespace Game.Tests
 			Until(() => Texts("V_Bag_TInfo1", BagList, "name").SequenceEqual(new[] { "Ticket" }));
 			Press("V_Bag_TInfo1", "V_Bag_List/pageLayer/prePageBtn");
 			Until(() => Texts("V_Bag_TInfo1", BagList, "name").Length == 5);
-			// The gift box (two of them) is opened: one is used, and what it gave arrives.
+			// A row shows its item's review.
+			Press("V_Bag_TInfo1", BagList + "/movingTarget/L_Bag_Item(Clone)");
+			Until(() => View("V_View_Item_TInfo4") != null && Texts("V_View_Item_TInfo4", "", "iconName")[0] == "Gift box");
+			Press("V_View_Item_TInfo4", "close");
+			Until(() => View("V_View_Item_TInfo4") == null);
+			// The gift box (two of them) is opened: one is used, the box plays and what it gave arrives in the six-frame box.
 			Press("V_Bag_TInfo1", BagList + "/movingTarget/L_Bag_Item(Clone)/body/yesBtn");
 			Until(() => Texts("V_Bag_TInfo1", BagList, "number")[0] == "1");
 			Assert.Equal("4", Texts("V_Bag_TInfo1", BagList, "number")[3]);
 			Assert.True(View("V_Bag_TInfo1").Find("V_Bag_List/V_Bag_OpenBoxView").gameObject.activeSelf);
+			Until(() => View("V_Global_ItemBox_TInfo4") != null && Texts("V_Global_ItemBox_TInfo4", "", "iconName")[1] != "");
+			Assert.Equal(new[] { "Potion", "Elixir" }, Texts("V_Global_ItemBox_TInfo4", "", "iconName").Take(2));
+			Press("V_Global_ItemBox_TInfo4", "yesBtn");
+			Until(() => View("V_Global_ItemBox_TInfo4") == null);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 	}
