@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
+using Teldatia.ProjExpand.VirtualServer;
 using Xunit;
 using static Game.Tests.StartFlowTests;
 
@@ -80,6 +82,45 @@ namespace Game.Tests
 			Until(() => View("V_Global_ItemBox_TInfo4") != null && Texts("V_Global_ItemBox_TInfo4", "", "iconName")[0] != "");
 			Assert.Equal("Gift box", Texts("V_Global_ItemBox_TInfo4", "", "iconName")[0]);
 			Until(() => Texts("V_Achievement_TInfo1", AchievementList, "nameText").SequenceEqual(new[] { "Daily gifts" }));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		const string ChatList = "V_Chat_List";
+
+		/// <summary>The server pushes a world chat message (its ServerData row); its bubble on the global frame opens the chat room.</summary>
+		static void OpenTheWorldChat()
+		{
+			VirtualServer server = ((VirtualServerModule)TeldatiaModuleManager.Instance.FindModule("NetworkModule")).m_VirtualServer;
+			server.virtualPacketQueue.Enqueue(server.CreatePacket(typeof(ChatRoomPacketRes)));
+			Press("V_Global_TAll", "Chatbg");
+			Until(() => View("V_Chat_World_TInfo2") != null && Texts("V_Chat_World_TInfo2", ChatList, "CharContent").SequenceEqual(new[] { "Anyone for the boss fight?" }));
+		}
+
+		[Fact]
+		public void TheWorldChatListsThePushedMessageAndATypedMessageIsSent()
+		{
+			OpenTheWorldChat();
+			Assert.Equal(new[] { "Rin" }, Texts("V_Chat_World_TInfo2", ChatList, "CharName"));
+			// The player types on the field's keyboard and sends: the server's answer comes in as the next row.
+			Press("V_Chat_World_TInfo2", "V_Chat_Title/TalkingWin");
+			var field = View("V_Chat_World_TInfo2").Find("V_Chat_Title/TalkingWin").GetComponent<TeldatiaLayerKeyInText>();
+			var keyboard = (TouchScreenKeyboard)typeof(TeldatiaLayerKeyInText).GetField("phoneKeyboard", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(field);
+			keyboard.text = "Me!";
+			Engine.Frames(2);
+			keyboard.active = false;
+			Press("V_Chat_World_TInfo2", "V_Chat_Title/SendBtn");
+			Until(() => Texts("V_Chat_World_TInfo2", ChatList, "CharContent").Length == 2);
+			Assert.Equal("", field.GetText());
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		[Fact]
+		public void AnEmptyChatMessageIsNotSent()
+		{
+			OpenTheWorldChat();
+			Press("V_Chat_World_TInfo2", "V_Chat_Title/SendBtn");
+			Engine.Frames(60);
+			Assert.Single(Texts("V_Chat_World_TInfo2", ChatList, "CharContent"));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 	}
