@@ -95,5 +95,26 @@ namespace Game.Tests
 			Until(() => View("V_Role_TMain") != null);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>The equipment list's item of that equipment, once the list has built it.</summary>
+		static Transform Item(int packId)
+		{
+			Func<SoulCardItemBtnLogic> item = () => View("V_Role_List_TChooseView") == null ? null : View("V_Role_List_TChooseView")
+				.Find("V_Role_ChooseListContentTop").GetComponentsInChildren<SoulCardItemBtnLogic>().FirstOrDefault(i => i.EnterValue == packId);
+			Until(() => item() != null && item().GetComponent<EquipIconSetting>() != null && item().GetComponent<EquipIconSetting>().IsCreateOK);
+			return item().transform;
+		}
+
+		/// <summary>A role's weapon is changed for the sword in the bag: the request goes out and the partner wears it.</summary>
+		[Fact]
+		public void ARolesEquipmentIsChanged()
+		{
+			RoleHub("btn_Equip");
+			Row(101).gameObject.SendMessage("ButtonUp");
+			Item(203).gameObject.SendMessage("ButtonUp");
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/equipBtn");
+			Until(() => DC.GetPartner(101).pack_equip_id[0] == 203);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
