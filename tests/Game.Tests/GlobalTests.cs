@@ -38,19 +38,24 @@ namespace Game.Tests
 			return StartFlowTests.View(view).Find(path).GetComponent<TextMesh>().text;
 		}
 
-		/// <summary>The menu icon of the global frame opens the menu; each of its buttons carries its option's command.</summary>
+		/// <summary>The menu icon of the global frame opens the menu; its buttons open their screens (those shipped so far) and
+		/// carry their options' commands.</summary>
 		[Fact]
-		public void TheMenuOpensFromTheGlobalFrameAndItsButtonsCarryTheirCommands()
+		public void TheMenuOpensFromTheGlobalFrameAndItsButtonsOpenTheirScreens()
 		{
 			start.HomeOffline();
+			foreach (var (button, view) in new[] { ("bagBtnN/bagBtn", "V_Bag_TInfo1"), ("friendBtnN/friendBtn", "V_Friend_TInfo1"),
+				("settingsBtnN/settingsBtn", "V_Settings_TInfo2"), ("accountSetBtnN/accountSetBtn", "V_AccountSet_TInfo2") })
+			{
+				StartFlowTests.Press("V_Global_TAll", "L_Global_Menu");
+				StartFlowTests.Press("V_Global_Menu_TInfo1", button);
+				StartFlowTests.Until(() => StartFlowTests.View(view) != null);
+			}
 			StartFlowTests.Press("V_Global_TAll", "L_Global_Menu");
 			StartFlowTests.Until(() => StartFlowTests.View("V_Global_Menu_TInfo1") != null);
-			Engine.Frames(3);
 			Transform menu = StartFlowTests.View("V_Global_Menu_TInfo1");
-			Assert.Equal(typeof(UI_Global_Option_Item).ToString(), menu.Find("bagBtnN/bagBtn").GetComponent<ButtonExternBase>().command);
 			Assert.Equal(typeof(UI_Global_Option_Mail).ToString(), menu.Find("mailBtnN/mailBtn").GetComponent<ButtonExternBase>().command);
 			Assert.Equal(typeof(UI_Global_Option_Store_AndSetKeyFromMenu).ToString(), menu.Find("moneyBtnN/moneyBtn").GetComponent<ButtonExternBase>().command);
-			Assert.Equal(typeof(UI_Global_Option_Setting).ToString(), menu.Find("settingsBtnN/settingsBtn").GetComponent<ButtonExternBase>().command);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
