@@ -149,6 +149,8 @@ public class Evnenia_Mail_MailList : Evnenia_Base_Display, IDataCenterAdhesives 
             // 失敗
             isPlayAnimation = false;
             checkMailAcceptIDList();
+        } else if (iMsgCode == (int)eMessageCode.MAIL_DELETE_RESULT) {
+            checkMailAcceptIDList();
         }
 
 

@@ -38,7 +38,6 @@ namespace Game.Tests
 			Press("V_Home_TMain", "L_Home_Animation/" + icon);
 		}
 
-		static void Dump(Transform t, string ind) { if (t == null) { Console.WriteLine("DUMP null"); return; } var tm = t.GetComponent<TextMesh>(); Console.WriteLine("DUMP " + ind + t.name + (t.gameObject.activeSelf ? "" : " (off)") + (tm != null ? " '" + tm.text + "'" : "")); foreach (Transform c in t) Dump(c, ind + "  "); }
 		const string BagList = "V_Bag_List/V_Bag_Content_ListBox";
 
 		[Fact]
@@ -65,6 +64,30 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Potion", "Elixir" }, Texts("V_Global_ItemBox_TInfo4", "", "iconName").Take(2));
 			Press("V_Global_ItemBox_TInfo4", "yesBtn");
 			Until(() => View("V_Global_ItemBox_TInfo4") == null);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		[Fact]
+		public void TheMailListsSystemAndFriendMailsAndAParcelsGoodsReachThePlayer()
+		{
+			Press("V_Home_TMain", "L_Home_Animation/icon00");
+			Until(() => View("V_Home_TMain").Find("L_Home_Animation/icon01/tip").gameObject.activeSelf);	// the server's unread mails
+			Press("V_Home_TMain", "L_Home_Animation/icon01");
+			Until(() => View("V_Mail_TList") != null && Texts("V_Mail_TList", "", "mailTitle").Length == 2);
+			Assert.Equal(new[] { "Welcome gift", "Maintenance" }, Texts("V_Mail_TList", "", "mailTitle"));
+			var rows = View("V_Mail_TList").Find("movingTarget");
+			Assert.Equal(new[] { true, false }, new[] { 0, 1 }.Select(i => rows.GetChild(i).Find("L_Mail_ListBtn2/new").gameObject.activeSelf));
+			// The gift's parcel is opened: its keys reach the player, the six-frame box shows them and the mail goes.
+			Press("V_Mail_TList", "movingTarget/L_Mail_List(Clone)/L_Mail_ListBtn2/receiveBtn");
+			Until(() => View("V_Global_ItemBox_TInfo4") != null && Texts("V_Global_ItemBox_TInfo4", "", "iconName")[0] != "");
+			Assert.Equal("Key", Texts("V_Global_ItemBox_TInfo4", "", "iconName")[0]);
+			Assert.Equal(4, DataModule.GetDataCenterForGUI().GetBagItems().Cast<Item>().Single(i => i.id == 500105).amount);
+			Until(() => Texts("V_Mail_TList", "", "mailTitle").SequenceEqual(new[] { "Maintenance" }));
+			Press("V_Global_ItemBox_TInfo4", "yesBtn");
+			// The friends' tab lists the friend mails.
+			Press("V_Mail_TInfo1", "V_Mail_Tab/V_Mail_FriendTab");
+			Until(() => View("V_Mail_Friend_TList") != null && Texts("V_Mail_Friend_TList", "", "mailTitle").Length == 2);
+			Assert.Equal(new[] { "The servers rest on Tuesday.", "Keys for your first chests." }, Texts("V_Mail_Friend_TList", "", "mailContent"));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
