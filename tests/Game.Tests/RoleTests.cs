@@ -116,5 +116,19 @@ namespace Game.Tests
 			Until(() => DC.GetPartner(101).pack_equip_id[0] == 203);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>The strengthen page: an item of the list, its strengthen panel, strengthen; the reply's level is the
+		/// item's and the panel shows the result.</summary>
+		[Fact]
+		public void AnItemIsStrengthenedAndTheResultShows()
+		{
+			RoleHub("btn_Strengthens");
+			Item(203).gameObject.SendMessage("ButtonUp");
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/strengBtn");
+			Press("V_Role_Strengthen_TListView", "L_Role_StrengData/strengYesBtn");
+			Until(() => DC.GetEquip(203).equip_lv == 3);
+			Until(() => View("V_Role_Strengthen_TListView").Find("L_Role_StrengData/result").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
