@@ -1,0 +1,127 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using StandIn = UnityEngine.StandIn;
+using Teldatia.ProjExpand.VirtualServer;
+using Xunit;
+using static Game.Tests.StartFlowTests;
+
+namespace Game.Tests
+{
+	/// <summary>The bag, mail, achievement and chat room screens, from the home page by presses, on ServerData.json's rows.</summary>
+	public class BagMailTests : IDisposable
+	{
+		readonly StartFlowTests start = new StartFlowTests();
+
+		public BagMailTests()
+		{
+			start.HomeOffline();
+		}
+
+		public void Dispose()
+		{
+			start.Dispose();
+		}
+
+		/// <summary>The texts (without their colour tags) of the objects of that name under the view's object at the path, in order.</summary>
+		static string[] Texts(string view, string path, string name)
+		{
+			return View(view).Find(path).GetComponentsInChildren<TextMesh>(true).Where(t => t.name == name).Select(t => Regex.Replace(t.text, "<[^>]*>", "")).ToArray();
+		}
+
+		/// <summary>Opens the home page's menu and presses its icon.</summary>
+		static void HomeIcon(string icon)
+		{
+			Press("V_Home_TMain", "L_Home_Animation/icon00");
+			Press("V_Home_TMain", "L_Home_Animation/" + icon);
+		}
+
+		static void Dump(Transform t, string ind) { if (t == null) { Console.WriteLine("DUMP null"); return; } var tm = t.GetComponent<TextMesh>(); Console.WriteLine("DUMP " + ind + t.name + (t.gameObject.activeSelf ? "" : " (off)") + (tm != null ? " '" + tm.text + "'" : "")); foreach (Transform c in t) Dump(c, ind + "  "); }
+		const string BagList = "V_Bag_List/V_Bag_Content_ListBox";
+
+		[Fact]
+		public void TheBagListsTheItemsByPagesAndUsingABoxSendsTheRequestAndTheCountFollowsTheReply()
+		{
+			HomeIcon("icon02");
+			Until(() => View("V_Bag_TInfo1") != null && Texts("V_Bag_TInfo1", BagList, "name").Length == 5);
+			Assert.Equal(new[] { "Gift box", "Scroll", "Potion", "Elixir", "Key" }, Texts("V_Bag_TInfo1", BagList, "name"));
+			Press("V_Bag_TInfo1", "V_Bag_List/pageLayer/nextPageBtn");
+			Until(() => Texts("V_Bag_TInfo1", BagList, "name").SequenceEqual(new[] { "Ticket" }));
+			Press("V_Bag_TInfo1", "V_Bag_List/pageLayer/prePageBtn");
+			Until(() => Texts("V_Bag_TInfo1", BagList, "name").Length == 5);
+			// A row shows its item's review.
+			Press("V_Bag_TInfo1", BagList + "/movingTarget/L_Bag_Item(Clone)");
+			Until(() => View("V_View_Item_TInfo4") != null && Texts("V_View_Item_TInfo4", "", "iconName")[0] == "Gift box");
+			Press("V_View_Item_TInfo4", "close");
+			Until(() => View("V_View_Item_TInfo4") == null);
+			// The gift box (two of them) is opened: one is used, the box plays and what it gave arrives in the six-frame box.
+			Press("V_Bag_TInfo1", BagList + "/movingTarget/L_Bag_Item(Clone)/body/yesBtn");
+			Until(() => Texts("V_Bag_TInfo1", BagList, "number")[0] == "1");
+			Assert.Equal("4", Texts("V_Bag_TInfo1", BagList, "number")[3]);
+			Assert.True(View("V_Bag_TInfo1").Find("V_Bag_List/V_Bag_OpenBoxView").gameObject.activeSelf);
+			Until(() => View("V_Global_ItemBox_TInfo4") != null && Texts("V_Global_ItemBox_TInfo4", "", "iconName")[1] != "");
+			Assert.Equal(new[] { "Potion", "Elixir" }, Texts("V_Global_ItemBox_TInfo4", "", "iconName").Take(2));
+			Press("V_Global_ItemBox_TInfo4", "yesBtn");
+			Until(() => View("V_Global_ItemBox_TInfo4") == null);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		const string AchievementList = "V_Achievement_List/V_Achievement_ListBox";
+
+		[Fact]
+		public void TheAchievementsShowTheServersProgressAndClaimingAFinishedOneSendsItsRequest()
+		{
+			HomeIcon("icon04");
+			Until(() => View("V_Achievement_TInfo1") != null && Texts("V_Achievement_TInfo1", AchievementList, "dateText").Contains("2/5"));
+			Assert.Equal(new[] { "Daily fights", "Daily gifts" }, Texts("V_Achievement_TInfo1", AchievementList, "nameText"));
+			Assert.Equal(new[] { "Win 3 fights", "Open 5 gift boxes" }, Texts("V_Achievement_TInfo1", AchievementList, "priceText"));
+			// The finished one (listed first) is claimed: it leaves the list and its reward comes in the six-frame box.
+			Press("V_Achievement_TInfo1", AchievementList + "/movingTarget/L_Achievement_Item(Clone)/body/yesBtn");
+			Until(() => View("V_Global_ItemBox_TInfo4") != null && Texts("V_Global_ItemBox_TInfo4", "", "iconName")[0] != "");
+			Assert.Equal("Gift box", Texts("V_Global_ItemBox_TInfo4", "", "iconName")[0]);
+			Until(() => Texts("V_Achievement_TInfo1", AchievementList, "nameText").SequenceEqual(new[] { "Daily gifts" }));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		const string ChatList = "V_Chat_List";
+
+		/// <summary>The server pushes a world chat message (its ServerData row); its bubble on the global frame opens the chat room.</summary>
+		static void OpenTheWorldChat()
+		{
+			VirtualServer server = ((VirtualServerModule)TeldatiaModuleManager.Instance.FindModule("NetworkModule")).m_VirtualServer;
+			server.virtualPacketQueue.Enqueue(server.CreatePacket(typeof(ChatRoomPacketRes)));
+			Press("V_Global_TAll", "Chatbg");
+			Until(() => View("V_Chat_World_TInfo2") != null && Texts("V_Chat_World_TInfo2", ChatList, "CharContent").SequenceEqual(new[] { "Anyone for the boss fight?" }));
+		}
+
+		[Fact]
+		public void TheWorldChatListsThePushedMessageAndATypedMessageIsSent()
+		{
+			OpenTheWorldChat();
+			Assert.Equal(new[] { "Rin" }, Texts("V_Chat_World_TInfo2", ChatList, "CharName"));
+			// The player types on the field's keyboard and sends: the server's answer comes in as the next row.
+			Press("V_Chat_World_TInfo2", "V_Chat_Title/TalkingWin");
+			var field = View("V_Chat_World_TInfo2").Find("V_Chat_Title/TalkingWin").GetComponent<TeldatiaLayerKeyInText>();
+			var keyboard = (TouchScreenKeyboard)typeof(TeldatiaLayerKeyInText).GetField("phoneKeyboard", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(field);
+			keyboard.text = "Me!";
+			Engine.Frames(2);
+			keyboard.active = false;
+			Press("V_Chat_World_TInfo2", "V_Chat_Title/SendBtn");
+			Until(() => Texts("V_Chat_World_TInfo2", ChatList, "CharContent").Length == 2);
+			Assert.Equal("", field.GetText());
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		[Fact]
+		public void AnEmptyChatMessageIsNotSent()
+		{
+			OpenTheWorldChat();
+			Press("V_Chat_World_TInfo2", "V_Chat_Title/SendBtn");
+			Engine.Frames(60);
+			Assert.Single(Texts("V_Chat_World_TInfo2", ChatList, "CharContent"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+	}
+}
