@@ -623,6 +623,7 @@ public class LoginModule : LogicBaseModule
 				isGUI = false;
 				TeldatiaDebug.Log("玩家初始化完成");
 				this.AddModule<AutoRecoverModule>();
+				ModuleMessage((int)eMsgCode.StartLoadCfg);	// the tables and the player's data are in: TianMingService's chapters are ready
 
 				TeldatiaGUIManager.Instance.GetCommandSys().Execute(typeof(FuMoFriendListCommand).ToString(), new object[] { });
 				TeldatiaGUIManager.Instance.GetCommandSys().Execute(typeof(CheckProductsLeadCommand).ToString(), new object[] { });

@@ -225,7 +225,7 @@ namespace Teldatia.ProjExpand.VirtualServer
 			{
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 				{
-					if (field.IsInitOnly)
+					if (field.IsInitOnly || OffTheWire(field))
 						continue;
 					object value = field.GetValue(iObject);
 					if (iValues != null && iValues.IsObject && iValues.ContainsKey(field.Name))
@@ -247,6 +247,16 @@ namespace Teldatia.ProjExpand.VirtualServer
 						lengthField.SetValue(iObject, Convert.ChangeType(array.Length, lengthField.FieldType));
 				}
 			}
+		}
+
+		/// <summary>
+		/// A field the packet code never reads from the wire (NetIOStatus without Read: CLIENT, Ignore): the client's own,
+		/// which a server does not send (e.g. a reply's cache the client builds on first read).
+		/// </summary>
+		static bool OffTheWire(FieldInfo iField)
+		{
+			NetIOStatus[] status = (NetIOStatus[])iField.GetCustomAttributes(typeof(NetIOStatus), false);
+			return status.Length != 0 && (status[0].Status & NetIOStatus.eIOStatus.Read) == 0;
 		}
 
 		static void FillElements(Array iArray, int iDepth)

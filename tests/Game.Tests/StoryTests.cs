@@ -41,5 +41,71 @@ namespace Game.Tests
 			Assert.Null(View("V_Fighting_TAll"));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>Opens the story from the global frame, a book's chapters, then a chapter's sections.</summary>
+		Transform[] OpenSections()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_Story");
+			StartFlowTests.Press("V_Story_TMain", "L_Story_Task1");
+			StartFlowTests.Press("V_Story_Chapter_TStory", "V_Story_MainChapterList/movingTarget/L_Story_Chapter(Clone)");
+			StartFlowTests.Until(() => View("V_Story_Task_TStory") != null && View("V_Story_Task_TStory").GetComponentsInChildren<TianMingSectionBtnLogic>().Length == 3);
+			Engine.Frames(10);
+			return View("V_Story_Task_TStory").GetComponentsInChildren<TianMingSectionBtnLogic>().Select(x => x.transform).ToArray();
+		}
+
+		static string Text(Transform t, string path)
+		{
+			return t.Find(path).GetComponent<TextMesh>().text;
+		}
+
+		/// <summary>The story state's books (stories 6 and 7, the second new), story 6's chapters (601 cleared, 602 new, 603
+		/// locked) and chapter 601's sections (60101 cleared, 60102 new and chosen, 60103 locked).</summary>
+		[Fact]
+		public void TheStoryListsBooksChaptersAndSectionsAsTheStoryStateSays()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_Story");
+			StartFlowTests.Until(() => View("V_Story_TMain") != null && View("V_Story_TMain").Find("L_Story_Task2").gameObject.activeSelf);
+			Transform books = View("V_Story_TMain");
+			Assert.Equal(new[] { 6, 7 }, new[] { "L_Story_Task1", "L_Story_Task2" }.Select(b => books.Find(b).GetComponent<TianMingPartnerBtnLogic>().tianMingLastStoryID));
+			Assert.False(books.Find("L_Story_Task1/new").gameObject.activeSelf);
+			Assert.True(books.Find("L_Story_Task2/new").gameObject.activeSelf);
+
+			StartFlowTests.Press("V_Story_TMain", "L_Story_Task1");
+			StartFlowTests.Until(() => View("V_Story_Chapter_TStory") != null && View("V_Story_Chapter_TStory").GetComponentsInChildren<TianMingChapterBtnLogic>().Length == 3);
+			Transform[] chapters = View("V_Story_Chapter_TStory").GetComponentsInChildren<TianMingChapterBtnLogic>().Select(x => x.transform.Find("L_Story_ChapterList0")).ToArray();
+			Assert.Contains("The village", Text(chapters[0], "chapterName"));
+			Assert.Contains("The road", Text(chapters[1], "chapterName"));
+			Assert.Equal(new[] { "finish", "new", "lockIcon" }, chapters.Select(c => new[] { "finish", "new", "lockIcon" }.Single(m => c.Find(m).gameObject.activeSelf)));
+
+			StartFlowTests.Press("V_Story_Chapter_TStory", "V_Story_MainChapterList/movingTarget/L_Story_Chapter(Clone)");
+			StartFlowTests.Until(() => View("V_Story_Task_TStory") != null && View("V_Story_Task_TStory").GetComponentsInChildren<TianMingSectionBtnLogic>().Length == 3);
+			Engine.Frames(10);
+			Transform[] sections = View("V_Story_Task_TStory").GetComponentsInChildren<TianMingSectionBtnLogic>().Select(x => x.transform).ToArray();
+			Assert.Equal(new[] { false, true, false }, sections.Select(x => x.Find("new").gameObject.activeSelf));
+			Assert.Equal(new[] { false, false, true }, sections.Select(x => x.GetComponent<TianMingSectionBtnLogic>().isLock));
+			Assert.Contains("Square", Text(View("V_Story_Task_TStory"), "sectionDescription"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>Section 60103 is locked until its combo skill is learnt: pressing it tells so on the global frame's tip bar.</summary>
+		[Fact]
+		public void ALockedSectionTellsWhatItNeeds()
+		{
+			Transform[] sections = OpenSections();
+			sections[2].gameObject.SendMessage("ButtonUp");
+			string tip = DataModule.GetDataCenterForGUI().GetGameText(eGameText.UNLOCK_TIP_ITEM, "Twin strike");
+			StartFlowTests.Until(() => Text(View("V_Global_TAll"), "L_Global_Caveat/barText").Contains(tip));
+			Assert.Contains("Twin strike", tip);
+			Assert.Equal(1, (int)SafeManager.Instance.Get("TianMing_LastSection"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		static void Dump(Transform t, string pad)
+		{
+			Console.WriteLine("DUMP " + pad + t.name + (t.gameObject.activeSelf ? "" : " (off)") + (t.GetComponent<TextMesh>() != null ? " '" + t.GetComponent<TextMesh>().text + "'" : ""));
+			foreach (Transform c in t) Dump(c, pad + "  ");
+		}
 	}
 }
