@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
 using Xunit;
@@ -9,12 +7,12 @@ using static Game.Tests.StartFlowTests;
 
 namespace Game.Tests
 {
-	/// <summary>The friend screens from the home page: the list, a friend's info and delete, find and invite, the friends'
-	/// login reward, the invite codes, share and LINE (the SDK stand-ins never signed in). Friends, found players and replies
-	/// come from ServerData.json.</summary>
+	/// <summary>The friend screens from the home page through the menu: the list, a friend's info and delete, find and invite,
+	/// the friends' login reward, the invite codes, share and LINE (the SDK stand-ins never signed in). Friends, found players
+	/// and the replies come from ServerData.json.</summary>
 	public class FriendTests : IDisposable
 	{
-		const string Main = "V_Friend_TInfo1";
+		const string Main = "V_Friend_TInfo1", Rows = "L_Friend_List/V_Friend_SearchList/movingTarget/", Dialog = "V_Global_TMessage";
 		readonly StartFlowTests start = new StartFlowTests();
 
 		public void Dispose()
@@ -24,52 +22,57 @@ namespace Game.Tests
 
 		static IDataForGUI DC { get { return DataModule.GetDataCenterForGUI(); } }
 
-		/// <summary>The home page, then the friend screen, its list filled from the server.</summary>
+		/// <summary>The home page, the menu, the friend button: the friend screen with the server's two friends.</summary>
 		void OpenFriends()
 		{
 			start.HomeOffline();
-			TeldatiaGUIManager.Instance.GetCommandSys().Execute(typeof(UI_Global_Option_Friend).ToString());	// SCRATCH: the menu's friend button
+			Press("V_Global_TAll", "L_Global_Menu");
+			Press("V_Global_Menu_TInfo1", "friendBtnN/friendBtn");
 			Until(() => Names().SequenceEqual(new[] { "Friend A", "Friend B" }));
 		}
 
 		/// <summary>The names on the list's rows that show.</summary>
 		static string[] Names()
 		{
-			Transform list = View(Main) == null ? null : View(Main).Find("L_Friend_List/V_Friend_SearchList/movingTarget");
+			Transform list = View(Main) == null ? null : View(Main).Find(Rows);
 			if (list == null)
 				return new string[0];
 			return Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i).Find("name"))
 				.Where(n => n != null && n.gameObject.activeSelf).Select(n => n.GetComponent<TeldatiaUIText>().textMember[0].attentionData).ToArray();
 		}
 
-		/// <summary>Presses the text field at the path and types the text on the keyboard it opens.</summary>
-		static void Type(string view, string path, string text)
+		/// <summary>Waits for the dialog showing the game text.</summary>
+		static void Says(eGameText text)
 		{
-			Press(view, path);
-			var keyboard = (TouchScreenKeyboard)typeof(TeldatiaLayerKeyInText).GetField("phoneKeyboard", BindingFlags.Instance | BindingFlags.NonPublic)
-				.GetValue(View(view).Find(path).GetComponent<TeldatiaLayerKeyInText>());
-			keyboard.text = text;
-			Engine.Frames(3);
-			keyboard.active = false;
-			Engine.Frames(3);
+			Until(() => View(Dialog) != null && View(Dialog).Find("V_Global_MessageAll/L_Global_MsgInfo/content").GetComponent<TextMesh>().text.Contains(DC.GetGameText(text)));
+			Assert.NotEmpty(DC.GetGameText(text));
 		}
 
-		/// <summary>Whether a dialog with the game text came up. SCRATCH: read from the dialog queue until the dialog view ships.</summary>
-		static bool Said(eGameText text)
+		/// <summary>Closes the dialog that shows.</summary>
+		static void Confirm()
 		{
-			var module = TeldatiaModuleManager.Instance.FindModule<DialogModule>();
-			var list = (MsgListMember)typeof(DialogModule).GetField("DialogList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
-			var shown = SafeManager.Instance.Get("DialogMember") as MsgMember;
-			return list.msgList.OfType<MsgMember>().Concat(shown == null ? new MsgMember[0] : new[] { shown }).Any(m => m.content.Contains(DC.GetGameText(text)));
+			Press(Dialog, "V_Global_MessageAll/L_Global_MsgBtn/confirmBtn");
+			Until(() => View(Dialog) == null);
 		}
 
 		[Fact]
-		public void TheListShowsTheServersFriendsAndAFriendsInfo()
+		public void AFriendsInfoOpensFromTheListAndDeletingDropsTheFriend()
 		{
 			OpenFriends();
-			// The first friend's row: the player's details are asked for, then shown.
-			Press(Main, "L_Friend_List/V_Friend_SearchList/movingTarget/L_Friend_Info(Clone)");
-			Until(() => DC.GetOtherPlayerDeital(101) != null);
+			Press(Main, Rows + "L_Friend_Info(Clone)");
+			Until(() => View("V_View_Player_TInfo2") != null);
+			Engine.Frames(3);
+			Assert.Contains("Friend A", View("V_View_Player_TInfo2").Find("playerName").GetComponent<TextMesh>().text);
+			// Delete, confirmed: the reply takes the friend off the player's friends (the server is asked for the list again).
+			string[] left = null;
+			DataModuleMsgHandle deleted = (code, sender, args) => { if (code == (int)MessageUISEnum.Friend_error) left = DC.friendList.Select(f => f.playerName).ToArray(); };
+			DC.OnMessageHandle += deleted;
+			Press("V_View_Player_TInfo2", "confirmBtn");
+			Until(() => View(Dialog) != null);
+			Press(Dialog, "V_Global_MessageAll/L_Global_MsgBtn/yesBtn");
+			Says(eGameText.SUCCESSFULLY_REMOVED);
+			DC.OnMessageHandle -= deleted;
+			Assert.Equal(new[] { "Friend B" }, left);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
@@ -78,13 +81,14 @@ namespace Game.Tests
 		{
 			OpenFriends();
 			Press(Main, "V_Friend_Tab/L_Btn_SearchFriend");
-			Type(Main, "L_Friend_Search/enterLayer", "201");
+			Press(Main, "L_Friend_Search/enterLayer");
+			View(Main).Find("L_Friend_Search/enterLayer").GetComponent<TeldatiaLayerKeyInText>().SetText("201");
 			Press(Main, "L_Friend_Search/btn");
 			Until(() => Names().SequenceEqual(new[] { "Player C", "Player D" }));
 			// The first row's invite button: the request goes, the invited player leaves the list.
-			Press(Main, "L_Friend_List/V_Friend_SearchList/movingTarget/L_Friend_Info(Clone)/btn");
-			Until(() => Names().SequenceEqual(new[] { "Player D" }));
-			Until(() => Said(eGameText.HAS_BEEN_ISSUED));
+			Press(Main, Rows + "L_Friend_Info(Clone)/btn");
+			Says(eGameText.HAS_BEEN_ISSUED);
+			Assert.Equal(new[] { "Player D" }, Names());
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
@@ -100,9 +104,11 @@ namespace Game.Tests
 			Press(Main, "L_Friend_LoginReward/friendLoginBtn");
 			Until(() => DC.GetItem(500201) != null);
 			Assert.Equal(-1, DC.friendRewardLeftTimes);
+			Until(() => View(Dialog) != null);
+			Confirm();
 			// Claimed again the same day: the code's own message.
 			Press(Main, "L_Friend_LoginReward/friendLoginBtn");
-			Until(() => Said(eGameText.FRIEND_TODAY_RECIVE_FULL));
+			Says(eGameText.FRIEND_TODAY_RECIVE_FULL);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
@@ -111,12 +117,13 @@ namespace Game.Tests
 		{
 			OpenFriends();
 			Assert.Contains(DC.playerID.ToString(), View(Main).Find("L_Friend_ShareCode/myInvite").GetComponent<TextMesh>().text);
-			Type(Main, "L_Friend_InviteCode/enterLayer", "ABC123");
+			Press(Main, "L_Friend_InviteCode/enterLayer");
+			View(Main).Find("L_Friend_InviteCode/enterLayer").GetComponent<TeldatiaLayerKeyInText>().SetText("ABC123");
 			Press(Main, "L_Friend_InviteCode/sendInviteBtn");
+			Says(eGameText.INVITE_CODE_ENTER_OK_MSG);
 			// The reply binds the friend: the entry closes and shows the friend's name.
-			Until(() => !View(Main).Find("L_Friend_InviteCode/sendInviteBtn").gameObject.activeSelf);
-			Assert.Equal("Friend A", DC.goodFriendName);
-			Until(() => Said(eGameText.INVITE_CODE_ENTER_OK_MSG));
+			Assert.False(View(Main).Find("L_Friend_InviteCode/sendInviteBtn").gameObject.activeSelf);
+			Assert.Contains("Friend A", View(Main).Find("L_Friend_InviteCode/bound").GetComponent<TextMesh>().text);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
@@ -125,9 +132,10 @@ namespace Game.Tests
 		{
 			OpenFriends();
 			Press(Main, "L_Friend_ShareCode/shareInviteBtn1");
-			Until(() => Said(eGameText.MSG_C_PUBLISH_FAILED));
+			Says(eGameText.MSG_C_PUBLISH_FAILED);
+			Confirm();
 			Press(Main, "V_Friend_Tab/L_Btn_Line_Friend");
-			Until(() => Said(eGameText.MSG_C_NO_LINK_LINE_ACCOUNT));
+			Says(eGameText.MSG_C_NO_LINK_LINE_ACCOUNT);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 	}
