@@ -81,10 +81,10 @@ namespace Game.Tests
 		{
 			OpenFriends();
 			Press(Main, "V_Friend_Tab/L_Btn_SearchFriend");
-			Press(Main, "L_Friend_Search/enterLayer");
 			View(Main).Find("L_Friend_Search/enterLayer").GetComponent<TeldatiaLayerKeyInText>().SetText("201");
 			Press(Main, "L_Friend_Search/btn");
 			Until(() => Names().SequenceEqual(new[] { "Player C", "Player D" }));
+			Assert.Equal("201", SafeManager.Instance.Get("BE_Friend_SearchName"));	// what the search sent
 			// The first row's invite button: the request goes, the invited player leaves the list.
 			Press(Main, Rows + "L_Friend_Info(Clone)/btn");
 			Says(eGameText.HAS_BEEN_ISSUED);
@@ -117,10 +117,10 @@ namespace Game.Tests
 		{
 			OpenFriends();
 			Assert.Contains(DC.playerID.ToString(), View(Main).Find("L_Friend_ShareCode/myInvite").GetComponent<TextMesh>().text);
-			Press(Main, "L_Friend_InviteCode/enterLayer");
 			View(Main).Find("L_Friend_InviteCode/enterLayer").GetComponent<TeldatiaLayerKeyInText>().SetText("ABC123");
 			Press(Main, "L_Friend_InviteCode/sendInviteBtn");
 			Says(eGameText.INVITE_CODE_ENTER_OK_MSG);
+			Assert.Equal("ABC123", SafeManager.Instance.Get("BE_FriendsInviteID"));	// what was sent
 			// The reply binds the friend: the entry closes and shows the friend's name.
 			Assert.False(View(Main).Find("L_Friend_InviteCode/sendInviteBtn").gameObject.activeSelf);
 			Assert.Contains("Friend A", View(Main).Find("L_Friend_InviteCode/bound").GetComponent<TextMesh>().text);
