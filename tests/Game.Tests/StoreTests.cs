@@ -1,0 +1,88 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using StandIn = UnityEngine.StandIn;
+using Xunit;
+using static Game.Tests.StartFlowTests;
+
+namespace Game.Tests
+{
+	/// <summary>The store and VIP, the cat trader, the chicken bonus, the training trip and the formation, from the home page by presses.</summary>
+	public class StoreTests : IDisposable
+	{
+		readonly StartFlowTests start = new StartFlowTests();
+
+		public void Dispose()
+		{
+			start.Dispose();
+		}
+
+		static string Text(string view, string path)
+		{
+			return View(view).Find(path).GetComponent<TextMesh>().text;
+		}
+
+		static IDataForGUI DC { get { return DataModule.GetDataCenterForGUI(); } }
+
+		/// <summary>From the home page's shop button to the store's page of that tab.</summary>
+		static void OpenStorePage(int tab, string page)
+		{
+			Press("V_Global_TAll", "L_Global_Shop/shop");
+			Press("V_Store_TInfo2", "V_Store_BtnGroup/L_Store_Btn" + tab);
+			Until(() => View(page) != null);
+			Engine.Frames(30);
+		}
+
+		[Fact]
+		public void TheStoreShowsTheGoodsAndBuysOneWithCoins()
+		{
+			start.HomeOffline();
+			OpenStorePage(0, "V_Store_Goods_TPage");
+			// The rows show the server's goods (each row binds its good by serial number).
+			Transform list = View("V_Store_Goods_TPage").Find("L_Store_List/movingTarget");
+			Until(() => list.childCount == 2 && list.GetChild(1).GetComponent<TeldatiaAdhesives>().attentionData == "102");
+			Assert.Equal("101", list.GetChild(0).GetComponent<TeldatiaAdhesives>().attentionData);
+			int coins = DC.ecoin;
+			list.GetChild(0).Find("L_Store_Normal/yesBtn").gameObject.SendMessage("ButtonUp");
+			Until(() => DC.ecoin == coins - 10);
+			Engine.Frames(30);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>This build's channel sells coins outside the game: the coin page hides the in-game packs and its button
+		/// goes to the web store (the server's product address); nothing is bought or granted in the game.</summary>
+		[Fact]
+		public void BuyingCoinsWithMoneyGoesToTheWebStoreAndGrantsNothing()
+		{
+			start.HomeOffline();
+			OpenStorePage(1, "V_Store_ECoin_TPage");
+			Assert.False(View("V_Store_ECoin_TPage").Find("L_Store_Btns/btn_mall_buy1").gameObject.activeSelf);
+			int coins = DC.ecoin;
+			Press("V_Store_ECoin_TPage", "L_Store_MyCard");
+			Engine.Frames(30);
+			Assert.StartsWith("https://pay.invalid/", (string)SafeManager.Instance.Get("Store_Other_Buy"));
+			Assert.Equal(coins, DC.ecoin);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		[Fact]
+		public void TheMonthCardAndVipPagesShowThePlayersVipData()
+		{
+			start.HomeOffline();
+			OpenStorePage(1, "V_Store_ECoin_TPage");
+			Until(() => Text("V_Store_ECoin_TPage", "btn_mallcard1/dayText").Contains("12"));
+			Press("V_Store_TInfo2", "V_Store_BtnGroup/L_Store_Btn2");
+			Until(() => View("V_Store_VIP_TPage") != null);
+			Engine.Frames(30);
+			// The frame: VIP level 1 (its digit's place on the number strip), 150 of the 300 points to the next level.
+			Transform frame = View("V_Store_TInfo2");
+			Assert.Equal(0.1f, frame.Find("vip/viplv_1/lvNum1").GetComponent<MeshRenderer>().material.GetTextureOffset("_MainTex").x, 3);
+			Assert.Equal(0.5f, frame.Find("vip/vipBar").GetComponent<TeldatiaLayerDefaultBar>().barThumb, 3);
+			// The VIP page opens on level 1 with its gift from the server's rows.
+			Transform box = View("V_Store_VIP_TPage").Find("V_Store_Box/V_Store_Box1");
+			Assert.True(box.Find("vipGiftBox").gameObject.activeSelf);
+			Assert.Equal(0.1f, box.Find("vipGiftBox/viplv_1/lvNum1").GetComponent<MeshRenderer>().material.GetTextureOffset("_MainTex").x, 3);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+	}
+}
