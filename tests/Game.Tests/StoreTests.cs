@@ -24,10 +24,12 @@ namespace Game.Tests
 
 		static IDataForGUI DC { get { return DataModule.GetDataCenterForGUI(); } }
 
-		/// <summary>From the home page's shop button to the store's page of that tab.</summary>
+		/// <summary>From the home page's shop button to the store, which opens on its goods once it has the server's list,
+		/// then to the page of that tab.</summary>
 		static void OpenStorePage(int tab, string page)
 		{
 			Press("V_Global_TAll", "L_Global_Shop/shop");
+			Until(() => View("V_Store_Goods_TPage") != null);
 			Press("V_Store_TInfo2", "V_Store_BtnGroup/L_Store_Btn" + tab);
 			Until(() => View(page) != null);
 			Engine.Frames(30);
