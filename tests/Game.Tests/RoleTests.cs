@@ -1,0 +1,99 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using StandIn = UnityEngine.StandIn;
+using Xunit;
+using static Game.Tests.StartFlowTests;
+
+namespace Game.Tests
+{
+	/// <summary>Roles, lineup, skills, gifts and equipment, from the home page by presses, against ServerData.json's partners
+	/// (pack ids 101 and 102), equipment (a sword on each, 203 and 204 in the bag) and gift items.</summary>
+	public class RoleTests : IDisposable
+	{
+		readonly StartFlowTests start = new StartFlowTests();
+
+		public void Dispose()
+		{
+			start.Dispose();
+		}
+
+		static IDataForGUI DC { get { return DataModule.GetDataCenterForGUI(); } }
+
+		static string Text(Transform t) { return t.GetComponent<TextMesh>().text; }
+
+		/// <summary>The home page, the global frame's role button, then one of the role hub's buttons.</summary>
+		void RoleHub(string button)
+		{
+			start.HomeOffline();
+			Press("V_Global_TAll", "V_Global_MainBtn/L_Global_Role");
+			Press("V_Role_TMain", button);
+		}
+
+		/// <summary>The partners' list after the hub's button, once both rows show; the row of that partner.</summary>
+		static Transform Row(int packId)
+		{
+			Until(() => View("V_Role_List_TListView") != null && View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget") != null
+				&& View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget").childCount == 2);
+			Transform list = View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget");
+			Until(() => Text(list.GetChild(0).Find("name")) != "" && Text(list.GetChild(1).Find("name")) != "");
+			return Enumerable.Range(0, 2).Select(i => list.GetChild(i)).Single(r => r.GetComponent<TeldatiaAdhesives>().attentionData == packId.ToString());
+		}
+
+		[Fact]
+		public void TheRoleListShowsThePartnersAndARowOpensItsReview()
+		{
+			RoleHub("btn_View");
+			Row(101);
+			Transform list = View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget");
+			string names = Text(list.GetChild(0).Find("name")) + Text(list.GetChild(1).Find("name"));
+			Assert.Contains(">Hero<", names);
+			Assert.Contains(">Archer<", names);
+			list.GetChild(1).gameObject.SendMessage("ButtonUp");
+			// The row's review: the partner is handed to the review pop-up (View.xml).
+			Until(() => SafeManager.Instance.Get("Global_RoleReview", null) is object[] review && review[0] is Partner p
+				&& Text(list.GetChild(1).Find("name")).Contains(">" + p.detail.name + "<"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>A gift to a partner's skill: the request goes out, the reply's 45 points lift the skill (10 of 50) to its
+		/// next level, and the gift is used up.</summary>
+		[Fact]
+		public void SkillTrainingSendsTheGiftAndTheSkillLevelFollowsTheReply()
+		{
+			RoleHub("btn_Gift");
+			Row(101).gameObject.SendMessage("ButtonUp");
+			Press("V_Role_Train_TInfo1", "btn_Skill");
+			Until(() => View("V_Role_Train_TInfo1").Find("V_Role_TrainList/movingTarget") != null
+				&& View("V_Role_Train_TInfo1").Find("V_Role_TrainList/movingTarget").childCount == 3);
+			Assert.Equal(100001, DC.GetPartner(101).partnerSkill[0].skill_id);
+			Press("V_Role_Train_TInfo1", "V_Role_TrainList/movingTarget/L_Role_TrainContent(Clone)/yesBtn");
+			Until(() => DC.GetPartner(101).partnerSkill[0].skill_id == 100002);
+			Assert.Equal(5, DC.GetPartner(101).partnerSkill[0].skill_exp);
+			Assert.Equal(2, DC.GetItem(500101).amount);
+			// The skill bar runs up to the new level's 5 of 100.
+			Until(() => Math.Abs(View("V_Role_Train_TInfo1").Find("skill/skillExpBar").GetComponent<TeldatiaLayerDefaultBar>().barThumb - 0.05f) < 0.001f);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>The lineup shows the partners; the second part takes the other partner and confirm sends the new lineup,
+		/// which the player keeps (the screen goes back to the role hub).</summary>
+		[Fact]
+		public void TheLineupShowsThePartnersAndAChangeIsSentAndKept()
+		{
+			RoleHub("btn_Make");
+			Until(() => View("V_Lineup_TMain") != null && View("V_Lineup_TMain").Find("L_Lineup_3D/hero1").childCount > 0);
+			Press("V_Lineup_TMain", "V_Lineup_Part2");
+			Until(() => View("V_Lineup_TMain").Find("V_Lineup_RoleList/movingTarget").childCount == 2);
+			Transform list = View("V_Lineup_TMain").Find("V_Lineup_RoleList/movingTarget");
+			Until(() => Enumerable.Range(0, 2).All(i => list.GetChild(i).GetComponent<TeldatiaAdhesives>().attentionData.StartsWith("1,")));
+			Transform archer = Enumerable.Range(0, 2).Select(i => list.GetChild(i)).Single(r => r.GetComponent<TeldatiaAdhesives>().attentionData == "1,102");
+			Until(() => Text(archer.Find("name")).Contains(">Archer<"));
+			archer.Find("clickBtn").gameObject.SendMessage("ButtonUp");
+			Press("V_Lineup_TMain", "confirmBtn");
+			Until(() => DC.battleArrayIDs.SequenceEqual(new[] { 101, 102, -1 }));
+			Until(() => View("V_Role_TMain") != null);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+	}
+}
