@@ -106,7 +106,8 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
 		public static float GetFloat(string key) { return Get(key, 0f); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
-		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
+		// A null default reaches the engine as an empty string, as SetString's null does.
+		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue ?? ""); }
 		public static string GetString(string key) { return Get(key, ""); }
 
 		public static bool HasKey(string key)

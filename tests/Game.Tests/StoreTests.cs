@@ -86,5 +86,44 @@ namespace Game.Tests
 			Assert.Equal(0.1f, box.Find("vipGiftBox/viplv_1/lvNum1").GetComponent<MeshRenderer>().material.GetTextureOffset("_MainTex").x, 3);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		static Transform Chicken()
+		{
+			Press("V_Home_TMain", "ChickenBtn");
+			Until(() => View("V_Chicken_Main_TMain") != null && View("V_Chicken_Main_TMain").Find("L_Chicken_3D").gameObject.activeSelf);
+			Engine.Frames(30);
+			return View("V_Chicken_Main_TMain");
+		}
+
+		/// <summary>Inside lunch's time block (the table's lunch lasts the day) the bonus is claimed: the energy the settings name.</summary>
+		[Fact]
+		public void InsideLunchTheChickenBonusIsClaimed()
+		{
+			start.HomeOffline();
+			Transform chicken = Chicken();
+			Assert.True(chicken.Find("LunchBtn/on").gameObject.activeSelf);
+			int energy = DC.energy;
+			Press("V_Chicken_Main_TMain", "LunchBtn");
+			Until(() => DC.energy == energy + 30);
+			Assert.True(chicken.Find("L_Chicken_2DAnimL").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Chicken_anime"));
+			Assert.False(chicken.Find("LunchBtn/on").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>Outside its time block (dinner's never opens in the table) the chef says it can't eat now (the code's own
+		/// line), and nothing is granted.</summary>
+		[Fact]
+		public void OutsideItsTimeTheChickenBonusGivesTheChefsLine()
+		{
+			start.HomeOffline();
+			Transform chicken = Chicken();
+			Assert.True(chicken.Find("DinnerBtn/off").gameObject.activeSelf);
+			int energy = DC.energy;
+			Press("V_Chicken_Main_TMain", "DinnerBtn");
+			Engine.Frames(30);
+			Assert.True(chicken.Find("L_Chicken_2DAnimR").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Chicken_anime3"));
+			Assert.Equal(energy, DC.energy);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
