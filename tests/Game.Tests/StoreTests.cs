@@ -125,5 +125,22 @@ namespace Game.Tests
 			Assert.Equal(energy, DC.energy);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>A study (its request and reply): the teacher's exp passes its maximum, so the next teacher takes over, and the
+		/// reply's formation goes up a level.</summary>
+		[Fact]
+		public void StudyingLevelsUpTheTeacherAndAFormation()
+		{
+			start.HomeOffline();
+			Press("V_Home_TMain", "formationBtn");
+			Until(() => View("V_Formation_Room_TMain") != null);
+			Engine.Frames(30);
+			Assert.Equal(1, DC.formationService.FormationTeacherNow.formationTeacherID);
+			Press("V_Formation_Room_TMain", "studyBtn");
+			Until(() => DC.formationService.FormationTeacherNow.formationTeacherID == 2);
+			Assert.NotNull(DC.formationService.GetFormationInfo(600002));
+			Engine.Frames(300);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
