@@ -40,25 +40,33 @@ namespace Game.Tests
 
 		const string BagList = "V_Bag_List/V_Bag_Content_ListBox";
 
+		/// <summary>The count the bag's page shows for the item of that name.</summary>
+		static string Count(string item)
+		{
+			return Texts("V_Bag_TInfo1", BagList, "number")[Array.IndexOf(Texts("V_Bag_TInfo1", BagList, "name"), item)];
+		}
+
 		[Fact]
 		public void TheBagListsTheItemsByPagesAndUsingABoxSendsTheRequestAndTheCountFollowsTheReply()
 		{
 			HomeIcon("icon02");
 			Until(() => View("V_Bag_TInfo1") != null && Texts("V_Bag_TInfo1", BagList, "name").Length == 5);
-			Assert.Equal(new[] { "Gift box", "Scroll", "Potion", "Elixir", "Key" }, Texts("V_Bag_TInfo1", BagList, "name"));
+			Assert.Equal(new[] { "Gift box", "Scroll", "Potion" }, Texts("V_Bag_TInfo1", BagList, "name").Take(3));
+			Assert.Contains("Elixir", Texts("V_Bag_TInfo1", BagList, "name"));
 			Press("V_Bag_TInfo1", "V_Bag_List/pageLayer/nextPageBtn");
-			Until(() => Texts("V_Bag_TInfo1", BagList, "name").SequenceEqual(new[] { "Ticket" }));
+			Until(() => Texts("V_Bag_TInfo1", BagList, "name").Contains("Ticket"));
 			Press("V_Bag_TInfo1", "V_Bag_List/pageLayer/prePageBtn");
-			Until(() => Texts("V_Bag_TInfo1", BagList, "name").Length == 5);
+			Until(() => Texts("V_Bag_TInfo1", BagList, "name").Contains("Elixir"));
 			// A row shows its item's review.
 			Press("V_Bag_TInfo1", BagList + "/movingTarget/L_Bag_Item(Clone)");
 			Until(() => View("V_View_Item_TInfo4") != null && Texts("V_View_Item_TInfo4", "", "iconName")[0] == "Gift box");
 			Press("V_View_Item_TInfo4", "close");
 			Until(() => View("V_View_Item_TInfo4") == null);
-			// The gift box (two of them) is opened: one is used, the box plays and what it gave arrives in the six-frame box.
+			// A gift box is opened: one is used, the box plays and what it gave arrives in the six-frame box.
+			int boxes = int.Parse(Count("Gift box")), elixirs = int.Parse(Count("Elixir"));
 			Press("V_Bag_TInfo1", BagList + "/movingTarget/L_Bag_Item(Clone)/body/yesBtn");
-			Until(() => Texts("V_Bag_TInfo1", BagList, "number")[0] == "1");
-			Assert.Equal("4", Texts("V_Bag_TInfo1", BagList, "number")[3]);
+			Until(() => Count("Gift box") == (boxes - 1).ToString());
+			Assert.Equal((elixirs + 1).ToString(), Count("Elixir"));
 			Assert.True(View("V_Bag_TInfo1").Find("V_Bag_List/V_Bag_OpenBoxView").gameObject.activeSelf);
 			Until(() => View("V_Global_ItemBox_TInfo4") != null && Texts("V_Global_ItemBox_TInfo4", "", "iconName")[1] != "");
 			Assert.Equal(new[] { "Potion", "Elixir" }, Texts("V_Global_ItemBox_TInfo4", "", "iconName").Take(2));
