@@ -67,10 +67,11 @@ namespace Game.Tests
 			Until(() => View("V_Role_Train_TInfo1").Find("V_Role_TrainList/movingTarget") != null
 				&& View("V_Role_Train_TInfo1").Find("V_Role_TrainList/movingTarget").childCount == 3);
 			Assert.Equal(100001, DC.GetPartner(101).partnerSkill[0].skill_id);
+			int gifts = DC.GetItem(500101).amount;
 			Press("V_Role_Train_TInfo1", "V_Role_TrainList/movingTarget/L_Role_TrainContent(Clone)/yesBtn");
 			Until(() => DC.GetPartner(101).partnerSkill[0].skill_id == 100002);
 			Assert.Equal(5, DC.GetPartner(101).partnerSkill[0].skill_exp);
-			Assert.Equal(2, DC.GetItem(500101).amount);
+			Assert.Equal(gifts - 1, DC.GetItem(500101).amount);
 			// The skill bar runs up to the new level's 5 of 100.
 			Until(() => Math.Abs(View("V_Role_Train_TInfo1").Find("skill/skillExpBar").GetComponent<TeldatiaLayerDefaultBar>().barThumb - 0.05f) < 0.001f);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
@@ -128,6 +129,22 @@ namespace Game.Tests
 			Press("V_Role_Strengthen_TListView", "L_Role_StrengData/strengYesBtn");
 			Until(() => DC.GetEquip(203).equip_lv == 3);
 			Until(() => View("V_Role_Strengthen_TListView").Find("L_Role_StrengData/result").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>God-make (evolve) of a sword at its top level: the request goes out, the reply's success makes it the next
+		/// rank's bow, the evolve item is spent and the panel shows the success.</summary>
+		[Fact]
+		public void AnItemIsGodMadeIntoTheNextRank()
+		{
+			RoleHub("btn_Strengthens");
+			Item(204).gameObject.SendMessage("ButtonUp");
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/makeBtn");
+			int scrolls = DC.GetItem(500103).amount;
+			Press("V_Role_Strengthen_TListView", "L_Role_MakeData/yesBtn");
+			Until(() => DC.GetEquip(204).id == 200002);
+			Assert.Equal(scrolls - 1, DC.GetItem(500103).amount);
+			Until(() => View("V_Role_Strengthen_TListView").Find("role_goodmade1").gameObject.activeSelf);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 	}
