@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using Teldatia.ProjExpand.VirtualServer;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
 using Xunit;
@@ -11,10 +13,12 @@ namespace Game.Tests
 	public class StoreTests : IDisposable
 	{
 		readonly StartFlowTests start = new StartFlowTests();
+		readonly string data = VirtualServer.DataPath;
 
 		public void Dispose()
 		{
 			start.Dispose();
+			VirtualServer.DataPath = data;
 		}
 
 		static string Text(string view, string path)
@@ -67,9 +71,12 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>With the store's exchange code on (this test's own server data), the VIP tab and the VIP level show.</summary>
 		[Fact]
 		public void TheMonthCardAndVipPagesShowThePlayersVipData()
 		{
+			VirtualServer.DataPath = Path.GetTempFileName();
+			File.WriteAllText(VirtualServer.DataPath, File.ReadAllText(data).Replace("\"functionStateList\": [ 0, 0,", "\"functionStateList\": [ 0, 1,"));
 			start.HomeOffline();
 			OpenStorePage(1, "V_Store_ECoin_TPage");
 			Until(() => Text("V_Store_ECoin_TPage", "btn_mallcard1/dayText").Contains("12"));
