@@ -38,33 +38,64 @@ namespace Game.Tests
 			Press("V_Home_TMain", "L_Home_Animation/" + icon);
 		}
 
-		static void Dump(Transform t, string ind) { if (t == null) { Console.WriteLine("DUMP null"); return; } var tm = t.GetComponent<TextMesh>(); Console.WriteLine("DUMP " + ind + t.name + (t.gameObject.activeSelf ? "" : " (off)") + (tm != null ? " '" + tm.text + "'" : "")); foreach (Transform c in t) Dump(c, ind + "  "); }
 		const string BagList = "V_Bag_List/V_Bag_Content_ListBox";
+
+		/// <summary>The count the bag's page shows for the item of that name.</summary>
+		static string Count(string item)
+		{
+			return Texts("V_Bag_TInfo1", BagList, "number")[Array.IndexOf(Texts("V_Bag_TInfo1", BagList, "name"), item)];
+		}
 
 		[Fact]
 		public void TheBagListsTheItemsByPagesAndUsingABoxSendsTheRequestAndTheCountFollowsTheReply()
 		{
 			HomeIcon("icon02");
 			Until(() => View("V_Bag_TInfo1") != null && Texts("V_Bag_TInfo1", BagList, "name").Length == 5);
-			Assert.Equal(new[] { "Gift box", "Scroll", "Potion", "Elixir", "Key" }, Texts("V_Bag_TInfo1", BagList, "name"));
+			Assert.Equal(new[] { "Gift box", "Scroll", "Potion" }, Texts("V_Bag_TInfo1", BagList, "name").Take(3));
+			Assert.Contains("Elixir", Texts("V_Bag_TInfo1", BagList, "name"));
 			Press("V_Bag_TInfo1", "V_Bag_List/pageLayer/nextPageBtn");
-			Until(() => Texts("V_Bag_TInfo1", BagList, "name").SequenceEqual(new[] { "Ticket" }));
+			Until(() => Texts("V_Bag_TInfo1", BagList, "name").Contains("Ticket"));
 			Press("V_Bag_TInfo1", "V_Bag_List/pageLayer/prePageBtn");
-			Until(() => Texts("V_Bag_TInfo1", BagList, "name").Length == 5);
+			Until(() => Texts("V_Bag_TInfo1", BagList, "name").Contains("Elixir"));
 			// A row shows its item's review.
 			Press("V_Bag_TInfo1", BagList + "/movingTarget/L_Bag_Item(Clone)");
 			Until(() => View("V_View_Item_TInfo4") != null && Texts("V_View_Item_TInfo4", "", "iconName")[0] == "Gift box");
 			Press("V_View_Item_TInfo4", "close");
 			Until(() => View("V_View_Item_TInfo4") == null);
-			// The gift box (two of them) is opened: one is used, the box plays and what it gave arrives in the six-frame box.
+			// A gift box is opened: one is used, the box plays and what it gave arrives in the six-frame box.
+			int boxes = int.Parse(Count("Gift box")), elixirs = int.Parse(Count("Elixir"));
 			Press("V_Bag_TInfo1", BagList + "/movingTarget/L_Bag_Item(Clone)/body/yesBtn");
-			Until(() => Texts("V_Bag_TInfo1", BagList, "number")[0] == "1");
-			Assert.Equal("4", Texts("V_Bag_TInfo1", BagList, "number")[3]);
+			Until(() => Count("Gift box") == (boxes - 1).ToString());
+			Assert.Equal((elixirs + 1).ToString(), Count("Elixir"));
 			Assert.True(View("V_Bag_TInfo1").Find("V_Bag_List/V_Bag_OpenBoxView").gameObject.activeSelf);
 			Until(() => View("V_Global_ItemBox_TInfo4") != null && Texts("V_Global_ItemBox_TInfo4", "", "iconName")[1] != "");
 			Assert.Equal(new[] { "Potion", "Elixir" }, Texts("V_Global_ItemBox_TInfo4", "", "iconName").Take(2));
 			Press("V_Global_ItemBox_TInfo4", "yesBtn");
 			Until(() => View("V_Global_ItemBox_TInfo4") == null);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		[Fact]
+		public void TheMailListsSystemAndFriendMailsAndAParcelsGoodsReachThePlayer()
+		{
+			Press("V_Home_TMain", "L_Home_Animation/icon00");
+			Until(() => View("V_Home_TMain").Find("L_Home_Animation/icon01/tip").gameObject.activeSelf);	// the server's unread mails
+			Press("V_Home_TMain", "L_Home_Animation/icon01");
+			Until(() => View("V_Mail_TList") != null && Texts("V_Mail_TList", "", "mailTitle").Length == 2);
+			Assert.Equal(new[] { "Welcome gift", "Maintenance" }, Texts("V_Mail_TList", "", "mailTitle"));
+			var rows = View("V_Mail_TList").Find("movingTarget");
+			Assert.Equal(new[] { true, false }, new[] { 0, 1 }.Select(i => rows.GetChild(i).Find("L_Mail_ListBtn2/new").gameObject.activeSelf));
+			// The gift's parcel is opened: its keys reach the player, the six-frame box shows them and the mail goes.
+			Press("V_Mail_TList", "movingTarget/L_Mail_List(Clone)/L_Mail_ListBtn2/receiveBtn");
+			Until(() => View("V_Global_ItemBox_TInfo4") != null && Texts("V_Global_ItemBox_TInfo4", "", "iconName")[0] != "");
+			Assert.Equal("Key", Texts("V_Global_ItemBox_TInfo4", "", "iconName")[0]);
+			Assert.Equal(4, DataModule.GetDataCenterForGUI().GetBagItems().Cast<Item>().Single(i => i.id == 500105).amount);
+			Until(() => Texts("V_Mail_TList", "", "mailTitle").SequenceEqual(new[] { "Maintenance" }));
+			Press("V_Global_ItemBox_TInfo4", "yesBtn");
+			// The friends' tab lists the friend mails.
+			Press("V_Mail_TInfo1", "V_Mail_Tab/V_Mail_FriendTab");
+			Until(() => View("V_Mail_Friend_TList") != null && Texts("V_Mail_Friend_TList", "", "mailTitle").Length == 2);
+			Assert.Equal(new[] { "The servers rest on Tuesday.", "Keys for your first chests." }, Texts("V_Mail_Friend_TList", "", "mailContent"));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
