@@ -147,5 +147,24 @@ namespace Game.Tests
 			Until(() => View("V_Role_Strengthen_TListView").Find("role_goodmade1").gameObject.activeSelf);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>Batch sell from the strengthen page: the sword chosen, sell, the dialog's confirm; the request goes out and
+		/// the reply takes the sword and pays its price.</summary>
+		[Fact]
+		public void EquipmentIsSold()
+		{
+			RoleHub("btn_Strengthens");
+			Item(203);
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/sellbackBtn");
+			// The sell page: the list view again, now counting the equipment against the bag's space.
+			Until(() => View("V_Role_List_TChooseView") != null && View("V_Role_List_TChooseView").Find("L_Role_EquipButtons/equipNum2").gameObject.activeSelf);
+			Item(203).gameObject.SendMessage("ButtonUp");
+			int money = DC.money;
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/sellBtn");
+			Press("V_Global_TMessage", "V_Global_MessageAll/L_Global_MsgBtn/yesBtn");
+			Until(() => DC.GetEquip(203) == null);
+			Assert.Equal(money + 100, DC.money);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
