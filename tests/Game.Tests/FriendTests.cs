@@ -92,6 +92,25 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>A friend's invitation comes as a friend mail: its sender's info, accepted; the answered mail goes.</summary>
+		[Fact]
+		public void AReceivedInvitationIsAcceptedFromTheFriendMails()
+		{
+			start.HomeOffline();
+			Press("V_Home_TMain", "L_Home_Animation/icon00");
+			Press("V_Home_TMain", "L_Home_Animation/icon01");
+			Press("V_Mail_TInfo1", "V_Mail_Tab/V_Mail_FriendTab");
+			Func<int> mails = () => View("V_Mail_Friend_TList") == null ? 0 : View("V_Mail_Friend_TList").GetComponentsInChildren<TextMesh>().Count(t => t.name == "mailTitle");
+			Until(() => mails() == 2);
+			Press("V_Mail_Friend_TList", "movingTarget/L_Mail_FriendList(Clone)/L_Mail_ListBtnFriend2/responseBtn");
+			Until(() => View("V_View_Player_TInfo2") != null);
+			Engine.Frames(3);
+			Assert.Equal(PlayerReviewBtnLogic.eTarget.Mail_FriendAccept, View("V_View_Player_TInfo2").Find("yesBtn").GetComponent<PlayerReviewBtnLogic>().Target);
+			Press("V_View_Player_TInfo2", "yesBtn");
+			Until(() => mails() == 1);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		[Fact]
 		public void TheFriendsLoginRewardIsClaimedOnceADay()
 		{
