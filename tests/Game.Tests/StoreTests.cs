@@ -149,5 +149,46 @@ namespace Game.Tests
 			Engine.Frames(300);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>From the home page's merchant button to the cat trader: the cat walks in and talks, and its button shows the
+		/// stock, one row a good of the server's list.</summary>
+		static Transform CatTraderStock()
+		{
+			Press("V_Home_TMain", "catmallBtn");
+			Until(() => View("V_CatTrader_TInfo2") != null && View("V_CatTrader_TInfo2").Find("L_CatTrader_Dialogue/gotoshopBtn").GetComponent<EventHandlerBtnLogic>() != null);
+			Press("V_CatTrader_TInfo2", "L_CatTrader_Dialogue/gotoshopBtn");
+			Transform rows = View("V_CatTrader_TInfo2").Find("L_CatTrader_Shop/V_CatTrader_ProductList/movingTarget");
+			Until(() => rows.GetChild(1).Find("buyBtn").GetComponent<EventHandlerBtnLogic>() != null);
+			return rows;
+		}
+
+		[Fact]
+		public void TheCatTradersStockShowsAndABuySendsItsRequest()
+		{
+			start.HomeOffline();
+			Transform rows = CatTraderStock();
+			Assert.Equal(new[] { 11, 12 }, new[] { DC.catTraderService.GetProductID(0), DC.catTraderService.GetProductID(1) });
+			int coins = DC.ecoin, left = DC.catTraderService.RemainingNumber;
+			rows.GetChild(0).Find("buyBtn").gameObject.SendMessage("ButtonUp");
+			// The reply: the good is traded for its cost, 150 coins at the trader's 33 percent.
+			Until(() => DC.catTraderService.RemainingNumber == left - 1);
+			Assert.Equal(coins - 50, DC.ecoin);
+			Engine.Frames(60);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		[Fact]
+		public void RefreshingTheCatTradersStockSendsItsRequestAndTheStockFollowsTheReply()
+		{
+			start.HomeOffline();
+			Transform rows = CatTraderStock();
+			int coins = DC.ecoin;
+			Press("V_CatTrader_TInfo2", "L_CatTrader_Shop/reflashBtn");
+			// The reply's stock is set again and the refresh is paid in coins (the trader's cost).
+			Until(() => DC.ecoin == coins - 50);
+			Assert.Equal(new[] { 11, 12 }, new[] { DC.catTraderService.GetProductID(0), DC.catTraderService.GetProductID(1) });
+			Engine.Frames(60);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
