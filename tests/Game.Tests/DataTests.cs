@@ -249,7 +249,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { 7 }, dc.deadlineService.GetDeadlineLimitStructArray().Select(d => d.chapterID));
 			Assert.InRange((new System.DateTime(dc.deadlineService.chapterLimitCheckStart) - dc.Now).TotalHours, 1.99, 2);
 			var fuYing = dc.deadlineService.GetDailyFuYingDeadline();
-			Assert.Equal(new[] { 3001, 3999 }, fuYing.Keys.Cast<int>().OrderBy(k => k));
+			Assert.Equal(new[] { 3000, 3001, 3999 }, fuYing.Keys.Cast<int>().OrderBy(k => k));
 			Assert.Equal(new System.TimeSpan(20, 0, 0), ((FuYingWagerDeadline)fuYing[3001]).startTime.TimeOfDay);
 		}
 

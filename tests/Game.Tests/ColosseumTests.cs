@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using LitJson;
+using Teldatia.ProjExpand.VirtualServer;
+using UnityEngine;
+using Xunit;
+using StandIn = UnityEngine.StandIn;
+
+namespace Game.Tests
+{
+	/// <summary>The colosseum (WuYing), the boss hunt (FuMo) and the wager (FuYing), from the global frame, against the offline
+	/// server's ServerData.json.</summary>
+	public class ColosseumTests : IDisposable
+	{
+		readonly StartFlowTests start = new StartFlowTests();
+		readonly string dataPath = VirtualServer.DataPath;
+
+		public void Dispose()
+		{
+			start.Dispose();
+			VirtualServer.DataPath = dataPath;
+		}
+
+		/// <summary>The server's data with these replies set (a JSON object of replies; a data file of this test's own).</summary>
+		void ServerData(string replies)
+		{
+			JsonData data = JsonMapper.ToObject(File.ReadAllText(dataPath));
+			JsonData set = JsonMapper.ToObject(replies);
+			foreach (string key in set.Keys)
+				data["replies"][key] = set[key];
+			string file = Path.Combine(StandIn.Player.DataPath, "ServerData.json");
+			Directory.CreateDirectory(StandIn.Player.DataPath);
+			File.WriteAllText(file, data.ToJson());
+			VirtualServer.DataPath = file;
+		}
+
+		static Transform View(string name)
+		{
+			return StartFlowTests.View(name);
+		}
+
+		static string Text(Transform t, string path)
+		{
+			return t.Find(path).GetComponent<TextMesh>().text;
+		}
+
+		/// <summary>The rows a list's slide made.</summary>
+		static Transform[] Rows(Transform view, string list)
+		{
+			return view.Find(list + "/movingTarget").Cast<Transform>().ToArray();
+		}
+
+		/// <summary>The colosseum's challenge page (from the global frame's colosseum button) with its rows.</summary>
+		Transform[] OpenChallengers()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
+			StartFlowTests.Until(() => View("V_WuYing_TMain") != null && Text(View("V_WuYing_TMain"), "range1").Contains("5"));
+			StartFlowTests.Press("V_WuYing_TMain", "L_WuYing_BoxButtle");
+			StartFlowTests.Until(() => View("V_WuYing_Buttle_TSecond") != null && Rows(View("V_WuYing_Buttle_TSecond"), "V_WuYing_ButtleList").Length == 2);
+			Engine.Frames(3);
+			return Rows(View("V_WuYing_Buttle_TSecond"), "V_WuYing_ButtleList");
+		}
+
+		/// <summary>The ranking around the player's (rank 5) lists the two players the server sent; challenging the first sends
+		/// the challenge, the PvP fight plays in the fight's frame and the colosseum result shows the reply's points.</summary>
+		[Fact]
+		public void AChallengeFromTheRankingPlaysThePvPFightAndShowsItsResult()
+		{
+			Transform[] rows = OpenChallengers();
+			Assert.Equal(new[] { "Friend A", "Friend B" }, rows.Select(r => Text(r, "plalyerName").Replace("<color=#000000>", "").Replace("</color>", "")));
+			Assert.Contains("3", Text(rows[0], "range1"));
+			rows[0].Find("buttleBtn").gameObject.SendMessage("ButtonUp");
+			StartFlowTests.Until(() => TeldatiaModuleManager.Instance.FindModule<StageModule>() is PVPStageModule && View("V_Fighting_TAll") != null);
+			StartFlowTests.Until(() => View("V_Account_PVP_TAll") != null);
+			Engine.Frames(5);
+			var dc = DataModule.GetDataCenterForGUI();
+			Assert.Equal(4, dc.wuYingChallengeAmount);
+			Assert.Equal("Friend A", dc.wuYingPvPDataPacket.targetPlayerName);
+			Assert.Contains("10", Text(View("V_Account_PVP_TAll"), "L_Account_PVP/amount"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>With no challenge left today (the state the server sent), a challenge asks for an extra one with the code's
+		/// own message, and sends nothing.</summary>
+		[Fact]
+		public void AChallengeWithNoneLeftGetsItsMessage()
+		{
+			ServerData("{ \"WuYingStatePacket\": { \"challengeAmount\": 0, \"addedChallngeCost\": 10, \"coolDownCost\": 10 } }");
+			Transform[] rows = OpenChallengers();
+			rows[0].Find("buttleBtn").gameObject.SendMessage("ButtonUp");
+			StartFlowTests.Until(() => View("V_Global_TMessage") != null);
+			Engine.Frames(3);
+			var dc = DataModule.GetDataCenterForGUI();
+			Assert.Contains(dc.GetGameText(eGameText.MSG_C_TODAY_CHALLENGE_OVER), Text(View("V_Global_TMessage"), "V_Global_MessageAll/L_Global_TitleInfo/title"));
+			Assert.Contains("No challenges left", dc.GetGameText(eGameText.MSG_C_TODAY_CHALLENGE_OVER));
+			Assert.Null(dc.wuYingPvPDataPacket);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>The colosseum's top list and its reports list what the server sent.</summary>
+		[Fact]
+		public void TheTopListAndTheReportsListTheServersRows()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
+			StartFlowTests.Until(() => View("V_WuYing_TMain") != null && Text(View("V_WuYing_TMain"), "range1").Contains("5"));
+			StartFlowTests.Press("V_WuYing_TMain", "rankBtn");
+			StartFlowTests.Until(() => View("V_WuYing_Rank_TSecond") != null && Rows(View("V_WuYing_Rank_TSecond"), "V_WuYing_RankList").Length == 2);
+			Engine.Frames(3);
+			Transform[] top = Rows(View("V_WuYing_Rank_TSecond"), "V_WuYing_RankList");
+			Assert.Contains("Champion", Text(top[0], "plalyerName"));
+			Assert.Contains("Runner-up", Text(top[1], "plalyerName"));
+			Assert.True(top[0].Find("crown1").gameObject.activeSelf);
+
+			StartFlowTests.Press("V_WuYing_TMain", "reportBtn");
+			StartFlowTests.Until(() => View("V_WuYing_Report_TSecond") != null && Rows(View("V_WuYing_Report_TSecond"), "V_WuYing_ReportContent").Length == 3);
+			Engine.Frames(3);
+			Transform[] reports = Rows(View("V_WuYing_Report_TSecond"), "V_WuYing_ReportContent");
+			Assert.Contains("You beat Friend A.", Text(reports[0], "report/text"));
+			Assert.True(reports[0].Find("winOther").gameObject.activeSelf);
+			Assert.Contains("Friend B beat you.", Text(reports[1], "report/text"));
+			Assert.True(reports[1].Find("lose").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+	}
+}
