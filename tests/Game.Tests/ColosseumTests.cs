@@ -124,5 +124,35 @@ namespace Game.Tests
 			Assert.True(reports[1].Find("lose").gameObject.activeSelf);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>The boss hunt's friends' bosses (from the global frame's boss-hunt button) list the two the server sent; a
+		/// boss's row shows its info, its hunt sends the challenge, the boss fight plays and the result shows the reply's damage
+		/// and money.</summary>
+		[Fact]
+		public void AnEncounteredBossShowsItsInfoAndItsHuntPlaysTheFightAndItsResult()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_FuMo");
+			StartFlowTests.Press("V_FuMo_TMain", "mybossbtn");
+			StartFlowTests.Until(() => View("V_FuMo_FuMoLin_TFml") != null && Rows(View("V_FuMo_FuMoLin_TFml"), "V_FuMo_KillList").Length == 2);
+			Engine.Frames(3);
+			Transform[] bosses = Rows(View("V_FuMo_FuMoLin_TFml"), "V_FuMo_KillList");
+			Assert.Contains("Friend B", Text(bosses[1], "L_FuMo_KillListContent2/playerName"));
+			bosses[1].gameObject.SendMessage("ButtonUp");
+			StartFlowTests.Until(() => View("V_FuMo_BossInfo_TInfo2") != null);
+			Engine.Frames(3);
+			Transform info = View("V_FuMo_BossInfo_TInfo2");
+			Assert.Contains("Ash wyrm", Text(info, "bossName"));
+			Assert.Contains("2500", Text(info, "hp"));
+			StartFlowTests.Press("V_FuMo_BossInfo_TInfo2", "killBtn");
+			StartFlowTests.Until(() => TeldatiaModuleManager.Instance.FindModule<StageModule>() is FuMoBossStageModule);
+			StartFlowTests.Until(() => View("V_Account_FuMo_TAll") != null);
+			Engine.Frames(5);
+			var dc = DataModule.GetDataCenterForGUI();
+			Assert.Equal(12, dc.fuMoService.fuMoBossChallenged);
+			Assert.Contains("1200", Text(View("V_Account_FuMo_TAll"), "L_Account_FuMo/harmValue"));
+			Assert.Contains("100", Text(View("V_Account_FuMo_TAll"), "L_Account_FuMo/money"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
