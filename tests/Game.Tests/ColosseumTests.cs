@@ -154,5 +154,24 @@ namespace Game.Tests
 			Assert.Contains("100", Text(View("V_Account_FuMo_TAll"), "L_Account_FuMo/money"));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>The wager (the colosseum's wager button, then its wager page) has a button for each of the two matches the
+		/// server sent, with its stage's name.</summary>
+		[Fact]
+		public void TheWagerPageListsTheMatches()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
+			StartFlowTests.Until(() => View("V_WuYing_TMain") != null && Text(View("V_WuYing_TMain"), "range1").Contains("5"));
+			StartFlowTests.Press("V_WuYing_TMain", "FuYingBtn");
+			StartFlowTests.Until(() => View("V_FuYing_TMain") != null);
+			StartFlowTests.Press("V_FuYing_TMain", "V_FuYing_BtnGroup/L_FuYing_Btn2");
+			StartFlowTests.Until(() => View("V_FuYing_Play_TPageView") != null && Text(View("V_FuYing_Play_TPageView"), "V_FuYing_Table_BtnGroup/L_FuYing_Table_Btn1/stageShadowText").Contains("Group B"));
+			Transform page = View("V_FuYing_Play_TPageView").Find("V_FuYing_Table_BtnGroup");
+			Assert.Contains("Semi-final Group A", Text(page, "L_FuYing_Table_Btn0/stageShadowText"));
+			Assert.False(page.Find("L_FuYing_Table_Btn2").gameObject.activeSelf);
+			Assert.Equal(new[] { 21, 22 }, DataModule.GetDataCenterForGUI().fuYingService.GetWagerList().Select(w => w.mSerialID));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
