@@ -166,5 +166,21 @@ namespace Game.Tests
 			Assert.Equal(money + 100, DC.money);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>A harmless mistake: strengthening a first-level sword that asks for a higher player level gets the code's
+		/// own message, and no request goes out.</summary>
+		[Fact]
+		public void StrengtheningAboveThePlayersLevelGetsTheCodesMessage()
+		{
+			RoleHub("btn_Strengthens");
+			Item(201).gameObject.SendMessage("ButtonUp");
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/strengBtn");
+			Press("V_Role_Strengthen_TListView", "L_Role_StrengData/strengYesBtn");
+			Until(() => View("V_Global_TMessage") != null);
+			Engine.Frames(3);
+			Assert.Contains(DC.GetGameText(eGameText.MSG_C_EQUIPSTRENGTH), Text(View("V_Global_TMessage").Find("V_Global_MessageAll/L_Global_MsgInfo/content")));
+			Assert.Equal(1, DC.GetEquip(201).equip_lv);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
