@@ -78,7 +78,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The lineup shows the partners; the second part takes the other partner and confirm sends the new lineup,
-		/// which the player keeps (the screen goes back to the role hub).</summary>
+		/// which the player keeps: back on the role hub, the lineup shows it again.</summary>
 		[Fact]
 		public void TheLineupShowsThePartnersAndAChangeIsSentAndKept()
 		{
@@ -93,7 +93,9 @@ namespace Game.Tests
 			archer.Find("clickBtn").gameObject.SendMessage("ButtonUp");
 			Press("V_Lineup_TMain", "confirmBtn");
 			Until(() => DC.battleArrayIDs.SequenceEqual(new[] { 101, 102, -1 }));
-			Until(() => View("V_Role_TMain") != null);
+			// Back on the role hub; the lineup opened again stands the archer in the second part.
+			Press("V_Role_TMain", "btn_Make");
+			Until(() => View("V_Lineup_TMain") != null && View("V_Lineup_TMain").Find("L_Lineup_3D/hero2").childCount > 0);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
@@ -148,8 +150,8 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
-		/// <summary>Batch sell from the strengthen page: the sword chosen, sell, the dialog's confirm; the request goes out and
-		/// the reply takes the sword and pays its price.</summary>
+		/// <summary>Batch sell from the strengthen page: with nothing chosen there is no sell button; the sword chosen, sell,
+		/// the dialog's confirm; the request goes out and the reply takes the sword and pays its price.</summary>
 		[Fact]
 		public void EquipmentIsSold()
 		{
@@ -158,6 +160,9 @@ namespace Game.Tests
 			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/sellbackBtn");
 			// The sell page: the list view again, now counting the equipment against the bag's space.
 			Until(() => View("V_Role_List_TChooseView") != null && View("V_Role_List_TChooseView").Find("L_Role_EquipButtons/equipNum2").gameObject.activeSelf);
+			// Nothing chosen yet: the code offers no sell button.
+			Engine.Frames(3);
+			Assert.False(View("V_Role_List_TChooseView").Find("L_Role_EquipButtons/sellBtn").gameObject.activeSelf);
 			Item(203).gameObject.SendMessage("ButtonUp");
 			int money = DC.money;
 			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/sellBtn");
