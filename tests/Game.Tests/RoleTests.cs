@@ -53,6 +53,7 @@ namespace Game.Tests
 			// The row's review: the partner is handed to the review pop-up (View.xml).
 			Until(() => SafeManager.Instance.Get("Global_RoleReview", null) is object[] review && review[0] is Partner p
 				&& Text(list.GetChild(1).Find("name")).Contains(">" + p.detail.name + "<"));
+			Until(() => View("V_View_Role_TInfo3") != null);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
@@ -156,7 +157,7 @@ namespace Game.Tests
 		public void EquipmentIsSold()
 		{
 			RoleHub("btn_Strengthens");
-			Item(203);
+			Item(203);	// the strengthen page's list is up
 			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/sellbackBtn");
 			// The sell page: the list view again, now counting the equipment against the bag's space.
 			Until(() => View("V_Role_List_TChooseView") != null && View("V_Role_List_TChooseView").Find("L_Role_EquipButtons/equipNum2").gameObject.activeSelf);
