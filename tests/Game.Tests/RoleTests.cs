@@ -67,10 +67,11 @@ namespace Game.Tests
 			Until(() => View("V_Role_Train_TInfo1").Find("V_Role_TrainList/movingTarget") != null
 				&& View("V_Role_Train_TInfo1").Find("V_Role_TrainList/movingTarget").childCount == 3);
 			Assert.Equal(100001, DC.GetPartner(101).partnerSkill[0].skill_id);
+			int gifts = DC.GetItem(500101).amount;
 			Press("V_Role_Train_TInfo1", "V_Role_TrainList/movingTarget/L_Role_TrainContent(Clone)/yesBtn");
 			Until(() => DC.GetPartner(101).partnerSkill[0].skill_id == 100002);
 			Assert.Equal(5, DC.GetPartner(101).partnerSkill[0].skill_exp);
-			Assert.Equal(2, DC.GetItem(500101).amount);
+			Assert.Equal(gifts - 1, DC.GetItem(500101).amount);
 			// The skill bar runs up to the new level's 5 of 100.
 			Until(() => Math.Abs(View("V_Role_Train_TInfo1").Find("skill/skillExpBar").GetComponent<TeldatiaLayerDefaultBar>().barThumb - 0.05f) < 0.001f);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
@@ -114,6 +115,55 @@ namespace Game.Tests
 			Item(203).gameObject.SendMessage("ButtonUp");
 			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/equipBtn");
 			Until(() => DC.GetPartner(101).pack_equip_id[0] == 203);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>The strengthen page: an item of the list, its strengthen panel, strengthen; the reply's level is the
+		/// item's and the panel shows the result.</summary>
+		[Fact]
+		public void AnItemIsStrengthenedAndTheResultShows()
+		{
+			RoleHub("btn_Strengthens");
+			Item(203).gameObject.SendMessage("ButtonUp");
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/strengBtn");
+			Press("V_Role_Strengthen_TListView", "L_Role_StrengData/strengYesBtn");
+			Until(() => DC.GetEquip(203).equip_lv == 3);
+			Until(() => View("V_Role_Strengthen_TListView").Find("L_Role_StrengData/result").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>God-make (evolve) of a sword at its top level: the request goes out, the reply's success makes it the next
+		/// rank's bow, the evolve item is spent and the panel shows the success.</summary>
+		[Fact]
+		public void AnItemIsGodMadeIntoTheNextRank()
+		{
+			RoleHub("btn_Strengthens");
+			Item(204).gameObject.SendMessage("ButtonUp");
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/makeBtn");
+			int scrolls = DC.GetItem(500103).amount;
+			Press("V_Role_Strengthen_TListView", "L_Role_MakeData/yesBtn");
+			Until(() => DC.GetEquip(204).id == 200002);
+			Assert.Equal(scrolls - 1, DC.GetItem(500103).amount);
+			Until(() => View("V_Role_Strengthen_TListView").Find("role_goodmade1").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>Batch sell from the strengthen page: the sword chosen, sell, the dialog's confirm; the request goes out and
+		/// the reply takes the sword and pays its price.</summary>
+		[Fact]
+		public void EquipmentIsSold()
+		{
+			RoleHub("btn_Strengthens");
+			Item(203);
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/sellbackBtn");
+			// The sell page: the list view again, now counting the equipment against the bag's space.
+			Until(() => View("V_Role_List_TChooseView") != null && View("V_Role_List_TChooseView").Find("L_Role_EquipButtons/equipNum2").gameObject.activeSelf);
+			Item(203).gameObject.SendMessage("ButtonUp");
+			int money = DC.money;
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/sellBtn");
+			Press("V_Global_TMessage", "V_Global_MessageAll/L_Global_MsgBtn/yesBtn");
+			Until(() => DC.GetEquip(203) == null);
+			Assert.Equal(money + 100, DC.money);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 	}
