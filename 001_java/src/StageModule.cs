@@ -74,7 +74,7 @@ public partial class StageModule : LogicBaseModule
         // Unloading everything from earlier screens happens right after this stage's own work is
         // created; this stage's assets are released in OnDestroy through assetWork.Unload.
         assetModule.UnloadAll();
-        networkModule = (INetworkModule)TeldatiaModuleManager.Instance.FindModule<NetworkModule>();
+        networkModule = (INetworkModule)TeldatiaModuleManager.Instance.FindModule(typeof(NetworkModule).Name);	// by name: the offline VirtualServerModule stands under it too
         audioModule = (IAudioModule)TeldatiaModuleManager.Instance.FindModule<AudioModule>();
         camera2D = Camera.main;
         dataCenter.OnMessageHandle += MessageHandler;

@@ -49,7 +49,7 @@ public class UI_Global_Fighting_PVE : ICommand
         SafeManager.Instance.Set("ChapterID", idataGUI.storyRequestPacket.chapterID);
         SafeManager.Instance.Set("SectionID", idataGUI.storyRequestPacket.sectionID);
 
-        INetworkModule iNetwork = TeldatiaModuleManager.Instance.FindModule<NetworkModule>() as INetworkModule;
+        INetworkModule iNetwork = TeldatiaModuleManager.Instance.FindModule(typeof(NetworkModule).Name) as INetworkModule;	// by name: the offline VirtualServerModule stands under it too
         // The handler is registered once before the send. battleID is either a negative error code
         // or a battle id.
         iNetwork.AddPacketHandler(PacketType.StoryResponsePacket, (iPacket) =>

@@ -88,6 +88,7 @@ namespace UnityPlayer
 				GameObject camera = new GameObject("Main Camera");
 				camera.tag = "MainCamera";
 				camera.AddComponent<Camera>();
+				camera.AddComponent<CameraShake>();	// the fight and its story chat shake the main camera
 				new GameObject("GameManager").AddComponent<GameManager>();
 			}
 		}

@@ -16,6 +16,7 @@ namespace Game.Tests
 			var camera = new GameObject("Main Camera");
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>();
+			camera.AddComponent<CameraShake>();
 			GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
 			manager.enabled = false;
 			typeof(GameManager).GetMethod("AfterStart", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(manager, null);

@@ -102,10 +102,32 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
-		static void Dump(Transform t, string pad)
+		/// <summary>Entering the chosen section (60102) sends its request; its fight plays on the frames, the lineup's hero
+		/// against the stage's four enemy groups, and the result shows the win with the reply's rewards; confirming goes on to
+		/// the partners' experience and back to the story.</summary>
+		[Fact]
+		public void AStagesFightPlaysAndItsResultShowsTheRewardsThenTheStoryComesBack()
 		{
-			Console.WriteLine("DUMP " + pad + t.name + (t.gameObject.activeSelf ? "" : " (off)") + (t.GetComponent<TextMesh>() != null ? " '" + t.GetComponent<TextMesh>().text + "'" : ""));
-			foreach (Transform c in t) Dump(c, pad + "  ");
+			OpenSections();
+			StartFlowTests.Press("V_Story_Task_TStory", "enterBtnAct/enterBtn");
+			PVEStageModule stage = null;
+			StartFlowTests.Until(() => (stage = TeldatiaModuleManager.Instance.FindModule<StageModule>() as PVEStageModule) != null && stage.storyRequestPacket != null);
+			Assert.Equal(60102, stage.storyRequestPacket.sectionID);
+			StartFlowTests.Until(() => View("V_Fighting_TAll") != null && View("V_Fighting_TAll").Find("L_Fighting_PVE_Scroll").gameObject.activeSelf);
+			Assert.Contains("The village", Text(View("V_Fighting_TAll"), "L_Fighting_PVE_Scroll/chapterName"));
+			// The fight: the lineup's hero (partner 1) in front of the stage's enemies, round after round.
+			Assert.Equal(1, stage.director.FindActors(Team.Player).Single().memberData.getPartnerId());
+			StartFlowTests.Until(() => View("V_Account_PVE_TSub") != null);
+			Engine.Frames(10);
+			Transform result = View("V_Account_PVE_TSub");
+			Assert.True(DataModule.GetDataCenterForGUI().battleService.winOrLose);
+			Assert.True(result.Find("V_Account_Goods").gameObject.activeSelf);
+			Assert.Contains("120", Text(result, "L_Account_PVE/money"));
+			Assert.Contains("Potion", Text(result, "V_Account_Goods/V_Account_GoodsList/movingTarget/L_Account_Goods(Clone)/name"));
+			StartFlowTests.Press("V_Account_PVE_TSub", "V_Account_Goods/L_Account_BgBottom/confirmBtn2");
+			StartFlowTests.Press("V_Account_LevelUp_TSub", "L_Account_LevelUp/confirmBtn");
+			StartFlowTests.Until(() => View("V_Story_Task_TStory") != null && View("V_Global_TAll") != null);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 	}
 }
