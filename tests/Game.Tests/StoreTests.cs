@@ -190,5 +190,21 @@ namespace Game.Tests
 			Engine.Frames(60);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>The formation room's list shows the player's formations; it offers no exchange (the equip button shows on the
+		/// lineup's list only).</summary>
+		[Fact]
+		public void TheFormationListShowsThePlayersFormations()
+		{
+			start.HomeOffline();
+			Press("V_Home_TMain", "formationBtn");
+			Press("V_Formation_Room_TMain", "checkBtn");
+			Until(() => View("V_Formation_ReviewList_TInfo2") != null);
+			Transform rows = View("V_Formation_ReviewList_TInfo2").Find("V_Formation_CheckListBox/movingTarget");
+			Until(() => rows.childCount == 2 && rows.GetChild(1).GetComponent<FormationItemSetting>() != null);
+			Engine.Frames(30);
+			Assert.False(rows.GetChild(0).Find("equipBtn").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
