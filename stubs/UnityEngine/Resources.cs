@@ -32,6 +32,7 @@
 //                                 otherwise gets the object, its transform or its first component of the member's type)
 //   asset:<path>                  Resources.Load(path, member type) (null when absent)
 //   new [name]                    a new blank asset of the member's type (Font, Material, Texture2D, AudioClip, ...)
+//                                 or, for a [Serializable] class, a new instance (e.g. an array item: groupMs[] = new)
 // Example:
 //   object V_Login
 //     component TeldatiaViewBase
@@ -549,6 +550,7 @@ namespace UnityEngine
 			if (type == typeof(Rect)) { float[] a = Numbers(text); return new Rect(At(a, 0, 0f), At(a, 1, 0f), At(a, 2, 0f), At(a, 3, 0f)); }
 			if (typeof(Object).IsAssignableFrom(type)) return ParseReference(type, text, root, line);
 			if (text == "null") return null;
+			if (text == "new" && type.IsSerializable && !type.IsPrimitive) return Activator.CreateInstance(type, true);
 			return Convert.ChangeType(Unquote(text), type, CultureInfo.InvariantCulture);
 		}
 

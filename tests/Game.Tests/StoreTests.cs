@@ -206,5 +206,24 @@ namespace Game.Tests
 			Assert.False(rows.GetChild(0).Find("equipBtn").gameObject.activeSelf);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>A free trip with the shown partner: the request goes, the reply's exp runs into the partner on the frames
+		/// while the show plays, its reward box shows the reply's goods, and closing it ends the trip behind a closed door.</summary>
+		[Fact]
+		public void ATrainingTripWithAPartnerEndsWithItsReward()
+		{
+			start.HomeOffline();
+			Press("V_Home_TMain", "pracitceBtn");
+			Press("V_TrainingTrip_Main_TMain", "V_TrainingTrip_BtnGroup/L_TrainingTrip_Btn0");
+			Partner partner = DC.partners[TeldatiaModuleManager.Instance.FindModule<TrainingTripModule>().GetCurrentPartner_index()];
+			int exp = partner.exp;
+			Press("V_TrainingTrip_Main_TMain", "practiceBtn");
+			Until(() => View("V_Global_ItemBox_TInfo4") != null && View("V_Global_ItemBox_TInfo4").Find("itemFile1/iconName").GetComponent<TextMesh>().text.Contains("Potion"));
+			Assert.Equal(exp + 10, partner.exp);
+			Press("V_Global_ItemBox_TInfo4", "yesBtn");
+			Transform door = View("V_TrainingTrip_Main_TMain").Find("L_TrainingTrip_3D/door_root/door");
+			Until(() => door.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("close"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
