@@ -53,6 +53,7 @@ namespace Game.Tests
 			// The row's review: the partner is handed to the review pop-up (View.xml).
 			Until(() => SafeManager.Instance.Get("Global_RoleReview", null) is object[] review && review[0] is Partner p
 				&& Text(list.GetChild(1).Find("name")).Contains(">" + p.detail.name + "<"));
+			Until(() => View("V_View_Role_TInfo3") != null);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
@@ -78,7 +79,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The lineup shows the partners; the second part takes the other partner and confirm sends the new lineup,
-		/// which the player keeps (the screen goes back to the role hub).</summary>
+		/// which the player keeps: back on the role hub, the lineup shows it again.</summary>
 		[Fact]
 		public void TheLineupShowsThePartnersAndAChangeIsSentAndKept()
 		{
@@ -93,7 +94,9 @@ namespace Game.Tests
 			archer.Find("clickBtn").gameObject.SendMessage("ButtonUp");
 			Press("V_Lineup_TMain", "confirmBtn");
 			Until(() => DC.battleArrayIDs.SequenceEqual(new[] { 101, 102, -1 }));
-			Until(() => View("V_Role_TMain") != null);
+			// Back on the role hub; the lineup opened again stands the archer in the second part.
+			Press("V_Role_TMain", "btn_Make");
+			Until(() => View("V_Lineup_TMain") != null && View("V_Lineup_TMain").Find("L_Lineup_3D/hero2").childCount > 0);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
@@ -148,22 +151,41 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
-		/// <summary>Batch sell from the strengthen page: the sword chosen, sell, the dialog's confirm; the request goes out and
-		/// the reply takes the sword and pays its price.</summary>
+		/// <summary>Batch sell from the strengthen page: with nothing chosen there is no sell button; the sword chosen, sell,
+		/// the dialog's confirm; the request goes out and the reply takes the sword and pays its price.</summary>
 		[Fact]
 		public void EquipmentIsSold()
 		{
 			RoleHub("btn_Strengthens");
-			Item(203);
+			Item(203);	// the strengthen page's list is up
 			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/sellbackBtn");
 			// The sell page: the list view again, now counting the equipment against the bag's space.
 			Until(() => View("V_Role_List_TChooseView") != null && View("V_Role_List_TChooseView").Find("L_Role_EquipButtons/equipNum2").gameObject.activeSelf);
+			// Nothing chosen yet: the code offers no sell button.
+			Engine.Frames(3);
+			Assert.False(View("V_Role_List_TChooseView").Find("L_Role_EquipButtons/sellBtn").gameObject.activeSelf);
 			Item(203).gameObject.SendMessage("ButtonUp");
 			int money = DC.money;
 			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/sellBtn");
 			Press("V_Global_TMessage", "V_Global_MessageAll/L_Global_MsgBtn/yesBtn");
 			Until(() => DC.GetEquip(203) == null);
 			Assert.Equal(money + 100, DC.money);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>A harmless mistake: strengthening a first-level sword that asks for a higher player level gets the code's
+		/// own message, and no request goes out.</summary>
+		[Fact]
+		public void StrengtheningAboveThePlayersLevelGetsTheCodesMessage()
+		{
+			RoleHub("btn_Strengthens");
+			Item(201).gameObject.SendMessage("ButtonUp");
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/strengBtn");
+			Press("V_Role_Strengthen_TListView", "L_Role_StrengData/strengYesBtn");
+			Until(() => View("V_Global_TMessage") != null);
+			Engine.Frames(3);
+			Assert.Contains(DC.GetGameText(eGameText.MSG_C_EQUIPSTRENGTH), Text(View("V_Global_TMessage").Find("V_Global_MessageAll/L_Global_MsgInfo/content")));
+			Assert.Equal(1, DC.GetEquip(201).equip_lv);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 	}
