@@ -146,8 +146,7 @@ namespace Game.Tests
 			Assert.Contains("2500", Text(info, "hp"));
 			StartFlowTests.Press("V_FuMo_BossInfo_TInfo2", "killBtn");
 			StartFlowTests.Until(() => TeldatiaModuleManager.Instance.FindModule<StageModule>() is FuMoBossStageModule);
-			StartFlowTests.Until(() => View("V_Account_FuMo_TAll") != null);
-			Engine.Frames(5);
+			StartFlowTests.Until(() => View("V_Account_FuMo_TAll") != null && Text(View("V_Account_FuMo_TAll"), "L_Account_FuMo/harmValue").Contains("1200"));
 			var dc = DataModule.GetDataCenterForGUI();
 			Assert.Equal(12, dc.fuMoService.fuMoBossChallenged);
 			Assert.Contains("1200", Text(View("V_Account_FuMo_TAll"), "L_Account_FuMo/harmValue"));
