@@ -551,8 +551,8 @@ public enum eMsgCode
     FuYingUnderAttackUpdate,            //the player's own FuYing battles changed: ask for them again
     // Codes the screens send and read.
     FuMoGetPlayerDetailSuccess,         //a FuMo ranking player's detail arrived: ask for the next
-    FuMoUpdateData,                     //the FuMo ranking data changed
-    OnHideReview,                       //the equip review closes
+    FuMoUpdateData = FuMoRepTop10Finish, //the FuMo ranking data changed (FuMoResponseModule sends it as 118)
+    OnHideReview = FuMoGetPlayerDetailSuccess + 2, //the equip review closes (its number as before)
     DestroyModal,                       //the item review closes
     UpdateMarqueesForHomePage,          //new marquee data for the home page
     TianMingChat,                       //a guide chat line (payload: the chat)

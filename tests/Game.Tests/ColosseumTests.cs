@@ -154,6 +154,24 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>The boss hunt's prestige ranking (its page's ranking button) lists the two players the server sent, with
+		/// their prestige.</summary>
+		[Fact]
+		public void TheBossHuntRankingListsTheServersPlayers()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_FuMo");
+			StartFlowTests.Press("V_FuMo_TMain", "rankBtn");
+			StartFlowTests.Until(() => View("V_FuMo_Rank_TFml") != null && Rows(View("V_FuMo_Rank_TFml"), "V_FuMo_RankList").Length == 2);
+			Engine.Frames(3);
+			Transform[] rows = Rows(View("V_FuMo_Rank_TFml"), "V_FuMo_RankList");
+			Assert.Contains("Friend A", Text(rows[0], "plalyerName"));
+			Assert.Contains("900", Text(rows[0], "playerPower"));
+			Assert.Contains("Friend B", Text(rows[1], "plalyerName"));
+			Assert.True(rows[0].Find("crown1").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The wager (the colosseum's wager button, then its wager page) has a button for each of the two matches the
 		/// server sent, with its stage's name.</summary>
 		[Fact]
