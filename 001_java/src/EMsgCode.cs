@@ -527,11 +527,12 @@ public enum eMsgCode
     StageMainVictory,                   //stage: the player's side won
     StageMainTellStoty,                 //stage: story before the fight
     FightingTeamInit,                   //fighting UI: teams
-    FightingRoundInit,                  //fighting UI: round
-    FightingState,                      //fighting UI: shown or hidden
-    FightingSkillState,                 //fighting UI: skill buttons
-    FightingTimeState,                  //fighting UI: timer
-    FightingLocation,                   //fighting UI: positions
+    // What the PVE stage sends at a fight's start, under the names L_Fighting_3D reads (the boss stage's names for them).
+    FightingRoundInit = FightingStageInit,      //fighting UI: the stage's type (PVE shows the autoplay button)
+    FightingState = FightingEnableUI,           //fighting UI: shown or hidden
+    FightingSkillState = FightingButtonEnabled, //fighting UI: a team's skill buttons
+    FightingTimeState = FightingNormalVisible,  //fighting UI: the fast-play button and its time scale
+    FightingLocation = FightingTeamInit + 5,    //fighting UI: positions (its number as before)
     ShowSkipBtn,                        //fighting UI: skip button
     ScreenBlock,                        //block or free the screen
     SoulCardEffectInit,                 //soul card effects

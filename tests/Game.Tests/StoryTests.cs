@@ -117,6 +117,13 @@ namespace Game.Tests
 			Assert.Contains("The village", Text(View("V_Fighting_TAll"), "L_Fighting_PVE_Scroll/chapterName"));
 			// The fight: the lineup's hero (partner 1) in front of the stage's enemies, round after round.
 			Assert.Equal(1, stage.director.FindActors(Team.Player).Single().memberData.getPartnerId());
+			// The PVE stage shows its autoplay button: a press turns the fight to manual, the next back to auto.
+			var battle = DataModule.GetDataCenterForGUI().battleService;
+			bool manual = battle.isManual;
+			StartFlowTests.Press("V_Fighting_TAll", "L_Fighting_3D/L_Fighting_autoplay");
+			Assert.Equal(!manual, battle.isManual);
+			StartFlowTests.Press("V_Fighting_TAll", "L_Fighting_3D/L_Fighting_autoplay");
+			Assert.Equal(manual, battle.isManual);
 			StartFlowTests.Until(() => View("V_Account_PVE_TSub") != null);
 			Engine.Frames(10);
 			Transform result = View("V_Account_PVE_TSub");
