@@ -9,12 +9,12 @@ public class FuYingWagerActionPacket : GamePacket
     /// </summary>
     public int wagerTargerFyRgID;             //只有下注方向时有效，下注的对象fuYingRegisterFightingGroupSerialID
     /// <summary>
-    /// 0 for gold, 1 for ingot; also only used when betting on a direction.
+    /// FuYingWagerActionCommand.WagerState: 1 the stake item only, 2 the items held plus ingots; also only used when betting on a direction.
     /// </summary>
     public byte payType;                      //支付方式0金币 1元宝只有for direction才有效
 
     public enum eWagerPayType
     {
-        PAYTYPE_ECOIN = 1,
+        PAYTYPE_ECOIN = 2,
     }
 }
