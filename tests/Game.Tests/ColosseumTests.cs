@@ -154,6 +154,23 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>The boss hunt's list of everyone's bosses (its page's other-bosses button) lists the two the server sent, with
+		/// their owners.</summary>
+		[Fact]
+		public void TheHuntListListsTheServersBosses()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_FuMo");
+			StartFlowTests.Press("V_FuMo_TMain", "otherbossbtn");
+			StartFlowTests.Until(() => View("V_FuMo_TDFuMoLin_TDfml") != null && Rows(View("V_FuMo_TDFuMoLin_TDfml"), "V_FuMo_KillHelpList").Length == 2);
+			Engine.Frames(3);
+			Transform[] bosses = Rows(View("V_FuMo_TDFuMoLin_TDfml"), "V_FuMo_KillHelpList");
+			Assert.Contains("Stranger C", Text(bosses[0], "L_FuMo_KillListContent2/playerName"));
+			Assert.Contains("Stranger D", Text(bosses[1], "L_FuMo_KillListContent2/playerName"));
+			Assert.Equal(new[] { 31, 32 }, DataModule.GetDataCenterForGUI().fuMoGlobalListResPacket.fuMoBossStruct.Select(b => b.bossSerialID));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The boss hunt's prestige ranking (its page's ranking button) lists the two players the server sent, with
 		/// their prestige.</summary>
 		[Fact]
