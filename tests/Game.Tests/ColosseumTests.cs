@@ -1,8 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using LitJson;
-using Teldatia.ProjExpand.VirtualServer;
 using UnityEngine;
 using Xunit;
 using StandIn = UnityEngine.StandIn;
@@ -14,25 +11,10 @@ namespace Game.Tests
 	public class ColosseumTests : IDisposable
 	{
 		readonly StartFlowTests start = new StartFlowTests();
-		readonly string dataPath = VirtualServer.DataPath;
 
 		public void Dispose()
 		{
 			start.Dispose();
-			VirtualServer.DataPath = dataPath;
-		}
-
-		/// <summary>The server's data with these replies set (a JSON object of replies; a data file of this test's own).</summary>
-		void ServerData(string replies)
-		{
-			JsonData data = JsonMapper.ToObject(File.ReadAllText(dataPath));
-			JsonData set = JsonMapper.ToObject(replies);
-			foreach (string key in set.Keys)
-				data["replies"][key] = set[key];
-			string file = Path.Combine(StandIn.Player.DataPath, "ServerData.json");
-			Directory.CreateDirectory(StandIn.Player.DataPath);
-			File.WriteAllText(file, data.ToJson());
-			VirtualServer.DataPath = file;
 		}
 
 		static Transform View(string name)
@@ -87,7 +69,7 @@ namespace Game.Tests
 		[Fact]
 		public void AChallengeWithNoneLeftGetsItsMessage()
 		{
-			ServerData("{ \"WuYingStatePacket\": { \"challengeAmount\": 0, \"addedChallngeCost\": 10, \"coolDownCost\": 10 } }");
+			start.ServerData("{ \"WuYingStatePacket\": { \"challengeAmount\": 0, \"addedChallngeCost\": 10, \"coolDownCost\": 10 } }");
 			Transform[] rows = OpenChallengers();
 			rows[0].Find("buttleBtn").gameObject.SendMessage("ButtonUp");
 			StartFlowTests.Until(() => View("V_Global_TMessage") != null);
@@ -254,7 +236,7 @@ namespace Game.Tests
 		[Fact]
 		public void AWagerOverThePlayersCoinsGetsItsMessage()
 		{
-			ServerData("{ \"ItemInitPacket\": { \"items_data\": [ { \"pack_id\": 4, \"id\": 500006, \"mAmount\": 20 } ] } }");
+			start.ServerData("{ \"ItemInitPacket\": { \"items_data\": [ { \"pack_id\": 4, \"id\": 500006, \"mAmount\": 20 } ] } }");
 			OpenWagerPage();
 			StartFlowTests.Press("V_FuYing_WagePage_TInfo2", "L_FuYing_Left/yesBtn");
 			StartFlowTests.Until(() => View("V_Global_TMessage") != null);

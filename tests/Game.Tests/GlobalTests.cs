@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using LitJson;
 using Teldatia.ProjExpand.VirtualServer;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
@@ -12,25 +10,10 @@ namespace Game.Tests
 	public class GlobalTests : IDisposable
 	{
 		readonly StartFlowTests start = new StartFlowTests();
-		readonly string dataPath = VirtualServer.DataPath;
 
 		public void Dispose()
 		{
 			start.Dispose();
-			VirtualServer.DataPath = dataPath;
-		}
-
-		/// <summary>The server's data with these replies set (a JSON object of replies; a data file of this test's own).</summary>
-		void ServerData(string replies)
-		{
-			JsonData data = JsonMapper.ToObject(File.ReadAllText(dataPath));
-			JsonData set = JsonMapper.ToObject(replies);
-			foreach (string key in set.Keys)
-				data["replies"][key] = set[key];
-			string file = Path.Combine(StandIn.Player.DataPath, "ServerData.json");
-			Directory.CreateDirectory(StandIn.Player.DataPath);
-			File.WriteAllText(file, data.ToJson());
-			VirtualServer.DataPath = file;
 		}
 
 		static string Text(string view, string path)
@@ -103,7 +86,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheHomePageShowsTheActivityIconTheMarqueeAndTheTips()
 		{
-			ServerData("{ \"MailNumberOfUnreadResPacket\": { \"numberOfUnread\": [ 0, 2, 0, 0, 0 ] }, \"GameFunctionInitPacket\": { \"functionIDs\": [ 6 ] } }");
+			start.ServerData("{ \"MailNumberOfUnreadResPacket\": { \"numberOfUnread\": [ 0, 2, 0, 0, 0 ] }, \"GameFunctionInitPacket\": { \"functionIDs\": [ 6 ] } }");
 			start.HomeOffline();
 			StartFlowTests.Until(() => StartFlowTests.View("V_Home_TMain").Find("L_Home_Activity").gameObject.activeSelf);
 			// The server pushes its marquee lines; they scroll one after the other.
@@ -124,7 +107,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheLoginBonusShowsTheDaysRewardAndItsBoxesClaimIt()
 		{
-			ServerData("{ \"LoginBounsPacket\": { \"bounsItem\": [ { \"itemid\": 500101, \"itemnumber\": 3 }, { \"itemid\": 500102, \"itemnumber\": 1 } ] } }");
+			start.ServerData("{ \"LoginBounsPacket\": { \"bounsItem\": [ { \"itemid\": 500101, \"itemnumber\": 3 }, { \"itemid\": 500102, \"itemnumber\": 1 } ] } }");
 			LogicModule.ip = "";
 			start.Begin();
 			StartFlowTests.Until(() => StartFlowTests.View("V_LoginBonus_TAll") != null);

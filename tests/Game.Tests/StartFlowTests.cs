@@ -7,6 +7,8 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using GameServer;
+using LitJson;
+using Teldatia.ProjExpand.VirtualServer;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
 using Xunit;
@@ -21,6 +23,7 @@ namespace Game.Tests
 		readonly (string, int, string, int) settings = (LogicModule.ip, LogicModule.PORT, LogicModule.SERVERLIST_IP, LogicModule.SERVERLIST_PORT);
 		readonly LoopbackServer front = new LoopbackServer();
 		readonly Action<string> builder = StandIn.Player.SceneBuilder;
+		readonly string sharedData = VirtualServer.DataPath;
 		readonly string url;
 
 		public StartFlowTests()
@@ -41,6 +44,26 @@ namespace Game.Tests
 			front.Stop();
 			(LogicModule.ip, LogicModule.PORT, LogicModule.SERVERLIST_IP, LogicModule.SERVERLIST_PORT) = settings;
 			StandIn.Player.SceneBuilder = builder;
+			VirtualServer.DataPath = sharedData;
+		}
+
+		/// <summary>A data file of the test's own for the game-server stand-in: the shared ServerData.json with these replies'
+		/// fields set (JSON: reply -> field -> value); Dispose points the server back at the shared file.</summary>
+		internal void ServerData(string replies)
+		{
+			JsonData data = JsonMapper.ToObject(File.ReadAllText(sharedData));
+			JsonData set = JsonMapper.ToObject(replies);
+			foreach (string reply in set.Keys)
+			{
+				if (!data["replies"].ContainsKey(reply))
+					data["replies"][reply] = JsonMapper.ToObject("{}");
+				foreach (string field in set[reply].Keys)
+					data["replies"][reply][field] = set[reply][field];
+			}
+			string file = Path.Combine(StandIn.Player.DataPath, VirtualServer.DataFileName);
+			Directory.CreateDirectory(StandIn.Player.DataPath);
+			File.WriteAllText(file, data.ToJson());
+			VirtualServer.DataPath = file;
 		}
 
 		/// <summary>The login screen behind the licence check, with the UrlSetting pointed at this test's web server and the

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using Teldatia.ProjExpand.VirtualServer;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
 using Xunit;
@@ -13,12 +11,10 @@ namespace Game.Tests
 	public class StoreTests : IDisposable
 	{
 		readonly StartFlowTests start = new StartFlowTests();
-		readonly string data = VirtualServer.DataPath;
 
 		public void Dispose()
 		{
 			start.Dispose();
-			VirtualServer.DataPath = data;
 		}
 
 		static string Text(string view, string path)
@@ -75,8 +71,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheMonthCardAndVipPagesShowThePlayersVipData()
 		{
-			VirtualServer.DataPath = Path.GetTempFileName();
-			File.WriteAllText(VirtualServer.DataPath, File.ReadAllText(data).Replace("\"functionStateList\": [ 0, 0,", "\"functionStateList\": [ 0, 1,"));
+			start.ServerData("{ \"CheckFunctionStateResPacket\": { \"functionStateList\": [ 0, 1, 0, 0, 0, 0, 0 ] } }");
 			start.HomeOffline();
 			OpenStorePage(1, "V_Store_ECoin_TPage");
 			Until(() => Text("V_Store_ECoin_TPage", "btn_mallcard1/dayText").Contains("12"));
