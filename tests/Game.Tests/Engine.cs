@@ -36,6 +36,7 @@ namespace Game.Tests
 			Forget(typeof(TeldatiaModuleManager), "mModuleManager");
 			TeldatiaGUIManager.Instance.ResetAllManagerData(); Forget(typeof(TeldatiaGUIManager), "_Instance"); Forget(typeof(BeforeGameManager), "_instance");
 			TordaRixUpdates.DestroyInstance(); TordaRixUpdatesConfig.DestroyInstance();
+			Forget(typeof(SafeManager), "mInstance"); SafeManager.CreateInstnace();	// the screens' shared keys (back command, pages) start empty
 		}
 
 		/// <summary>The asset table a soft update leaves in the storage folder: empty, so every table is read from Resources.</summary>
