@@ -189,5 +189,63 @@ namespace Game.Tests
 			Assert.Equal(new[] { 21, 22 }, DataModule.GetDataCenterForGUI().fuYingService.GetWagerList().Select(w => w.mSerialID));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>The wager page of the wager list's second match, open for wagers all day (its fight at 23:59, wagers open a
+		/// day before).</summary>
+		Transform OpenWagerPage()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
+			StartFlowTests.Until(() => View("V_WuYing_TMain") != null && Text(View("V_WuYing_TMain"), "range1").Contains("5"));
+			StartFlowTests.Press("V_WuYing_TMain", "FuYingBtn");
+			StartFlowTests.Until(() => View("V_FuYing_TMain") != null);
+			StartFlowTests.Press("V_FuYing_TMain", "V_FuYing_BtnGroup/L_FuYing_Btn2");
+			StartFlowTests.Until(() => View("V_FuYing_Play_TPageView") != null && Text(View("V_FuYing_Play_TPageView"), "V_FuYing_Table_BtnGroup/L_FuYing_Table_Btn1/stageShadowText").Contains("Group B"));
+			StartFlowTests.Press("V_FuYing_Play_TPageView", "V_FuYing_Table_BtnGroup/L_FuYing_Table_Btn1");
+			StartFlowTests.Until(() => Text(View("V_FuYing_Play_TPageView"), "Player0/on/NameText").Contains("Champion") && View("V_FuYing_Play_TPageView").Find("guessOn_Btn").gameObject.activeSelf);
+			StartFlowTests.Press("V_FuYing_Play_TPageView", "guessOn_Btn");
+			StartFlowTests.Until(() => View("V_FuYing_WagePage_TInfo2") != null);
+			StartFlowTests.Until(() => Text(View("V_FuYing_WagePage_TInfo2"), "L_FuYing_Left/Player0/NameText").Contains("Champion"));
+			Engine.Frames(3);
+			return View("V_FuYing_WagePage_TInfo2");
+		}
+
+		/// <summary>Wagering on a match's left player (its wager page, from the wager list) sends the wager; after the reply the
+		/// stake is paid and the wager list shows the wager placed.</summary>
+		[Fact]
+		public void AWagerIsSentAndTheWagerListShowsIt()
+		{
+			Transform page = OpenWagerPage();
+			Assert.Contains("Runner-up", Text(page, "L_FuYing_Right/Player0/NameText"));
+			Assert.True(page.Find("L_FuYing_Left/yesBtn").gameObject.activeSelf);
+			var dc = DataModule.GetDataCenterForGUI();
+			int coins = dc.GetItem(500006).amount;
+			StartFlowTests.Press("V_FuYing_WagePage_TInfo2", "L_FuYing_Left/yesBtn");
+			StartFlowTests.Until(() => dc.fuYingService.GetWagerList()[1].WagerState == WagerState.Left);
+			Engine.Frames(3);
+			Assert.Equal(coins - 50, dc.GetItem(500006).amount);
+			Assert.True(page.Find("L_FuYing_Left/noBtn").gameObject.activeSelf);
+			Transform list = View("V_FuYing_Play_TPageView");
+			Assert.True(list.Find("guessoEnd_Btn").gameObject.activeSelf);
+			Assert.False(list.Find("guessOn_Btn").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>A wager whose stake (50) is over the player's stake coins (20) gets the code's own message, offering to make up
+		/// the rest, and sends nothing.</summary>
+		[Fact]
+		public void AWagerOverThePlayersCoinsGetsItsMessage()
+		{
+			start.ServerData("{ \"ItemInitPacket\": { \"items_data\": [ { \"pack_id\": 4, \"id\": 500006, \"mAmount\": 20 } ] } }");
+			OpenWagerPage();
+			StartFlowTests.Press("V_FuYing_WagePage_TInfo2", "L_FuYing_Left/yesBtn");
+			StartFlowTests.Until(() => View("V_Global_TMessage") != null);
+			Engine.Frames(3);
+			var dc = DataModule.GetDataCenterForGUI();
+			Assert.Contains(dc.GetGameText(eGameText.MSG_T_EXCHANGE_FAIL_RESOURCE_NOT_ENOUGH), Text(View("V_Global_TMessage"), "V_Global_MessageAll/L_Global_TitleInfo/title"));
+			Assert.Equal(WagerState.None, dc.fuYingService.GetWagerList()[1].WagerState);
+			Assert.Equal(20, dc.GetItem(500006).amount);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
