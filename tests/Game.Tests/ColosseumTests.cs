@@ -107,11 +107,8 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
-		/// <summary>The boss hunt's friends' bosses (from the global frame's boss-hunt button) list the two the server sent; a
-		/// boss's row shows its info, its hunt sends the challenge, the boss fight plays and the result shows the reply's damage
-		/// and money.</summary>
-		[Fact]
-		public void AnEncounteredBossShowsItsInfoAndItsHuntPlaysTheFightAndItsResult()
+		/// <summary>The info of the friends' second boss (the boss-hunt page's my-bosses button, then the boss's row).</summary>
+		Transform OpenBossInfo()
 		{
 			start.HomeOffline();
 			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_FuMo");
@@ -123,7 +120,16 @@ namespace Game.Tests
 			bosses[1].gameObject.SendMessage("ButtonUp");
 			StartFlowTests.Until(() => View("V_FuMo_BossInfo_TInfo2") != null);
 			Engine.Frames(3);
-			Transform info = View("V_FuMo_BossInfo_TInfo2");
+			return View("V_FuMo_BossInfo_TInfo2");
+		}
+
+		/// <summary>The boss hunt's friends' bosses (from the global frame's boss-hunt button) list the two the server sent; a
+		/// boss's row shows its info, its hunt sends the challenge, the boss fight plays and the result shows the reply's damage
+		/// and money.</summary>
+		[Fact]
+		public void AnEncounteredBossShowsItsInfoAndItsHuntPlaysTheFightAndItsResult()
+		{
+			Transform info = OpenBossInfo();
 			Assert.Contains("Ash wyrm", Text(info, "bossName"));
 			Assert.Contains("2500", Text(info, "hp"));
 			StartFlowTests.Press("V_FuMo_BossInfo_TInfo2", "killBtn");
@@ -150,6 +156,45 @@ namespace Game.Tests
 			Assert.Contains("Stranger C", Text(bosses[0], "L_FuMo_KillListContent2/playerName"));
 			Assert.Contains("Stranger D", Text(bosses[1], "L_FuMo_KillListContent2/playerName"));
 			Assert.Equal(new[] { 31, 32 }, DataModule.GetDataCenterForGUI().fuMoGlobalListResPacket.fuMoBossStruct.Select(b => b.bossSerialID));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>A boss's helpers (its info's report button) list the two the server sent, each with its share of the boss's
+		/// health (5000 at level 10): 1500 is 30%, 1000 is 20%.</summary>
+		[Fact]
+		public void ABossesHelpersListTheirShareOfItsHealth()
+		{
+			OpenBossInfo();
+			StartFlowTests.Press("V_FuMo_BossInfo_TInfo2", "reportBtn");
+			StartFlowTests.Until(() => View("V_FuMo_HurtList_TInfo3") != null && Rows(View("V_FuMo_HurtList_TInfo3"), "V_FuMo_HurtList").Length == 2
+				&& Text(Rows(View("V_FuMo_HurtList_TInfo3"), "V_FuMo_HurtList")[1], "L_FuMo_HurtListContent2/hurt").Contains("%"));
+			Engine.Frames(3);
+			Transform[] helpers = Rows(View("V_FuMo_HurtList_TInfo3"), "V_FuMo_HurtList");
+			Assert.Contains("Friend A", Text(helpers[0], "L_FuMo_HurtListContent2/plalyerName"));
+			Assert.Contains("30%", Text(helpers[0], "L_FuMo_HurtListContent2/hurt"));
+			Assert.Contains("Friend B", Text(helpers[1], "L_FuMo_HurtListContent2/plalyerName"));
+			Assert.Contains("20%", Text(helpers[1], "L_FuMo_HurtListContent2/hurt"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>The boss hunt's prestige rewards (its page's reward-list button) list the table's two tiers, the first marked
+		/// received as the server's status says.</summary>
+		[Fact]
+		public void TheBonusListListsTheRewardTiers()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_FuMo");
+			var dc = DataModule.GetDataCenterForGUI();
+			StartFlowTests.Until(() => View("V_FuMo_TMain") != null && dc.fuMoRepRewardStatusResPacket != null);
+			StartFlowTests.Press("V_FuMo_TMain", "bonusListBtn");
+			StartFlowTests.Until(() => View("V_FuMo_BonusList_TFml") != null && Rows(View("V_FuMo_BonusList_TFml"), "V_FuMo_BonusList").Length == 2);
+			Engine.Frames(3);
+			Transform[] tiers = Rows(View("V_FuMo_BonusList_TFml"), "V_FuMo_BonusList");
+			Assert.Contains("500", Text(tiers[0], "L_FuMo_BonusListContent2/Global_Frame19/prestige"));
+			Assert.Contains("Money", Text(tiers[0], "L_FuMo_BonusListContent2/bonusContent"));
+			Assert.True(tiers[0].Find("L_FuMo_BonusListContent2/goodsField/isReceive").gameObject.activeSelf);
+			Assert.Contains("Activate ball", Text(tiers[1], "L_FuMo_BonusListContent2/bonusContent"));
+			Assert.False(tiers[1].Find("L_FuMo_BonusListContent2/goodsField/isReceive").gameObject.activeSelf);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
