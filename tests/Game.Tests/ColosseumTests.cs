@@ -123,6 +123,28 @@ namespace Game.Tests
 			return View("V_FuMo_BossInfo_TInfo2");
 		}
 
+		/// <summary>A report's replay (its play button, replays being open) plays the PvP fight the server sends for it in the
+		/// fight's frame, and the global frame comes back at its end.</summary>
+		[Fact]
+		public void AReportsReplayPlaysItsPvPFight()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
+			StartFlowTests.Until(() => View("V_WuYing_TMain") != null && Text(View("V_WuYing_TMain"), "range1").Contains("5"));
+			StartFlowTests.Press("V_WuYing_TMain", "reportBtn");
+			StartFlowTests.Until(() => View("V_WuYing_Report_TSecond") != null && Rows(View("V_WuYing_Report_TSecond"), "V_WuYing_ReportContent").Length == 3);
+			Engine.Frames(3);
+			Transform[] reports = Rows(View("V_WuYing_Report_TSecond"), "V_WuYing_ReportContent");
+			Assert.False(reports[1].Find("playBtn").gameObject.activeSelf);
+			reports[0].Find("playBtn").gameObject.SendMessage("ButtonUp");
+			ReplayStageModule stage = null;
+			StartFlowTests.Until(() => (stage = TeldatiaModuleManager.Instance.FindModule<StageModule>() as ReplayStageModule) != null);
+			StartFlowTests.Until(() => View("V_Fighting_TAll") != null && View("V_Fighting_TAll").Find("L_Fighting_3D/L_Fighting_status4").gameObject.activeSelf);
+			StartFlowTests.Until(() => TeldatiaModuleManager.Instance.FindModule<StageModule>() == null && View("V_Global_TAll") != null);
+			Assert.Equal(Team.Player, stage.winTeam);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The boss hunt's friends' bosses (from the global frame's boss-hunt button) list the two the server sent; a
 		/// boss's row shows its info, its hunt sends the challenge, the boss fight plays and the result shows the reply's damage
 		/// and money.</summary>
