@@ -41,7 +41,7 @@ public class DataModule : TeldatiaModule, IDataForGUI, IDataForLogic
 	public const int EVENT_REFRESH_FRIEND_MAIL_LIST = (int)eMsgCode.MailFriendResult;       //payload (error_code, result)
 	public const int EVENT_OPEN_MAIL_PARCEL = (int)eMsgCode.MailOpenParcel;                 //payload (mailSerialID, reply)
 	public const int REFRESH_FUNCTION_EXCLAMAION = (int)eMsgCode.UpdateHomePageMessageCount;
-	public const int REFRESH_FUYING_DATA = (int)eMsgCode.FuYingBattleListRes;
+	public const int REFRESH_FUYING_DATA = (int)eMsgCode.FuYingUpdateListView;                //the player's own battle list arrived (Evnenia_FuYing_List shows it)
 	public const int REFRESH_FUYING_QUEST_DATA = (int)eMsgCode.FuYingRewardRes;             //payload (errorCode, battle serial)
 	public const int FUYING_CHANLLENGE_APPLY_RES = (int)eMsgCode.FuYingChallengeApplyRes;   //payload (errorCode)
 	public const int SET_WAGER_INFO = (int)eMsgCode.FuYingWagerList;                        //payload (errorCode)

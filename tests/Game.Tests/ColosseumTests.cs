@@ -257,6 +257,28 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>The wager's fight page (its second tab) lists the player's own matches the server sent: the first, won, with
+		/// its opponent and its reward to claim. (Between 20:00 and 21:00 the list reveals its matches one by one.)</summary>
+		[Fact]
+		public void TheFightPageListsThePlayersMatches()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
+			StartFlowTests.Until(() => View("V_WuYing_TMain") != null && Text(View("V_WuYing_TMain"), "range1").Contains("5"));
+			StartFlowTests.Press("V_WuYing_TMain", "FuYingBtn");
+			StartFlowTests.Until(() => View("V_FuYing_TMain") != null);
+			StartFlowTests.Press("V_FuYing_TMain", "V_FuYing_BtnGroup/L_FuYing_Btn1");
+			StartFlowTests.Until(() => View("V_FuYing_War_TPageView") != null && Rows(View("V_FuYing_War_TPageView"), "V_FuYing_List").Length > 0
+				&& Text(Rows(View("V_FuYing_War_TPageView"), "V_FuYing_List")[0], "nameTxit") != "");
+			Engine.Frames(3);
+			Transform first = Rows(View("V_FuYing_War_TPageView"), "V_FuYing_List")[0];
+			Assert.Contains("Friend A", Text(first, "nameTxit"));
+			Assert.True(first.Find("Victory").gameObject.activeSelf);
+			Assert.True(first.Find("receivebtn").gameObject.activeSelf);
+			Assert.Equal(new[] { 41, 42 }, DataModule.GetDataCenterForGUI().fuYingService.GetBattleList().Select(b => b.mSerialID));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The wager page of the wager list's second match, open for wagers all day (its fight at 23:59, wagers open a
 		/// day before).</summary>
 		Transform OpenWagerPage()
