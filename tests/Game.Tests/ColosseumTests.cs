@@ -33,12 +33,35 @@ namespace Game.Tests
 			return view.Find(list + "/movingTarget").Cast<Transform>().ToArray();
 		}
 
-		/// <summary>The colosseum's challenge page (from the global frame's colosseum button) with its rows.</summary>
-		Transform[] OpenChallengers()
+		/// <summary>The colosseum's page (the global frame's colosseum button), once it shows the player's rank (5).</summary>
+		void OpenColosseum()
 		{
 			start.HomeOffline();
 			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
 			StartFlowTests.Until(() => View("V_WuYing_TMain") != null && Text(View("V_WuYing_TMain"), "range1").Contains("5"));
+		}
+
+		/// <summary>The colosseum's reports (its page's report button): the server's two and the list's end line.</summary>
+		static Transform[] OpenReports()
+		{
+			StartFlowTests.Press("V_WuYing_TMain", "reportBtn");
+			StartFlowTests.Until(() => View("V_WuYing_Report_TSecond") != null && Rows(View("V_WuYing_Report_TSecond"), "V_WuYing_ReportContent").Length == 3);
+			Engine.Frames(3);
+			return Rows(View("V_WuYing_Report_TSecond"), "V_WuYing_ReportContent");
+		}
+
+		/// <summary>The wager's page (the colosseum's wager button).</summary>
+		void OpenWager()
+		{
+			OpenColosseum();
+			StartFlowTests.Press("V_WuYing_TMain", "FuYingBtn");
+			StartFlowTests.Until(() => View("V_FuYing_TMain") != null);
+		}
+
+		/// <summary>The colosseum's challenge page (its page's challenge box) with its rows.</summary>
+		Transform[] OpenChallengers()
+		{
+			OpenColosseum();
 			StartFlowTests.Press("V_WuYing_TMain", "L_WuYing_BoxButtle");
 			StartFlowTests.Until(() => View("V_WuYing_Buttle_TSecond") != null && Rows(View("V_WuYing_Buttle_TSecond"), "V_WuYing_ButtleList").Length == 2);
 			Engine.Frames(3);
@@ -85,9 +108,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheTopListAndTheReportsListTheServersRows()
 		{
-			start.HomeOffline();
-			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
-			StartFlowTests.Until(() => View("V_WuYing_TMain") != null && Text(View("V_WuYing_TMain"), "range1").Contains("5"));
+			OpenColosseum();
 			StartFlowTests.Press("V_WuYing_TMain", "rankBtn");
 			StartFlowTests.Until(() => View("V_WuYing_Rank_TSecond") != null && Rows(View("V_WuYing_Rank_TSecond"), "V_WuYing_RankList").Length == 2);
 			Engine.Frames(3);
@@ -96,10 +117,7 @@ namespace Game.Tests
 			Assert.Contains("Runner-up", Text(top[1], "plalyerName"));
 			Assert.True(top[0].Find("crown1").gameObject.activeSelf);
 
-			StartFlowTests.Press("V_WuYing_TMain", "reportBtn");
-			StartFlowTests.Until(() => View("V_WuYing_Report_TSecond") != null && Rows(View("V_WuYing_Report_TSecond"), "V_WuYing_ReportContent").Length == 3);
-			Engine.Frames(3);
-			Transform[] reports = Rows(View("V_WuYing_Report_TSecond"), "V_WuYing_ReportContent");
+			Transform[] reports = OpenReports();
 			Assert.Contains("You beat Friend A.", Text(reports[0], "report/text"));
 			Assert.True(reports[0].Find("winOther").gameObject.activeSelf);
 			Assert.Contains("Friend B beat you.", Text(reports[1], "report/text"));
@@ -128,13 +146,8 @@ namespace Game.Tests
 		[Fact]
 		public void AReportsReplayPlaysItsPvPFight()
 		{
-			start.HomeOffline();
-			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
-			StartFlowTests.Until(() => View("V_WuYing_TMain") != null && Text(View("V_WuYing_TMain"), "range1").Contains("5"));
-			StartFlowTests.Press("V_WuYing_TMain", "reportBtn");
-			StartFlowTests.Until(() => View("V_WuYing_Report_TSecond") != null && Rows(View("V_WuYing_Report_TSecond"), "V_WuYing_ReportContent").Length == 3);
-			Engine.Frames(3);
-			Transform[] reports = Rows(View("V_WuYing_Report_TSecond"), "V_WuYing_ReportContent");
+			OpenColosseum();
+			Transform[] reports = OpenReports();
 			Assert.False(reports[1].Find("playBtn").gameObject.activeSelf);
 			reports[0].Find("playBtn").gameObject.SendMessage("ButtonUp");
 			ReplayStageModule stage = null;
@@ -243,11 +256,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheWagerPageListsTheMatches()
 		{
-			start.HomeOffline();
-			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
-			StartFlowTests.Until(() => View("V_WuYing_TMain") != null && Text(View("V_WuYing_TMain"), "range1").Contains("5"));
-			StartFlowTests.Press("V_WuYing_TMain", "FuYingBtn");
-			StartFlowTests.Until(() => View("V_FuYing_TMain") != null);
+			OpenWager();
 			StartFlowTests.Press("V_FuYing_TMain", "V_FuYing_BtnGroup/L_FuYing_Btn2");
 			StartFlowTests.Until(() => View("V_FuYing_Play_TPageView") != null && Text(View("V_FuYing_Play_TPageView"), "V_FuYing_Table_BtnGroup/L_FuYing_Table_Btn1/stageShadowText").Contains("Group B"));
 			Transform page = View("V_FuYing_Play_TPageView").Find("V_FuYing_Table_BtnGroup");
@@ -262,11 +271,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheFightPageListsThePlayersMatches()
 		{
-			start.HomeOffline();
-			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
-			StartFlowTests.Until(() => View("V_WuYing_TMain") != null && Text(View("V_WuYing_TMain"), "range1").Contains("5"));
-			StartFlowTests.Press("V_WuYing_TMain", "FuYingBtn");
-			StartFlowTests.Until(() => View("V_FuYing_TMain") != null);
+			OpenWager();
 			StartFlowTests.Press("V_FuYing_TMain", "V_FuYing_BtnGroup/L_FuYing_Btn1");
 			StartFlowTests.Until(() => View("V_FuYing_War_TPageView") != null && Rows(View("V_FuYing_War_TPageView"), "V_FuYing_List").Length > 0
 				&& Text(Rows(View("V_FuYing_War_TPageView"), "V_FuYing_List")[0], "nameTxit") != "");
@@ -283,11 +288,7 @@ namespace Game.Tests
 		/// day before).</summary>
 		Transform OpenWagerPage()
 		{
-			start.HomeOffline();
-			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
-			StartFlowTests.Until(() => View("V_WuYing_TMain") != null && Text(View("V_WuYing_TMain"), "range1").Contains("5"));
-			StartFlowTests.Press("V_WuYing_TMain", "FuYingBtn");
-			StartFlowTests.Until(() => View("V_FuYing_TMain") != null);
+			OpenWager();
 			StartFlowTests.Press("V_FuYing_TMain", "V_FuYing_BtnGroup/L_FuYing_Btn2");
 			StartFlowTests.Until(() => View("V_FuYing_Play_TPageView") != null && Text(View("V_FuYing_Play_TPageView"), "V_FuYing_Table_BtnGroup/L_FuYing_Table_Btn1/stageShadowText").Contains("Group B"));
 			StartFlowTests.Press("V_FuYing_Play_TPageView", "V_FuYing_Table_BtnGroup/L_FuYing_Table_Btn1");
