@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.StartFlowTests;
 using StandIn = UnityEngine.StandIn;
 
 namespace Game.Tests
@@ -15,16 +16,6 @@ namespace Game.Tests
 		public void Dispose()
 		{
 			start.Dispose();
-		}
-
-		static Transform View(string name)
-		{
-			return StartFlowTests.View(name);
-		}
-
-		static string Text(Transform t, string path)
-		{
-			return t.Find(path).GetComponent<TextMesh>().text;
 		}
 
 		/// <summary>The rows a list's slide made.</summary>

@@ -3,6 +3,7 @@ using Teldatia.ProjExpand.VirtualServer;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
 using Xunit;
+using static Game.Tests.StartFlowTests;
 
 namespace Game.Tests
 {
@@ -14,11 +15,6 @@ namespace Game.Tests
 		public void Dispose()
 		{
 			start.Dispose();
-		}
-
-		static string Text(string view, string path)
-		{
-			return StartFlowTests.View(view).Find(path).GetComponent<TextMesh>().text;
 		}
 
 		/// <summary>The menu icon of the global frame opens the menu; its buttons open their screens (those shipped so far) and

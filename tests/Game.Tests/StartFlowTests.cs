@@ -83,6 +83,18 @@ namespace Game.Tests
 			return UnityEngine.Object.FindObjectsOfType<TeldatiaViewBase>().Where(v => v.name == name).Select(v => v.transform).LastOrDefault();
 		}
 
+		/// <summary>The text of the object at the path under t.</summary>
+		internal static string Text(Transform t, string path)
+		{
+			return t.Find(path).GetComponent<TextMesh>().text;
+		}
+
+		/// <summary>The text of the object at the path under the open view of that name.</summary>
+		internal static string Text(string view, string path)
+		{
+			return Text(View(view), path);
+		}
+
 		/// <summary>Waits (real time) for the object at the path under the view to be active, then presses it.</summary>
 		internal static void Press(string view, string path)
 		{

@@ -17,11 +17,6 @@ namespace Game.Tests
 			start.Dispose();
 		}
 
-		static string Text(string view, string path)
-		{
-			return View(view).Find(path).GetComponent<TextMesh>().text;
-		}
-
 		static IDataForGUI DC { get { return DataModule.GetDataCenterForGUI(); } }
 
 		/// <summary>From the home page's shop button to the store, which opens on its goods once it has the server's list,

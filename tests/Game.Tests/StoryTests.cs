@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.StartFlowTests;
 using StandIn = UnityEngine.StandIn;
 
 namespace Game.Tests
@@ -15,11 +16,6 @@ namespace Game.Tests
 		public void Dispose()
 		{
 			start.Dispose();
-		}
-
-		static Transform View(string name)
-		{
-			return StartFlowTests.View(name);
 		}
 
 		/// <summary>ReplayDemo's Replay button (drawn by OnGUI, which the engine stand-in never presses) opens the fight's
@@ -52,11 +48,6 @@ namespace Game.Tests
 			StartFlowTests.Until(() => View("V_Story_Task_TStory") != null && View("V_Story_Task_TStory").GetComponentsInChildren<TianMingSectionBtnLogic>().Length == 3);
 			Engine.Frames(10);
 			return View("V_Story_Task_TStory").GetComponentsInChildren<TianMingSectionBtnLogic>().Select(x => x.transform).ToArray();
-		}
-
-		static string Text(Transform t, string path)
-		{
-			return t.Find(path).GetComponent<TextMesh>().text;
 		}
 
 		/// <summary>The story state's books (stories 6 and 7, the second new), story 6's chapters (601 cleared, 602 new, 603
