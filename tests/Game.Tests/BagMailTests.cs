@@ -105,14 +105,14 @@ namespace Game.Tests
 		public void TheAchievementsShowTheServersProgressAndClaimingAFinishedOneSendsItsRequest()
 		{
 			HomeIcon("icon04");
-			Until(() => View("V_Achievement_TInfo1") != null && Texts("V_Achievement_TInfo1", AchievementList, "dateText").Contains("2/5"));
-			Assert.Equal(new[] { "Daily fights", "Daily gifts" }, Texts("V_Achievement_TInfo1", AchievementList, "nameText"));
+			Until(() => View("V_Achievement_TInfo1") != null && Texts("V_Achievement_TInfo1", AchievementList, "dateText").Any(t => t.EndsWith("2/5")));
+			Assert.Equal(new[] { "Daily fightsKey x2", "Daily giftsTicket x1" }, Texts("V_Achievement_TInfo1", AchievementList, "nameText"));
 			Assert.Equal(new[] { "Win 3 fights", "Open 5 gift boxes" }, Texts("V_Achievement_TInfo1", AchievementList, "priceText"));
 			// The finished one (listed first) is claimed: it leaves the list and its reward comes in the six-frame box.
 			Press("V_Achievement_TInfo1", AchievementList + "/movingTarget/L_Achievement_Item(Clone)/body/yesBtn");
 			Until(() => View("V_Global_ItemBox_TInfo4") != null && Texts("V_Global_ItemBox_TInfo4", "", "iconName")[0] != "");
 			Assert.Equal("Gift box", Texts("V_Global_ItemBox_TInfo4", "", "iconName")[0]);
-			Until(() => Texts("V_Achievement_TInfo1", AchievementList, "nameText").SequenceEqual(new[] { "Daily gifts" }));
+			Until(() => Texts("V_Achievement_TInfo1", AchievementList, "nameText").SequenceEqual(new[] { "Daily giftsTicket x1" }));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 

@@ -323,6 +323,7 @@ namespace Game.Tests
 			StartFlowTests.Until(() => View("V_Global_TMessage") != null);
 			Engine.Frames(3);
 			var dc = DataModule.GetDataCenterForGUI();
+			Assert.NotEmpty(dc.GetGameText(eGameText.MSG_T_EXCHANGE_FAIL_RESOURCE_NOT_ENOUGH));
 			Assert.Contains(dc.GetGameText(eGameText.MSG_T_EXCHANGE_FAIL_RESOURCE_NOT_ENOUGH), Text(View("V_Global_TMessage"), "V_Global_MessageAll/L_Global_TitleInfo/title"));
 			Assert.Equal(WagerState.None, dc.fuYingService.GetWagerList()[1].WagerState);
 			Assert.Equal(20, dc.GetItem(500006).amount);

@@ -59,6 +59,26 @@ namespace Game.Tests
 		[Fact]
 		public void TheRenameDialogRunsItsCommandAndAnEmptyNameGetsItsMessage()
 		{
+			var dc = Rename("");
+			Assert.Contains(dc.GetGameText(eGameText.MSG_C_NICKNAME_NOT_KEY_IN), StartFlowTests.View("V_Global_TMessage").Find("V_Global_MessageAll/L_Global_MsgInfo/content").GetComponent<TextMesh>().text);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>A name over ten letters gets the code's own message, with its title and its text.</summary>
+		[Fact]
+		public void ATooLongNameGetsItsMessageWithTitleAndText()
+		{
+			var dc = Rename("Abcdefghijk");
+			Assert.Contains(dc.GetGameText(eGameText.MSG_C_ERROR_CODE), Text("V_Global_TMessage", "V_Global_MessageAll/L_Global_TitleInfo/title"));
+			Assert.Contains(dc.GetGameText(eGameText.MSG_C_NICKNAME_TOO_LONG), Text("V_Global_TMessage", "V_Global_MessageAll/L_Global_MsgInfo/content"));
+			Assert.NotEmpty(dc.GetGameText(eGameText.MSG_C_ERROR_CODE));
+			Assert.NotEmpty(dc.GetGameText(eGameText.MSG_C_NICKNAME_TOO_LONG));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>From the home page, the player's rename (its dialog's title checked) with this name, up to the message it gets.</summary>
+		IDataForGUI Rename(string name)
+		{
 			start.HomeOffline();
 			StartFlowTests.Press("V_Global_TAll", "V_Global_PayerInfo/playerIconTop");
 			StartFlowTests.Press("V_View_Player_Self_TInfo2", "changeNameBtn");
@@ -70,12 +90,11 @@ namespace Game.Tests
 			StartFlowTests.Until(() => StartFlowTests.View("V_View_Player_Name_TGUI") != null);
 			StartFlowTests.Until(() => StartFlowTests.View("V_Global_TMessage") == null);
 			Engine.Frames(3);
-			StartFlowTests.View("V_View_Player_Name_TGUI").Find("L_View_Player_Name_TGUI/player").GetComponent<TeldatiaLayerKeyInText>().SetText("");
+			StartFlowTests.View("V_View_Player_Name_TGUI").Find("L_View_Player_Name_TGUI/player").GetComponent<TeldatiaLayerKeyInText>().SetText(name);
 			StartFlowTests.Press("V_View_Player_Name_TGUI", "L_View_Player_Name_TGUI/Yesbtn");
 			StartFlowTests.Until(() => StartFlowTests.View("V_Global_TMessage") != null);
 			Engine.Frames(3);
-			Assert.Contains(dc.GetGameText(eGameText.MSG_C_NICKNAME_NOT_KEY_IN), StartFlowTests.View("V_Global_TMessage").Find("V_Global_MessageAll/L_Global_MsgInfo/content").GetComponent<TextMesh>().text);
-			Assert.Empty(StandIn.Player.LoggedExceptions);
+			return dc;
 		}
 
 		/// <summary>The home page shows the server's activity icon and marquee lines; the menu's mail tip follows the unread mails.</summary>
