@@ -127,5 +127,18 @@ namespace Game.Tests
 			StartFlowTests.Until(() => View("V_Story_Task_TStory") != null && View("V_Global_TAll") != null);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>A VIP 3 player (this test's own server data) gets the stage's fast-play button; a press plays the fight at
+		/// the level's speed.</summary>
+		[Fact]
+		public void AVipPlayersFightShowsFastPlayAndAPressSpeedsItUp()
+		{
+			start.ServerData("{ \"PlayerInitPacket\": { \"vip\": 3, \"vipExp\": 3000 } }");
+			OpenSections();
+			StartFlowTests.Press("V_Story_Task_TStory", "enterBtnAct/enterBtn");
+			StartFlowTests.Press("V_Fighting_TAll", "L_Fighting_3D/L_Fighting_fastplay");
+			Assert.Equal(3.5f, Time.timeScale);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
