@@ -105,8 +105,19 @@ namespace Teldatia.ProjExpand.VirtualServer
 			{
 				GamePacket request = (GamePacket)m_Requests.Dequeue();
 				foreach (Type reply in RepliesTo(request))
-					virtualPacketQueue.Enqueue(CreatePacket(reply));
+					virtualPacketQueue.Enqueue(request is ChatRoomPacket ? Relay((ChatRoomPacket)request) : CreatePacket(reply));
 			}
+		}
+
+		/// <summary>
+		/// A chat server's relay of a sent message: the message as sent, its sender as the client reads a row ("id;name;vip",
+		/// the name and VIP level of the data file's player).
+		/// </summary>
+		GamePacket Relay(ChatRoomPacket iSent)
+		{
+			PlayerInitPacket player = (PlayerInitPacket)CreatePacket(typeof(PlayerInitPacket));
+			return new ChatRoomPacketRes { toUserID = iSent.toUserID, fromUserID = iSent.fromUserID + ";" + player.name + ";" + player.vip,
+				subject = iSent.subject, body = iSent.body, type = iSent.type };
 		}
 
 		/// <summary>

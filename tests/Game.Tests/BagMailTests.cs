@@ -132,7 +132,7 @@ namespace Game.Tests
 		{
 			OpenTheWorldChat();
 			Assert.Equal(new[] { "Rin" }, Texts("V_Chat_World_TInfo2", ChatList, "CharName"));
-			// The player types on the field's keyboard and sends: the server's answer comes in as the next row.
+			// The player types on the field's keyboard and sends: the server relays the message, which comes in as the next row.
 			Press("V_Chat_World_TInfo2", "V_Chat_Title/TalkingWin");
 			var field = View("V_Chat_World_TInfo2").Find("V_Chat_Title/TalkingWin").GetComponent<TeldatiaLayerKeyInText>();
 			var keyboard = (TouchScreenKeyboard)typeof(TeldatiaLayerKeyInText).GetField("phoneKeyboard", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(field);
@@ -140,7 +140,8 @@ namespace Game.Tests
 			Engine.Frames(2);
 			keyboard.active = false;
 			Press("V_Chat_World_TInfo2", "V_Chat_Title/SendBtn");
-			Until(() => Texts("V_Chat_World_TInfo2", ChatList, "CharContent").Length == 2);
+			Until(() => Texts("V_Chat_World_TInfo2", ChatList, "CharContent").SequenceEqual(new[] { "Anyone for the boss fight?", "Me!" }));
+			Assert.Equal(new[] { "Rin", "Player" }, Texts("V_Chat_World_TInfo2", ChatList, "CharName"));
 			Assert.Equal("", field.GetText());
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
