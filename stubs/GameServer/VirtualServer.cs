@@ -54,6 +54,13 @@ namespace Teldatia.ProjExpand.VirtualServer
 			{ PacketType.FuYingReplayPacket, new PacketType[] { PacketType.FuYingReplayResPacket, PacketType.FightingReplay } },	// FuYingWagerPlayerDetailCommand
 		};
 
+		/// <summary>
+		/// Seconds between marquee pushes. A game server broadcasts its marquee lines (MarqueesInfoPacket, when the data file
+		/// gives them) from a login on, with the login's pushes and again after each period: the client keeps the lines only
+		/// while its marquee shows, which it does not yet at login.
+		/// </summary>
+		public const float MarqueePeriod = 10f;
+
 		static Dictionary<string, Type[]> s_Pairs;
 
 		/// <summary>
@@ -69,6 +76,7 @@ namespace Teldatia.ProjExpand.VirtualServer
 		Queue m_Requests = new Queue();
 		JsonData m_Replies;
 		bool m_Loaded;
+		float m_NextMarquee = float.MaxValue;
 
 		public VirtualServer()
 		{
@@ -80,6 +88,7 @@ namespace Teldatia.ProjExpand.VirtualServer
 		public void Init()
 		{
 			time = 0f;
+			m_NextMarquee = float.MaxValue;
 			m_Loaded = false;
 			LoadData();
 		}
@@ -97,7 +106,7 @@ namespace Teldatia.ProjExpand.VirtualServer
 		}
 
 		/// <summary>
-		/// Answers every pending request, in the order they came.
+		/// Answers every pending request, in the order they came; then pushes the marquee when its time has come.
 		/// </summary>
 		public void Update()
 		{
@@ -106,6 +115,14 @@ namespace Teldatia.ProjExpand.VirtualServer
 				GamePacket request = (GamePacket)m_Requests.Dequeue();
 				foreach (Type reply in RepliesTo(request))
 					virtualPacketQueue.Enqueue(request is ChatRoomPacket ? Relay((ChatRoomPacket)request) : CreatePacket(reply));
+				if (request is LoginPacket)
+					m_NextMarquee = time;
+			}
+			LoadData();
+			if (time >= m_NextMarquee && m_Replies != null && m_Replies.ContainsKey(typeof(MarqueesInfoPacket).Name))
+			{
+				virtualPacketQueue.Enqueue(CreatePacket(typeof(MarqueesInfoPacket)));
+				m_NextMarquee = time + MarqueePeriod;
 			}
 		}
 

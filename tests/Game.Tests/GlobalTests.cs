@@ -1,5 +1,4 @@
 using System;
-using Teldatia.ProjExpand.VirtualServer;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
 using Xunit;
@@ -85,9 +84,7 @@ namespace Game.Tests
 			start.ServerData("{ \"MailNumberOfUnreadResPacket\": { \"numberOfUnread\": [ 0, 2, 0, 0, 0 ] }, \"GameFunctionInitPacket\": { \"functionIDs\": [ 6 ] } }");
 			start.HomeOffline();
 			StartFlowTests.Until(() => StartFlowTests.View("V_Home_TMain").Find("L_Home_Activity").gameObject.activeSelf);
-			// The server pushes its marquee lines; they scroll one after the other.
-			VirtualServer server = ((VirtualServerModule)TeldatiaModuleManager.Instance.FindModule("NetworkModule")).m_VirtualServer;
-			server.virtualPacketQueue.Enqueue(server.CreatePacket(typeof(MarqueesInfoPacket)));
+			// The server pushes its marquee lines after the login; they scroll one after the other.
 			StartFlowTests.Until(() => Text("V_Global_TMarquees", "L_Global_Marquees/text").Contains("Welcome to the game!"));
 			StartFlowTests.Until(() => Text("V_Global_TMarquees", "L_Global_Marquees/text").Contains("The server restarts at noon."));
 			StartFlowTests.Press("V_Global_TAll", "L_Global_Menu");
