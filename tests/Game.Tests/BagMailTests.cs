@@ -76,6 +76,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheBagsCloseButtonClosesIt()
+		{
+			HomeIcon("icon02");
+			Until(() => View("V_Bag_TInfo1") != null);
+			Press("V_Bag_TInfo1", "V_Bag_List/close");
+			Until(() => View("V_Bag_TInfo1") == null);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		[Fact]
 		public void TheMailListsSystemAndFriendMailsAndAParcelsGoodsReachThePlayer()
 		{
 			Press("V_Home_TMain", "L_Home_Animation/icon00");
