@@ -44,16 +44,17 @@ namespace Game.Tests
 		public void TheRoleListShowsThePartnersAndARowOpensItsReview()
 		{
 			RoleHub("btn_View");
-			Row(101);
+			Transform hero = Row(101);	// the partner in both a weapon and armour, which the review reads
 			Transform list = View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget");
 			string names = Text(list.GetChild(0).Find("name")) + Text(list.GetChild(1).Find("name"));
 			Assert.Contains(">Hero<", names);
 			Assert.Contains(">Archer<", names);
-			list.GetChild(1).gameObject.SendMessage("ButtonUp");
+			hero.gameObject.SendMessage("ButtonUp");
 			// The row's review: the partner is handed to the review pop-up (View.xml).
 			Until(() => SafeManager.Instance.Get("Global_RoleReview", null) is object[] review && review[0] is Partner p
-				&& Text(list.GetChild(1).Find("name")).Contains(">" + p.detail.name + "<"));
-			Until(() => View("V_View_Role_TInfo3") != null);
+				&& Text(hero.Find("name")).Contains(">" + p.detail.name + "<"));
+			// The review has loaded the partner's portrait in place of its picture plane.
+			Until(() => View("V_View_Role_TInfo3") != null && View("V_View_Role_TInfo3").Find("picture").GetComponent<TeldatiaPlane>() == null);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
