@@ -101,6 +101,26 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>The lineup's formation button opens the player's formations with their equip buttons; an equip sends its
+		/// request, and with the reply the lineup's formation slot shows the formation.</summary>
+		[Fact]
+		public void AFormationIsEquippedFromTheLineup()
+		{
+			RoleHub("btn_Make");
+			Press("V_Lineup_TMain", "equipBtn");
+			Until(() => View("V_Lineup_Formation_TInfo2") != null && View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget") != null
+				&& View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget").childCount == 2);
+			// The rows in quality order: the wedge, then the line (pack id 401).
+			Transform line = View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget").GetChild(1);
+			Until(() => Text(line.Find("name")).Contains(">Line"));
+			Assert.True(line.Find("equipBtn").gameObject.activeInHierarchy);	// on the lineup's list only
+			line.Find("equipBtn").gameObject.SendMessage("ButtonUp");
+			Until(() => DC.formationService.FormationDataNow != null && DC.formationService.FormationDataNow.formationID == 600001);
+			// The slot shows its name and has loaded its icon in place of the icon plane.
+			Until(() => Text(View("V_Lineup_TMain").Find("tipText")).Contains(">Line") && View("V_Lineup_TMain").Find("iconField").GetComponent<TeldatiaPlane>() == null);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The equipment list's item of that equipment, once the list has built it.</summary>
 		static Transform Item(int packId)
 		{
