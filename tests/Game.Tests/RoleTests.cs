@@ -143,16 +143,19 @@ namespace Game.Tests
 		}
 
 		/// <summary>The strengthen page: an item of the list, its strengthen panel, strengthen; the reply's level is the
-		/// item's and the panel shows the result.</summary>
+		/// item's, and the panel shows the result and the new level.</summary>
 		[Fact]
 		public void AnItemIsStrengthenedAndTheResultShows()
 		{
 			RoleHub("btn_Strengthens");
 			Item(203).gameObject.SendMessage("ButtonUp");
 			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/strengBtn");
+			Until(() => View("V_Role_Strengthen_TListView") != null);
+			Transform panel = View("V_Role_Strengthen_TListView").Find("L_Role_StrengData");
+			Assert.False(panel.Find("result").gameObject.activeSelf);
 			Press("V_Role_Strengthen_TListView", "L_Role_StrengData/strengYesBtn");
 			Until(() => DC.GetEquip(203).equip_lv == 3);
-			Until(() => View("V_Role_Strengthen_TListView").Find("L_Role_StrengData/result").gameObject.activeSelf);
+			Until(() => panel.Find("result").gameObject.activeSelf && Text(panel.Find("levelText")).Contains(">3/10<"));	// 2/10 before
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
