@@ -18,15 +18,18 @@ namespace Game.Tests
 			start.Dispose();
 		}
 
-		/// <summary>ReplayDemo's Replay button (drawn by OnGUI, which the engine stand-in never presses) opens the fight's
-		/// frame and asks for a fight's replay; the reply's two teams fight it out in V_Fighting_TAll, then the global frame
-		/// comes back.</summary>
+		/// <summary>The replay button of the player's first match on the wager's fight page (colosseum, wager, its second tab)
+		/// asks for the match's replay; the reply's two teams fight it out in V_Fighting_TAll, then the global frame comes back.</summary>
 		[Fact]
 		public void AReplayPlaysItsReplyInTheFightViews()
 		{
 			start.HomeOffline();
-			TeldatiaGUIManager.Instance.ChangeView("TAll", string.Empty, string.Empty, "Fighting", "V_Fighting_TAll", false, false);
-			TeldatiaModuleManager.Instance.FindModule<GUICommandModule>().ExecuteCommand("FuYingWagerPlayerDetailCommand", 1, FuYingReplayPacket.MODE_WUYING, (byte)1);
+			Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
+			Press("V_WuYing_TMain", "FuYingBtn");
+			Press("V_FuYing_TMain", "V_FuYing_BtnGroup/L_FuYing_Btn1");
+			Until(() => View("V_FuYing_War_TPageView") != null && View("V_FuYing_War_TPageView").Find("V_FuYing_List/movingTarget").childCount > 0
+				&& Text(View("V_FuYing_War_TPageView").Find("V_FuYing_List/movingTarget").GetChild(0), "nameTxit") != "");
+			Press("V_FuYing_War_TPageView", "V_FuYing_List/movingTarget/L_FuYing_ListContent(Clone)/replaybtn");
 			ReplayStageModule stage = null;
 			StartFlowTests.Until(() => (stage = TeldatiaModuleManager.Instance.FindModule<StageModule>() as ReplayStageModule) != null);
 			// Both teams' fighters take their status slots (team * 3 + weight) in the fight's frame.
