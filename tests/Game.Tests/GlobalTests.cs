@@ -17,16 +17,20 @@ namespace Game.Tests
 			start.Dispose();
 		}
 
-		/// <summary>The menu icon of the global frame opens the menu; its buttons open their screens (those shipped so far) and
-		/// carry their options' commands.</summary>
+		/// <summary>The menu icon of the global frame opens the menu; its buttons, unlocked by the server's functions (the
+		/// shared data's and friend 2, settings 5, account 7), open their screens (those shipped so far) and carry their
+		/// options' commands.</summary>
 		[Fact]
 		public void TheMenuOpensFromTheGlobalFrameAndItsButtonsOpenTheirScreens()
 		{
+			start.ServerData("{ \"GameFunctionInitPacket\": { \"functionIDs\": [ 20, 21, 22, 23, 24, 25, 26, 28, 50, 51, 52, 53, 54, 55, 56, 57, 94, 4, 6, 60, 91, 92, 30, 31, 32, 40, 2, 5, 7 ] } }");
 			start.HomeOffline();
 			foreach (var (button, view) in new[] { ("bagBtnN/bagBtn", "V_Bag_TInfo1"), ("friendBtnN/friendBtn", "V_Friend_TInfo1"),
 				("settingsBtnN/settingsBtn", "V_Settings_TInfo2"), ("accountSetBtnN/accountSetBtn", "V_AccountSet_TInfo2") })
 			{
 				StartFlowTests.Press("V_Global_TAll", "L_Global_Menu");
+				// Unlocked: the lock's collider over the button is off, so a tap reaches the button.
+				StartFlowTests.Until(() => StartFlowTests.View("V_Global_Menu_TInfo1") != null && !StartFlowTests.View("V_Global_Menu_TInfo1").Find(button).parent.GetComponent<BoxCollider>().enabled);
 				StartFlowTests.Press("V_Global_Menu_TInfo1", button);
 				StartFlowTests.Until(() => StartFlowTests.View(view) != null);
 			}
