@@ -44,16 +44,17 @@ namespace Game.Tests
 		public void TheRoleListShowsThePartnersAndARowOpensItsReview()
 		{
 			RoleHub("btn_View");
-			Row(101);
+			Transform hero = Row(101);	// the partner in both a weapon and armour, which the review reads
 			Transform list = View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget");
 			string names = Text(list.GetChild(0).Find("name")) + Text(list.GetChild(1).Find("name"));
 			Assert.Contains(">Hero<", names);
 			Assert.Contains(">Archer<", names);
-			list.GetChild(1).gameObject.SendMessage("ButtonUp");
+			hero.gameObject.SendMessage("ButtonUp");
 			// The row's review: the partner is handed to the review pop-up (View.xml).
 			Until(() => SafeManager.Instance.Get("Global_RoleReview", null) is object[] review && review[0] is Partner p
-				&& Text(list.GetChild(1).Find("name")).Contains(">" + p.detail.name + "<"));
-			Until(() => View("V_View_Role_TInfo3") != null);
+				&& Text(hero.Find("name")).Contains(">" + p.detail.name + "<"));
+			// The review has loaded the partner's portrait in place of its picture plane.
+			Until(() => View("V_View_Role_TInfo3") != null && View("V_View_Role_TInfo3").Find("picture").GetComponent<TeldatiaPlane>() == null);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
@@ -100,6 +101,26 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>The lineup's formation button opens the player's formations with their equip buttons; an equip sends its
+		/// request, and with the reply the lineup's formation slot shows the formation.</summary>
+		[Fact]
+		public void AFormationIsEquippedFromTheLineup()
+		{
+			RoleHub("btn_Make");
+			Press("V_Lineup_TMain", "equipBtn");
+			Until(() => View("V_Lineup_Formation_TInfo2") != null && View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget") != null
+				&& View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget").childCount == 2);
+			// The rows in quality order: the wedge, then the line (pack id 401).
+			Transform line = View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget").GetChild(1);
+			Until(() => Text(line.Find("name")).Contains(">Line"));
+			Assert.True(line.Find("equipBtn").gameObject.activeInHierarchy);	// on the lineup's list only
+			line.Find("equipBtn").gameObject.SendMessage("ButtonUp");
+			Until(() => DC.formationService.FormationDataNow != null && DC.formationService.FormationDataNow.formationID == 600001);
+			// The slot shows its name and has loaded its icon in place of the icon plane.
+			Until(() => Text(View("V_Lineup_TMain").Find("tipText")).Contains(">Line") && View("V_Lineup_TMain").Find("iconField").GetComponent<TeldatiaPlane>() == null);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The equipment list's item of that equipment, once the list has built it.</summary>
 		static Transform Item(int packId)
 		{
@@ -122,16 +143,19 @@ namespace Game.Tests
 		}
 
 		/// <summary>The strengthen page: an item of the list, its strengthen panel, strengthen; the reply's level is the
-		/// item's and the panel shows the result.</summary>
+		/// item's, and the panel shows the result and the new level.</summary>
 		[Fact]
 		public void AnItemIsStrengthenedAndTheResultShows()
 		{
 			RoleHub("btn_Strengthens");
 			Item(203).gameObject.SendMessage("ButtonUp");
 			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/strengBtn");
+			Until(() => View("V_Role_Strengthen_TListView") != null);
+			Transform panel = View("V_Role_Strengthen_TListView").Find("L_Role_StrengData");
+			Assert.False(panel.Find("result").gameObject.activeSelf);
 			Press("V_Role_Strengthen_TListView", "L_Role_StrengData/strengYesBtn");
 			Until(() => DC.GetEquip(203).equip_lv == 3);
-			Until(() => View("V_Role_Strengthen_TListView").Find("L_Role_StrengData/result").gameObject.activeSelf);
+			Until(() => panel.Find("result").gameObject.activeSelf && Text(panel.Find("levelText")).Contains(">3/10<"));	// 2/10 before
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
