@@ -53,7 +53,7 @@ public class DataModule : TeldatiaModule, IDataForGUI, IDataForLogic
 	/// </summary>
 	public enum MethodType
 	{
-		StartChat = eMsgCode.FightingChatStart,
+		StartChat = eMsgCode.FightingChatReady,      //the chat view is up: the stage and the opening story wait for it
 		InChat = eMsgCode.FightingChatContinue,
 		OutChat = eMsgCode.FightingChatEnd,
 		Press_Any_Key = eMsgCode.IsSkipDialogue,        //payload (bool skip)

@@ -521,7 +521,6 @@ public enum eMsgCode
     StageHUDSetHeroDie,                 //stage HUD: a hero died
     StageStopSlowMotion,                //stage: slow motion ends
     StageFight,                         //stage: fighting on/off
-    StageStoryChat,                     //stage: story chat lines
     StageTitle,                         //stage: chapter and section title
     StageMainDie,                       //stage: the player's side lost
     StageMainVictory,                   //stage: the player's side won
@@ -556,7 +555,6 @@ public enum eMsgCode
     OnHideReview = FuMoGetPlayerDetailSuccess + 2, //the equip review closes (its number as before)
     DestroyModal,                       //the item review closes
     UpdateMarqueesForHomePage,          //new marquee data for the home page
-    TianMingChat,                       //a guide chat line (payload: the chat)
     UserDataJuHunPathRecordRet,         //the soul draw path record answered
     MixProductIconAndProductInfos,      //a store product's icon and data are ready
     GUIStoreUpdateProduct,              //the store's product list changed
@@ -575,4 +573,6 @@ public enum eMsgCode
     VIPUpGrageInfoRes = UpdateVipInfo,  //the VIP level went up
     FuYingUpdateListView = UpdateFuYingBattleList,       //the FuYing battle list is ready to show
     RefreshBroadcast = Broadcast,       //a server broadcast (type, id, time), as its listeners read it
+    StageStoryChat = StageMainTellStoty, //a story chat line (payload: the chat), as the fighting chat shows it
+    TianMingChat = StageMainTellStoty,  //a guide chat line (payload: the chat), as the fighting chat shows it
 }

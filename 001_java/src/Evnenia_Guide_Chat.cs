@@ -58,7 +58,7 @@ public class Evnenia_Guide_Chat : Evnenia_0 {
         switch(msgCode)
         {
             case eMsgCode.FightingChatNext:
-            case eMsgCode.TianMingChatReady:
+            case eMsgCode.FightingChatReady:
 
                 // Each Next/Ready message sends one chat line in order. Once the list is empty,
                 // the next message leaves the dialogue.

@@ -231,9 +231,9 @@ public class GUITutorialsModule : GUIBaseModule {
 				}
 			}
 			break;
-		case 97:
+		case (int)eMsgCode.FightingChatReady:
 			if(thisTimeChat != null && thisTimeChat.Count > 0)
-				ModuleMessage(33,
+				ModuleMessage((int)eMsgCode.TianMingChat,
 				              thisTimeChat.Dequeue() as Chat);
 			break;
 		case 34:
@@ -246,7 +246,7 @@ public class GUITutorialsModule : GUIBaseModule {
 				return;
 			}
 			if(thisTimeChat.Count > 0)
-				ModuleMessage(33,
+				ModuleMessage((int)eMsgCode.TianMingChat,
 				              thisTimeChat.Dequeue() as Chat);
 			else
 			{

@@ -12,5 +12,5 @@ public enum HandledMsg
     EnableParticaleGuide,               //payload (bool)
     RoundAttackMode,                    //payload (Team, bool)
     RoundProtectMode,                   //payload (Team, bool)
-    TianMingChatOpen,                   //payload (one chat line)
+    TianMingChatOpen = eMsgCode.TianMingChat, //payload (one chat line), as the fighting chat shows it
 }
