@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The new player's guide, from guide progress 0 to its end, by presses.</summary>
+	/// <summary>The new player's guide, from guide progress 0, by presses.</summary>
 	public class GuideTests : IDisposable
 	{
 		readonly StartFlowTests start = new StartFlowTests();
@@ -28,8 +28,10 @@ namespace Game.Tests
 
 		static IDataForGUI DC { get { return DataModule.GetDataCenterForGUI(); } }
 
+		/// <summary>A new player: the guide's chat shows its lines with their speaker, the name step sends the name, and the
+		/// guide's fight (GuideStageModule1, section 1590001) sets its three partners against its five enemies.</summary>
 		[Fact]
-		public void ANewPlayerGoesThroughTheGuideToTheHomePage()
+		public void ANewPlayerGetsTheGuideChatTheNameStepAndTheGuideFight()
 		{
 			start.ServerData("{ \"PlayerInitPacket\": { \"guide_progress\": 0 }, \"SetUserNameResPacket\": { \"errorCode\": 1 } }");
 			LogicModule.ip = "";
@@ -38,9 +40,10 @@ namespace Game.Tests
 			SettingsTests.Type("V_Guide_Name_TGUI", "L_Guide_Name/enterLayer", "Tester");
 			StartFlowTests.Press("V_Guide_Name_TGUI", "L_Guide_Name/yesBtn");
 			StartFlowTests.Until(() => DC.playerName == "Tester");
-			Engine.Frames(600);
-			Console.WriteLine("PROGRESS " + DC.guideService.progress);
-			foreach (var v in UnityEngine.Object.FindObjectsOfType<TeldatiaViewBase>()) Console.WriteLine("VIEW " + v.name);
+			StartFlowTests.Until(() => UnityEngine.Object.FindObjectOfType<GuideStageModule1>() != null);
+			GuideStageModule1 fight = UnityEngine.Object.FindObjectOfType<GuideStageModule1>();	// section 1590001: three partners against five
+			StartFlowTests.Until(() => fight.director != null && fight.director.FindActors(Team.Opponent).Length == 5);
+			Assert.Equal(3, fight.director.FindActors(Team.Player).Length);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 	}
