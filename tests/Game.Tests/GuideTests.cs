@@ -28,10 +28,13 @@ namespace Game.Tests
 
 		static IDataForGUI DC { get { return DataModule.GetDataCenterForGUI(); } }
 
-		/// <summary>A new player: the guide's chat shows its lines with their speaker, the name step sends the name, and the
-		/// guide's fight (GuideStageModule1, section 1590001) sets its three partners against its five enemies.</summary>
+		/// <summary>A new player, by presses to the guide's end: the guide's chat (each line with its speaker), the name step
+		/// sends the name; the first fight (GuideStageModule1, three partners against five) ends at the fifth enemy's half
+		/// health, the opening story's chats, the second fight (GuideStageModule2) with its chats and its pauses in rounds 3
+		/// and 4 (released by the autoplay button); on the home page, closing the activities opens the guide's chat and step
+		/// (unlock function 80), which save the last progress value (3).</summary>
 		[Fact]
-		public void ANewPlayerGetsTheGuideChatTheNameStepAndTheGuideFight()
+		public void ANewPlayerGoesThroughTheGuideToTheHomePage()
 		{
 			start.ServerData("{ \"PlayerInitPacket\": { \"guide_progress\": 0 }, \"SetUserNameResPacket\": { \"errorCode\": 1 } }");
 			LogicModule.ip = "";
@@ -39,11 +42,20 @@ namespace Game.Tests
 			ChatThrough("V_Guide_ChatOP1_TGUI", "L_Guide_Chat/", "Welcome.", "Tell me your name.");
 			SettingsTests.Type("V_Guide_Name_TGUI", "L_Guide_Name/enterLayer", "Tester");
 			StartFlowTests.Press("V_Guide_Name_TGUI", "L_Guide_Name/yesBtn");
-			StartFlowTests.Until(() => DC.playerName == "Tester");
-			StartFlowTests.Until(() => UnityEngine.Object.FindObjectOfType<GuideStageModule1>() != null);
-			GuideStageModule1 fight = UnityEngine.Object.FindObjectOfType<GuideStageModule1>();	// section 1590001: three partners against five
+			StartFlowTests.Until(() => DC.playerName == "Tester" && UnityEngine.Object.FindObjectOfType<GuideStageModule1>() != null);
+			GuideStageModule1 fight = UnityEngine.Object.FindObjectOfType<GuideStageModule1>();
 			StartFlowTests.Until(() => fight.director != null && fight.director.FindActors(Team.Opponent).Length == 5);
 			Assert.Equal(3, fight.director.FindActors(Team.Player).Length);
+			ChatThrough("V_Fighting_Chat_TGUI", "", "The bandits ran.", "They will come back.", "Take this sword.", "The village is ahead.", "Go and hold it.", "The bandits are back.", "Press your skill.");
+			StartFlowTests.Press("V_Fighting_TAll", "L_Fighting_3D/L_Fighting_autoplay");
+			ChatThrough("V_Fighting_Chat_TGUI", "", "Your skill is full: press it.");
+			StartFlowTests.Press("V_Fighting_TAll", "L_Fighting_3D/L_Fighting_autoplay");
+			StartFlowTests.Press("V_Activity_TInfo2", "Global_ExitBtn");
+			ChatThrough("V_Guide_ChatOP1_TGUI", "L_Guide_Chat/", "This is your home.");
+			StartFlowTests.Press("V_Guide_Step_TGUI", "tutorial_ui_home_01");
+			StartFlowTests.Until(() => StartFlowTests.View("V_Guide_Step_TGUI") == null && StartFlowTests.View("V_Home_TMain") != null);
+			Assert.Equal(3, DC.guideService.progress);
+			Assert.Contains("Tester", StartFlowTests.Text("V_Global_TAll", "V_Global_PayerInfo/playerName"));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 	}
