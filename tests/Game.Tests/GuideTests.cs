@@ -29,8 +29,8 @@ namespace Game.Tests
 		static IDataForGUI DC { get { return DataModule.GetDataCenterForGUI(); } }
 
 		/// <summary>A new player, by presses to the guide's end: the guide's chat (each line with its speaker), the name step
-		/// sends the name; the first fight (GuideStageModule1, three partners against five) ends at the fifth enemy's half
-		/// health, the opening story's chats, the second fight (GuideStageModule2) with its chats and its pauses in rounds 3
+		/// sends the name; the first fight (GuideStageModule1, three partners against five) ends as the fifth enemy's life bar falls
+		/// below half, the opening story's chats, the second fight (GuideStageModule2) with its chats and its pauses in rounds 3
 		/// and 4 (released by the autoplay button); on the home page, closing the activities opens the guide's chat and step
 		/// (unlock function 80), which save the last progress value (3).</summary>
 		[Fact]
