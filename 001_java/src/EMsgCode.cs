@@ -525,13 +525,13 @@ public enum eMsgCode
     StageMainDie,                       //stage: the player's side lost
     StageMainVictory,                   //stage: the player's side won
     StageMainTellStoty,                 //stage: story before the fight
-    FightingTeamInit,                   //fighting UI: teams
+    FightingTeamInit = FightingButtonInit, //fighting UI: teams, as L_Fighting_3D binds the skill buttons
     // What the PVE stage sends at a fight's start, under the names L_Fighting_3D reads (the boss stage's names for them).
     FightingRoundInit = FightingStageInit,      //fighting UI: the stage's type (PVE shows the autoplay button)
     FightingState = FightingEnableUI,           //fighting UI: shown or hidden
     FightingSkillState = FightingButtonEnabled, //fighting UI: a team's skill buttons
     FightingTimeState = FightingNormalVisible,  //fighting UI: the fast-play button and its time scale
-    FightingLocation = FightingTeamInit + 5,    //fighting UI: positions (its number as before)
+    FightingLocation = StageMainTellStoty + 6,  //fighting UI: positions (its number as before)
     ShowSkipBtn,                        //fighting UI: skip button
     ScreenBlock,                        //block or free the screen
     SoulCardEffectInit,                 //soul card effects

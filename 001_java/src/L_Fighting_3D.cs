@@ -260,11 +260,11 @@ public class L_Fighting_3D : MonoBehaviour
                     int weight = (int)iObject[1];
                     bool isLaunching = (bool)iObject[2];
                     int index = team_id * 3 + weight;
-                    // The tip is shown only on buttons that have a skilltip_02 and are themselves
-                    // active.
+                    // The tip is shown only on buttons that have a skilltip_02, are bound (enabled,
+                    // as FightingButtonInit leaves them) and are themselves active.
                     if (index < iconButtons.Length)
                     {
-                        if (iconButtons[index].skilltip_02 != null &&
+                        if (iconButtons[index].skilltip_02 != null && iconButtons[index].enabled &&
                             iconButtons[index].gameObject.activeSelf)
                         {
                             iconButtons[index].SetSkilltip_02(isLaunching);

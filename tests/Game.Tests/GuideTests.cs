@@ -28,10 +28,18 @@ namespace Game.Tests
 
 		static IDataForGUI DC { get { return DataModule.GetDataCenterForGUI(); } }
 
+		/// <summary>A tap on the hero's skill button, once the fight has bound it (its skill's icon shown) and its collider takes a tap.</summary>
+		static void PressSkill()
+		{
+			Func<Transform> button = () => StartFlowTests.View("V_Fighting_TAll").Find("L_Fighting_3D/L_Fighting_ui1p");
+			StartFlowTests.Until(() => button().Find("button_skill").renderer.sharedMaterial != null && button().GetComponent<BoxCollider>().enabled);
+			StartFlowTests.Press("V_Fighting_TAll", "L_Fighting_3D/L_Fighting_ui1p");
+		}
+
 		/// <summary>A new player, by presses to the guide's end: the guide's chat (each line with its speaker), the name step
 		/// sends the name; the first fight (GuideStageModule1, three partners against five) ends as the fifth enemy's life bar falls
 		/// below half, the opening story's chats, the second fight (GuideStageModule2) with its chats and its pauses in rounds 3
-		/// and 4 (released by the autoplay button); on the home page, closing the activities opens the guide's chat and step
+		/// and 4 (released by the hero's skill button); on the home page, closing the activities opens the guide's chat and step
 		/// (unlock function 80), which save the last progress value (3).</summary>
 		[Fact]
 		public void ANewPlayerGoesThroughTheGuideToTheHomePage()
@@ -47,9 +55,9 @@ namespace Game.Tests
 			StartFlowTests.Until(() => fight.director != null && fight.director.FindActors(Team.Opponent).Length == 5);
 			Assert.Equal(3, fight.director.FindActors(Team.Player).Length);
 			ChatThrough("V_Fighting_Chat_TGUI", "", "The bandits ran.", "They will come back.", "Take this sword.", "The village is ahead.", "Go and hold it.", "The bandits are back.", "Press your skill.");
-			StartFlowTests.Press("V_Fighting_TAll", "L_Fighting_3D/L_Fighting_autoplay");
+			PressSkill();
 			ChatThrough("V_Fighting_Chat_TGUI", "", "Your skill is full: press it.");
-			StartFlowTests.Press("V_Fighting_TAll", "L_Fighting_3D/L_Fighting_autoplay");
+			PressSkill();
 			StartFlowTests.Press("V_Activity_TInfo2", "Global_ExitBtn");
 			ChatThrough("V_Guide_ChatOP1_TGUI", "L_Guide_Chat/", "This is your home.");
 			StartFlowTests.Press("V_Guide_Step_TGUI", "tutorial_ui_home_01");
