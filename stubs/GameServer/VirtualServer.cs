@@ -118,7 +118,6 @@ namespace Teldatia.ProjExpand.VirtualServer
 				if (request is LoginPacket)
 					m_NextMarquee = time;
 			}
-			LoadData();
 			if (time >= m_NextMarquee && m_Replies != null && m_Replies.ContainsKey(typeof(MarqueesInfoPacket).Name))
 			{
 				virtualPacketQueue.Enqueue(CreatePacket(typeof(MarqueesInfoPacket)));

@@ -49,6 +49,14 @@ namespace Game.Tests
 			StartFlowTests.Until(() => View("V_FuYing_TMain") != null);
 		}
 
+		/// <summary>The wager's fight page (its page's second tab), once its first match shows.</summary>
+		internal static void OpenFightPage()
+		{
+			StartFlowTests.Press("V_FuYing_TMain", "V_FuYing_BtnGroup/L_FuYing_Btn1");
+			StartFlowTests.Until(() => View("V_FuYing_War_TPageView") != null && Rows(View("V_FuYing_War_TPageView"), "V_FuYing_List").Length > 0
+				&& Text(Rows(View("V_FuYing_War_TPageView"), "V_FuYing_List")[0], "nameTxit") != "");
+		}
+
 		/// <summary>The colosseum's challenge page (its page's challenge box) with its rows.</summary>
 		Transform[] OpenChallengers()
 		{
@@ -263,9 +271,7 @@ namespace Game.Tests
 		public void TheFightPageListsThePlayersMatches()
 		{
 			OpenWager();
-			StartFlowTests.Press("V_FuYing_TMain", "V_FuYing_BtnGroup/L_FuYing_Btn1");
-			StartFlowTests.Until(() => View("V_FuYing_War_TPageView") != null && Rows(View("V_FuYing_War_TPageView"), "V_FuYing_List").Length > 0
-				&& Text(Rows(View("V_FuYing_War_TPageView"), "V_FuYing_List")[0], "nameTxit") != "");
+			OpenFightPage();
 			Engine.Frames(3);
 			Transform first = Rows(View("V_FuYing_War_TPageView"), "V_FuYing_List")[0];
 			Assert.Contains("Friend A", Text(first, "nameTxit"));

@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using LitJson;
+using Teldatia.ProjExpand.VirtualServer;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
 using Xunit;
@@ -22,7 +25,10 @@ namespace Game.Tests
 		[Fact]
 		public void TheMenuOpensFromTheGlobalFrameAndItsButtonsOpenTheirScreens()
 		{
-			start.ServerData("{ \"GameFunctionInitPacket\": { \"functionIDs\": [ 20, 21, 22, 23, 24, 25, 26, 28, 50, 51, 52, 53, 54, 55, 56, 57, 94, 4, 6, 60, 91, 92, 30, 31, 32, 40, 2, 5, 7 ] } }");
+			JsonData functions = JsonMapper.ToObject(File.ReadAllText(VirtualServer.DataPath))["replies"]["GameFunctionInitPacket"]["functionIDs"];
+			foreach (int function in new[] { 2, 5, 7 })
+				functions.Add(function);
+			start.ServerData("{ \"GameFunctionInitPacket\": { \"functionIDs\": " + functions.ToJson() + " } }");
 			start.HomeOffline();
 			foreach (var (button, view) in new[] { ("bagBtnN/bagBtn", "V_Bag_TInfo1"), ("friendBtnN/friendBtn", "V_Friend_TInfo1"),
 				("settingsBtnN/settingsBtn", "V_Settings_TInfo2"), ("accountSetBtnN/accountSetBtn", "V_AccountSet_TInfo2") })

@@ -8,7 +8,7 @@ using static Game.Tests.StartFlowTests;
 namespace Game.Tests
 {
 	/// <summary>Roles, lineup, skills, gifts and equipment, from the home page by presses, against ServerData.json's partners
-	/// (pack ids 101 and 102), equipment (a sword on each, 203 and 204 in the bag) and gift items.</summary>
+	/// (pack ids 101 and 102), equipment (a sword on each and the archer's robe, 203 and 204 in the bag) and gift items.</summary>
 	public class RoleTests : IDisposable
 	{
 		readonly StartFlowTests start = new StartFlowTests();
@@ -44,7 +44,7 @@ namespace Game.Tests
 		public void TheRoleListShowsThePartnersAndARowOpensItsReview()
 		{
 			RoleHub("btn_View");
-			Transform hero = Row(101);	// the partner in both a weapon and armour, which the review reads
+			Transform hero = Row(101);
 			Transform list = View("V_Role_List_TListView").Find("V_Role_ListBox/movingTarget");
 			string names = Text(list.GetChild(0).Find("name")) + Text(list.GetChild(1).Find("name"));
 			Assert.Contains(">Hero<", names);

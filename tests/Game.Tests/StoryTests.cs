@@ -26,9 +26,7 @@ namespace Game.Tests
 			start.HomeOffline();
 			Press("V_Global_TAll", "V_Global_MainBtn/L_Global_WuYing");
 			Press("V_WuYing_TMain", "FuYingBtn");
-			Press("V_FuYing_TMain", "V_FuYing_BtnGroup/L_FuYing_Btn1");
-			Until(() => View("V_FuYing_War_TPageView") != null && View("V_FuYing_War_TPageView").Find("V_FuYing_List/movingTarget").childCount > 0
-				&& Text(View("V_FuYing_War_TPageView").Find("V_FuYing_List/movingTarget").GetChild(0), "nameTxit") != "");
+			ColosseumTests.OpenFightPage();
 			Press("V_FuYing_War_TPageView", "V_FuYing_List/movingTarget/L_FuYing_ListContent(Clone)/replaybtn");
 			ReplayStageModule stage = null;
 			StartFlowTests.Until(() => (stage = TeldatiaModuleManager.Instance.FindModule<StageModule>() as ReplayStageModule) != null);
