@@ -47,6 +47,16 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>The shared data locks the home function: a tap on its lock shows its unlock hint in the caveat bar.</summary>
+		[Fact]
+		public void ALockedFunctionsLockShowsItsUnlockHint()
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_Home/lockIcon");
+			StartFlowTests.Until(() => Text("V_Global_TAll", "L_Global_Caveat/barText").Contains("Clear stage 1-1 to unlock."));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The player icon opens the player's own info with the name and level the server sent; close closes it.</summary>
 		[Fact]
 		public void ThePlayerIconOpensThePlayersOwnInfoAndItClosesAgain()
