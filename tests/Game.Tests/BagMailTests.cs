@@ -95,6 +95,9 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Welcome gift", "Maintenance" }, Texts("V_Mail_TList", "", "mailTitle"));
 			var rows = View("V_Mail_TList").Find("movingTarget");
 			Assert.Equal(new[] { true, false }, new[] { 0, 1 }.Select(i => rows.GetChild(i).Find("L_Mail_ListBtn2/new").gameObject.activeSelf));
+			// The list breaks a text's lines where it joined them by '#' (after 18 letters).
+			Assert.Contains("Keys for your firs\nt chests.", Text(rows.GetChild(0), "L_Mail_ListBtn2/mailContent"));
+			Assert.Contains("The servers rest o\nn Tuesday.", Text(rows.GetChild(1), "L_Mail_ListBtn2/mailContent2"));
 			// The gift's parcel is opened: its keys reach the player, the six-frame box shows them and the mail goes.
 			Press("V_Mail_TList", "movingTarget/L_Mail_List(Clone)/L_Mail_ListBtn2/receiveBtn");
 			Until(() => View("V_Global_ItemBox_TInfo4") != null && Texts("V_Global_ItemBox_TInfo4", "", "iconName")[0] != "");
