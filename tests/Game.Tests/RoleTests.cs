@@ -55,6 +55,7 @@ namespace Game.Tests
 				&& Text(hero.Find("name")).Contains(">" + p.detail.name + "<"));
 			// The review has loaded the partner's portrait in place of its picture plane.
 			Until(() => View("V_View_Role_TInfo3") != null && View("V_View_Role_TInfo3").Find("picture").GetComponent<TeldatiaPlane>() == null);
+			Assert.Contains(">Sword/Robe<", Text(View("V_View_Role_TInfo3").Find("typeText")));	// its weapon's and armour's EquipTypeData types
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
