@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
 using Xunit;
@@ -15,12 +16,15 @@ namespace Game.Tests
 			start.Dispose();
 		}
 
-		/// <summary>The chat view shows each line in turn, with its speaker; a tap on the line asks for the next.</summary>
+		/// <summary>The chat view shows each line in turn, as typed (its colour tags paired: a stray closing tag would show as text),
+		/// with its speaker; a tap on the line asks for the next.</summary>
 		internal static void ChatThrough(string view, string display, params string[] lines)
 		{
+			Func<string> content = () => StartFlowTests.Text(view, display + "L_Fighting_Chat/content");
 			foreach (string line in lines)
 			{
-				StartFlowTests.Until(() => StartFlowTests.View(view) != null && StartFlowTests.Text(view, display + "L_Fighting_Chat/content").Contains(line + "<"));
+				StartFlowTests.Until(() => StartFlowTests.View(view) != null && Regex.Replace(content(), "<[^>]*>", "") == line);
+				Assert.Equal(Regex.Matches(content(), "<color=").Count, Regex.Matches(content(), "</color>").Count);
 				Assert.NotEqual("", StartFlowTests.Text(view, display + "L_Fighting_Chat/characterName"));
 				StartFlowTests.Press(view, display + "L_Fighting_Chat");
 			}
@@ -39,8 +43,9 @@ namespace Game.Tests
 		/// <summary>A new player, by presses to the guide's end: the guide's chat (each line with its speaker), the name step
 		/// sends the name; the first fight (GuideStageModule1, three partners against five) ends as the fifth enemy's life bar falls
 		/// below half, the opening story's chats, the second fight (GuideStageModule2) with its chats and its pauses in rounds 3
-		/// and 4 (released by the hero's skill button); on the home page, closing the activities opens the guide's chat and step
-		/// (unlock function 80), which save the last progress value (3).</summary>
+		/// and 4 (released by the hero's skill button; in round 3 the pointer tutorial_ui_fighting_07 shows until the press); on
+		/// the home page, closing the activities opens the guide's chat and step (unlock function 80), which save the last
+		/// progress value (3).</summary>
 		[Fact]
 		public void ANewPlayerGoesThroughTheGuideToTheHomePage()
 		{
@@ -55,7 +60,10 @@ namespace Game.Tests
 			StartFlowTests.Until(() => fight.director != null && fight.director.FindActors(Team.Opponent).Length == 5);
 			Assert.Equal(3, fight.director.FindActors(Team.Player).Length);
 			ChatThrough("V_Fighting_Chat_TGUI", "", "The bandits ran.", "They will come back.", "Take this sword.", "The village is ahead.", "Go and hold it.", "The bandits are back.", "Press your skill.");
+			Func<bool> pointer = () => StartFlowTests.View("V_Fighting_TAll").Find("L_Fighting_3D/tutorial_ui_fighting_07").gameObject.activeSelf;
+			StartFlowTests.Until(pointer);
 			PressSkill();
+			StartFlowTests.Until(() => !pointer());
 			ChatThrough("V_Fighting_Chat_TGUI", "", "Your skill is full: press it.");
 			PressSkill();
 			StartFlowTests.Press("V_Activity_TInfo2", "Global_ExitBtn");
