@@ -2,7 +2,8 @@
 // nothing moves; a state plays for its clip's length (0 for the art-less placeholder clips) measured in frame time.
 // Clip events are kept and sent (SendMessage to the Animation's object) as a playing state's time passes them, once a
 // frame after the coroutines (Player.Frame); a playAutomatically Animation plays its clip at its first step.
-// A clip asset is a plain-text .anim file under Resources (see AnimationClip.Read).
+// A clip asset is a plain-text .anim file under Resources (see AnimationClip.Read). An Animator's state, played, sets the
+// active state of the objects its clip keys (the clip of the state's name among the Animator's m_Clips).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,9 +21,12 @@ namespace UnityEngine
 		public AnimationEvent[] events { get { return (AnimationEvent[])m_Events.Clone(); } set { m_Events = value == null ? new AnimationEvent[0] : (AnimationEvent[])value.Clone(); } }
 		public void AddEvent(AnimationEvent evt) { var l = new List<AnimationEvent>(m_Events) { evt }; l.Sort((a, b) => a.time.CompareTo(b.time)); m_Events = l.ToArray(); }
 		internal AnimationEvent[] EventsRaw { get { return m_Events; } }
+		/// <summary>The clip's GameObject.m_IsActive keys: an object's path under the animated one, and its state.</summary>
+		internal readonly List<(string path, bool active)> m_ActiveKeys = new List<(string, bool)>();
 
 		/// <summary>A clip asset from a .anim file, one statement a line ('#' lines skipped):
-		/// "length &lt;seconds&gt;", "wrapMode &lt;WrapMode&gt;", "event &lt;time&gt; &lt;functionName&gt; [stringParameter]".</summary>
+		/// "length &lt;seconds&gt;", "wrapMode &lt;WrapMode&gt;", "event &lt;time&gt; &lt;functionName&gt; [stringParameter]",
+		/// "active &lt;path&gt; &lt;true|false&gt;" (an Animator applies these when the state starts).</summary>
 		internal static AnimationClip Read(string file, string name)
 		{
 			var clip = new AnimationClip { m_Name = name };
@@ -34,6 +38,7 @@ namespace UnityEngine
 				if (w[0] == "length") clip.length = float.Parse(w[1], inv);
 				else if (w[0] == "wrapMode") clip.wrapMode = (WrapMode)System.Enum.Parse(typeof(WrapMode), w[1], true);
 				else if (w[0] == "event" && w.Length >= 3) clip.AddEvent(new AnimationEvent { time = float.Parse(w[1], inv), functionName = w[2], stringParameter = w.Length > 3 ? w[3] : null });
+				else if (w[0] == "active" && w.Length >= 3) clip.m_ActiveKeys.Add((w[1], bool.Parse(w[2])));
 				else Debug.LogWarning("Clip " + file + ": unknown line '" + raw.Trim() + "'");
 			}
 			return clip;
@@ -353,6 +358,8 @@ namespace UnityEngine
 	{
 		private readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
 		private readonly Dictionary<int, (string name, float start)> m_Layers = new Dictionary<int, (string, float)>();
+		/// <summary>The controller's clips: a state plays the clip of its name (none: a placeholder state).</summary>
+		[SerializeField] private AnimationClip[] m_Clips = new AnimationClip[0];
 
 		public float speed { get; set; } = 1f;
 		public bool applyRootMotion { get; set; }
@@ -383,6 +390,14 @@ namespace UnityEngine
 		{
 			if (stateName == null) return;
 			m_Layers[layer < 0 ? 0 : layer] = (stateName, Time.time);
+			string shortName = stateName.Substring(stateName.LastIndexOf('.') + 1);
+			foreach (AnimationClip clip in m_Clips)
+				if (clip != null && clip.name == shortName)
+					foreach ((string path, bool active) in clip.m_ActiveKeys)
+					{
+						Transform t = transform.Find(path);
+						if (t != null) t.gameObject.SetActive(active);
+					}
 		}
 		public void Play(int stateNameHash) { Play(stateNameHash.ToString(), -1, float.NegativeInfinity); }
 		public void Play(int stateNameHash, int layer) { Play(stateNameHash.ToString(), layer, float.NegativeInfinity); }
