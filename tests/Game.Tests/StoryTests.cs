@@ -96,7 +96,7 @@ namespace Game.Tests
 
 		/// <summary>Entering the chosen section (60102) sends its request; its fight plays on the frames, the lineup's hero
 		/// against the stage's four enemy groups, and the result shows the win with the reply's rewards; confirming goes on to
-		/// the partners' experience and back to the story.</summary>
+		/// the partners' experience and back to the story. A tap on an empty skill slot tells that the team is not full.</summary>
 		[Fact]
 		public void AStagesFightPlaysAndItsResultShowsTheRewardsThenTheStoryComesBack()
 		{
@@ -116,6 +116,9 @@ namespace Game.Tests
 			Assert.Equal(!manual, battle.isManual);
 			StartFlowTests.Press("V_Fighting_TAll", "L_Fighting_3D/L_Fighting_autoplay");
 			Assert.Equal(manual, battle.isManual);
+			// The third skill button has no partner: a tap shows the fight's caveat that the team is not full.
+			StartFlowTests.Press("V_Fighting_TAll", "L_Fighting_3D/L_Fighting_ui3p");
+			StartFlowTests.Until(() => Text(View("V_Fighting_TAll"), "L_Fighting_3D/L_Fighting_Caveat/notopen_Frame/barText").Contains("Your team is not full."));
 			StartFlowTests.Until(() => View("V_Account_PVE_TSub") != null);
 			Engine.Frames(10);
 			Transform result = View("V_Account_PVE_TSub");
