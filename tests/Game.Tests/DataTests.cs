@@ -195,6 +195,37 @@ namespace Game.Tests
 			Assert.Equal(-600001, dc.AddFormation(new Formation { id = 600001 }));
 		}
 
+		/// <summary>Every level, rank and tier the game reaches has its row: the player's levels to 20 (with the equipment cap
+		/// each level-up names), the partners' to the guide's 150, each equipment's levels from an evolve's 0 to its maxLV and
+		/// its evolve, the boss levels to 20, each colosseum rank to 10000 with its tier's home-page line, the cat trader's 7.</summary>
+		[Fact]
+		public void EveryLevelRankAndTierInRangeHasItsRow()
+		{
+			Settings.getDestroy();
+			for (int lv = 1; lv <= 20; lv++)
+			{
+				Assert.NotNull(dc.playerService.GetPlayerLevelData(lv));
+				Assert.True(lv == 1 || dc.LoadSourceData<EnchData>().Any(e => e.roleLevelLimit == lv + 1), "level-up to " + lv);
+			}
+			foreach (PartnerData partner in dc.LoadSourceData<PartnerData>())
+				for (int lv = 1; lv <= 150; lv++)
+					Assert.NotNull(Settings.getInstance().getBaseValue(partner.basedataTable, lv));
+			foreach (EquipBaseData equip in dc.LoadSourceData<EquipBaseData>())
+			{
+				for (int lv = 0; lv <= equip.maxLV; lv++)
+					Assert.NotNull(dc.GetEnchData(equip.rank, lv));
+				Assert.NotNull(dc.GetEvolvData((sbyte)equip.parts, equip.rank));
+			}
+			foreach (FuMoBossData boss in dc.LoadSourceData<FuMoBossData>())
+				for (int lv = 1; lv <= 20; lv++)
+					Assert.NotNull(dc.GetFuMoBaseValueData(boss.basedataTable, lv));
+			for (int rank = 1; rank <= 10000; rank++)
+				Assert.NotNull(dc.npcService.RandomNpcChatWithCondirion(eNPC.WuYingHomePage, dc.wuYingService.GetWuYingRankingData(rank).wuYingRankingDataID));
+			Assert.NotNull(dc.npcService.RandomNpcChatWithCondirion(eNPC.WuYingHomePage, 99));
+			for (int lv = 1; lv <= 7; lv++)
+				Assert.NotNull(dc.catTraderService.GetRewardRange(lv));
+		}
+
 		[Fact]
 		public void PlayerServiceCarriesLeftoverExperienceToTheNextLevels()
 		{
