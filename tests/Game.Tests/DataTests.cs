@@ -210,6 +210,9 @@ namespace Game.Tests
 			foreach (PartnerData partner in dc.LoadSourceData<PartnerData>())
 				for (int lv = 1; lv <= 150; lv++)
 					Assert.NotNull(Settings.getInstance().getBaseValue(partner.basedataTable, lv));
+			// The top levels are caps, as AddExp reads them (-1): past them no level has a row.
+			Assert.Equal(-1, dc.playerService.GetLevelMaxExp(20));
+			Assert.Equal(-1, Settings.getInstance().getBaseValue(1, 150).nextExp);
 			foreach (EquipBaseData equip in dc.LoadSourceData<EquipBaseData>())
 			{
 				for (int lv = 0; lv <= equip.maxLV; lv++)
