@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.StartFlowTests;
@@ -65,6 +66,18 @@ namespace Game.Tests
 			StartFlowTests.Until(() => View("V_WuYing_Buttle_TSecond") != null && Rows(View("V_WuYing_Buttle_TSecond"), "V_WuYing_ButtleList").Length == 2);
 			Engine.Frames(3);
 			return Rows(View("V_WuYing_Buttle_TSecond"), "V_WuYing_ButtleList");
+		}
+
+		/// <summary>The colosseum's helper types its line for the player's tier (rank 5: tier 1, or the line for any tier) as
+		/// Chat.txt's lines show: its colour tags paired, no stray closing tag.</summary>
+		[Fact]
+		public void TheHelpersLineIsTypedWithItsColourTagsPaired()
+		{
+			OpenColosseum();
+			Func<string> line = () => Text(View("V_WuYing_TMain"), "helperMsg");
+			StartFlowTests.Until(() => new[] { "Climb the ranks.", "Who will you face today?" }.Contains(Regex.Replace(line(), "<[^>]*>", "")));
+			Assert.Equal(Regex.Matches(line(), "<color=").Count, Regex.Matches(line(), "</color>").Count);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
 		/// <summary>The ranking around the player's (rank 5) lists the two players the server sent; challenging the first sends
