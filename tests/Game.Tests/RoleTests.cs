@@ -213,5 +213,26 @@ namespace Game.Tests
 			Assert.Equal(1, DC.GetEquip(201).equip_lv);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
+
+		/// <summary>The strengthen page shows a chosen sword's hit and crit, and offers to expand the bag (ServerData.json's 20
+		/// slots, EquipPackData's top 50): the dialog names the next 5 slots and their 50 e-coins, confirm sends the request,
+		/// and the reply takes the e-coins and makes the bag 25.</summary>
+		[Fact]
+		public void TheBagIsExpandedFromTheStrengthenPage()
+		{
+			RoleHub("btn_Strengthens");
+			Item(203).gameObject.SendMessage("ButtonUp");
+			Transform info = View("V_Role_List_TChooseView").Find("V_Role_ChooseListInfo");
+			Until(() => Text(info.Find("hit")).Contains(">3<") && Text(info.Find("crit")).Contains(">2<"));	// EquipBaseData's hit and crit
+			int ecoin = DC.ecoin;
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/addBagBtn");
+			Until(() => View("V_Global_TMessage") != null);
+			Engine.Frames(3);
+			Assert.Contains("Add 5 bag slots for 50 ECoin?", Text(View("V_Global_TMessage").Find("V_Global_MessageAll/L_Global_MsgInfo/content")));
+			Press("V_Global_TMessage", "V_Global_MessageAll/L_Global_MsgBtn/yesBtn");
+			Until(() => DC.packCount == 25);
+			Assert.Equal(ecoin - 50, DC.ecoin);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
 	}
 }
