@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
 using Xunit;
@@ -81,6 +82,24 @@ namespace Game.Tests
 			Transform box = View("V_Store_VIP_TPage").Find("V_Store_Box/V_Store_Box1");
 			Assert.True(box.Find("vipGiftBox").gameObject.activeSelf);
 			Assert.Equal(0.1f, box.Find("vipGiftBox/viplv_1/lvNum1").GetComponent<MeshRenderer>().material.GetTextureOffset("_MainTex").x, 3);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>VIP 2's gift shows its review: the gift box's description and what it holds, a slot for each of its rows.</summary>
+		[Fact]
+		public void TheVipGiftsReviewListsWhatTheGiftHolds()
+		{
+			start.ServerData("{ \"CheckFunctionStateResPacket\": { \"functionStateList\": [ 0, 1, 0, 0, 0, 0, 0 ] } }");
+			start.HomeOffline();
+			OpenStorePage(2, "V_Store_VIP_TPage");
+			Press("V_Store_VIP_TPage", "pageLayer/nextPageBtn");
+			Press("V_Store_VIP_TPage", "V_Store_Box/V_Store_Box2/vipGiftBox");
+			Func<string, string[]> slots = name => View("V_View_ItemVIP_TInfo3").GetComponentsInChildren<TextMesh>(true).Where(t => t.name == name).Select(t => Regex.Replace(t.text, "<[^>]*>", "")).ToArray();
+			Until(() => View("V_View_ItemVIP_TInfo3") != null && slots("iconName")[1] == "Elixir");
+			Assert.Equal(new[] { "Potion", "Elixir", "" }, slots("iconName").Take(3));
+			Assert.Equal(new[] { "x2", "x1", "" }, slots("numberText").Take(3));
+			Assert.Contains("A box that holds two potions and an elixir.", Text("V_View_ItemVIP_TInfo3", "vipText"));
+			Engine.Frames(30);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
