@@ -122,6 +122,22 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>The lineup's formation list shows each slot's formation skill: the line at level 1 opens its front slot's
+		/// slash (text3, unblocked), and its middle slot (text2) tells the level that opens it.</summary>
+		[Fact]
+		public void TheLineupsFormationListShowsTheSlotSkills()
+		{
+			RoleHub("btn_Make");
+			Press("V_Lineup_TMain", "equipBtn");
+			Until(() => View("V_Lineup_Formation_TInfo2") != null && View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget") != null
+				&& View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget").childCount == 2);
+			Transform line = View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget").GetChild(1);
+			Until(() => Text(line.Find("name")).Contains(">Line") && Text(line.Find("text3")).Contains(">Opens with a slash<"));
+			Assert.False(line.Find("block3").gameObject.activeSelf);
+			Assert.Contains(">Unlocks at Lv.2<", Text(line.Find("text2")));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The equipment list's item of that equipment, once the list has built it.</summary>
 		static Transform Item(int packId)
 		{
