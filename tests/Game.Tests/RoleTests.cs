@@ -123,7 +123,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The lineup's formation list shows each slot's formation skill: the line at level 1 opens its front slot's
-		/// slash (text3, unblocked), and its middle slot (text2) tells the level that opens it.</summary>
+		/// guard (text3, unblocked), and its middle slot (text2) tells the level that opens it.</summary>
 		[Fact]
 		public void TheLineupsFormationListShowsTheSlotSkills()
 		{
@@ -132,7 +132,7 @@ namespace Game.Tests
 			Until(() => View("V_Lineup_Formation_TInfo2") != null && View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget") != null
 				&& View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget").childCount == 2);
 			Transform line = View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget").GetChild(1);
-			Until(() => Text(line.Find("name")).Contains(">Line") && Text(line.Find("text3")).Contains(">Opens with a slash<"));
+			Until(() => Text(line.Find("name")).Contains(">Line") && Text(line.Find("text3")).Contains(">Guards up: block +10%<"));
 			Assert.False(line.Find("block3").gameObject.activeSelf);
 			Assert.Contains(">Unlocks at Lv.2<", Text(line.Find("text2")));
 			Assert.Empty(StandIn.Player.LoggedExceptions);

@@ -132,6 +132,25 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>With the line (level 1, pack 401: this test's own server data) equipped, the chosen section's fight opens with
+		/// the formation's skill: the hero guards up (its slot's FormationSkillData and SkillData, on itself) and shows its halo;
+		/// the fight goes on to its result.</summary>
+		[Fact]
+		public void AStagesFightOpensWithTheEquippedFormationsSkill()
+		{
+			start.ServerData("{ \"FormationInitPacket\": { \"equip_pack_id\": 401 } }");
+			OpenSections();
+			StartFlowTests.Press("V_Story_Task_TStory", "enterBtnAct/enterBtn");
+			PVEStageModule stage = null;
+			StartFlowTests.Until(() => (stage = TeldatiaModuleManager.Instance.FindModule<StageModule>() as PVEStageModule) != null && stage.director != null
+				&& stage.director.FindActors(Team.Player).Length == 1);
+			Actor hero = stage.director.FindActors(Team.Player).Single();
+			StartFlowTests.Until(() => hero.assetHalo != null && hero.assetHalo.activeSelf);
+			Assert.Equal("Guard", hero.memberData.getFormationSkill().skillID.name);
+			StartFlowTests.Until(() => View("V_Account_PVE_TSub") != null);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The guide's first section (1590001) drops soul stones (500003, its first reward set): a new player named at the
 		/// guide's name step meets its fight, where each enemy that falls leaves a stone that its killer absorbs.</summary>
 		[Fact]
