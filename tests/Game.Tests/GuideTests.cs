@@ -41,8 +41,8 @@ namespace Game.Tests
 		}
 
 		/// <summary>A new player, by presses to the guide's end: the guide's chat (each line with its speaker), the name step
-		/// sends the name; the first fight (GuideStageModule1, three partners against five) ends as the fifth enemy's life bar falls
-		/// below half, the opening story's chats, the second fight (GuideStageModule2) with its chats and its pauses in rounds 3
+		/// sends the name; the first fight (GuideStageModule1, three partners against five; a falling enemy leaves a soul stone)
+		/// ends as the fifth enemy's life bar falls below half, the opening story's chats, the second fight (GuideStageModule2) with its chats and its pauses in rounds 3
 		/// and 4 (released by the hero's skill button; in round 3 the pointer tutorial_ui_fighting_07 shows until the press); on
 		/// the home page, closing the activities opens the guide's chat and step (unlock function 80), which save the last
 		/// progress value (3).</summary>
@@ -59,6 +59,8 @@ namespace Game.Tests
 			GuideStageModule1 fight = UnityEngine.Object.FindObjectOfType<GuideStageModule1>();
 			StartFlowTests.Until(() => fight.director != null && fight.director.FindActors(Team.Opponent).Length == 5);
 			Assert.Equal(3, fight.director.FindActors(Team.Player).Length);
+			// Its section (1590001) drops soul stones (500003, its first reward set): a falling enemy leaves a stone.
+			StartFlowTests.Until(() => fight.stageRoot.Find("stone") != null);
 			ChatThrough("V_Fighting_Chat_TGUI", "", "The bandits ran.", "They will come back.", "Take this sword.", "The village is ahead.", "Go and hold it.", "The bandits are back.", "Press your skill.");
 			Func<bool> pointer = () => StartFlowTests.View("V_Fighting_TAll").Find("L_Fighting_3D/tutorial_ui_fighting_07").gameObject.activeSelf;
 			StartFlowTests.Until(pointer);

@@ -151,24 +151,6 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
-		/// <summary>The guide's first section (1590001) drops soul stones (500003, its first reward set): a new player named at the
-		/// guide's name step meets its fight, where each enemy that falls leaves a stone that its killer absorbs.</summary>
-		[Fact]
-		public void ASectionThatDropsSoulStonesLeavesAStoneWhereAnEnemyFalls()
-		{
-			start.ServerData("{ \"PlayerInitPacket\": { \"guide_progress\": 0 }, \"SetUserNameResPacket\": { \"errorCode\": 1 } }");
-			LogicModule.ip = "";
-			start.Begin();
-			GuideTests.ChatThrough("V_Guide_ChatOP1_TGUI", "L_Guide_Chat/", "Welcome.", "Tell me your name.");
-			SettingsTests.Type("V_Guide_Name_TGUI", "L_Guide_Name/enterLayer", "Tester");
-			StartFlowTests.Press("V_Guide_Name_TGUI", "L_Guide_Name/yesBtn");
-			GuideStageModule1 fight = null;
-			StartFlowTests.Until(() => (fight = UnityEngine.Object.FindObjectOfType<GuideStageModule1>()) != null && fight.director != null);
-			StartFlowTests.Until(() => fight.stageRoot.Find("stone") != null);
-			Assert.Contains(fight.director.FindActors(Team.Opponent), x => x.IsDie);
-			Assert.Empty(StandIn.Player.LoggedExceptions);
-		}
-
 		/// <summary>A VIP 3 player (this test's own server data) gets the stage's fast-play button; a press plays the fight at
 		/// the level's speed.</summary>
 		[Fact]
