@@ -102,8 +102,9 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
-		/// <summary>The lineup's formation button opens the player's formations with their equip buttons; an equip sends its
-		/// request, and with the reply the lineup's formation slot shows the formation.</summary>
+		/// <summary>The lineup's formation button opens the player's formations with their equip buttons and each slot's formation
+		/// skill (the line at level 1 opens its front slot's guard, text3, unblocked; its middle slot, text2, tells the level that
+		/// opens it); an equip sends its request, and with the reply the lineup's formation slot shows the formation.</summary>
 		[Fact]
 		public void AFormationIsEquippedFromTheLineup()
 		{
@@ -113,28 +114,14 @@ namespace Game.Tests
 				&& View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget").childCount == 2);
 			// The rows in quality order: the wedge, then the line (pack id 401).
 			Transform line = View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget").GetChild(1);
-			Until(() => Text(line.Find("name")).Contains(">Line"));
+			Until(() => Text(line.Find("name")).Contains(">Line") && Text(line.Find("text3")).Contains(">Guards up: block +10%<"));
+			Assert.False(line.Find("block3").gameObject.activeSelf);
+			Assert.Contains(">Unlocks at Lv.2<", Text(line.Find("text2")));
 			Assert.True(line.Find("equipBtn").gameObject.activeInHierarchy);	// on the lineup's list only
 			line.Find("equipBtn").gameObject.SendMessage("ButtonUp");
 			Until(() => DC.formationService.FormationDataNow != null && DC.formationService.FormationDataNow.formationID == 600001);
 			// The slot shows its name and has loaded its icon in place of the icon plane.
 			Until(() => Text(View("V_Lineup_TMain").Find("tipText")).Contains(">Line") && View("V_Lineup_TMain").Find("iconField").GetComponent<TeldatiaPlane>() == null);
-			Assert.Empty(StandIn.Player.LoggedExceptions);
-		}
-
-		/// <summary>The lineup's formation list shows each slot's formation skill: the line at level 1 opens its front slot's
-		/// guard (text3, unblocked), and its middle slot (text2) tells the level that opens it.</summary>
-		[Fact]
-		public void TheLineupsFormationListShowsTheSlotSkills()
-		{
-			RoleHub("btn_Make");
-			Press("V_Lineup_TMain", "equipBtn");
-			Until(() => View("V_Lineup_Formation_TInfo2") != null && View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget") != null
-				&& View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget").childCount == 2);
-			Transform line = View("V_Lineup_Formation_TInfo2").Find("V_Lineup_CheckListBox/movingTarget").GetChild(1);
-			Until(() => Text(line.Find("name")).Contains(">Line") && Text(line.Find("text3")).Contains(">Guards up: block +10%<"));
-			Assert.False(line.Find("block3").gameObject.activeSelf);
-			Assert.Contains(">Unlocks at Lv.2<", Text(line.Find("text2")));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
