@@ -189,6 +189,20 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>A lost hunt (the reply's winLose 1) shows the result's helper with its line and its face.</summary>
+		[Fact]
+		public void ALostHuntShowsItsHelpersLine()
+		{
+			start.ServerData("{ \"FuMoChallengeResPacket\": { \"winLose\": 1 } }");
+			OpenBossInfo();
+			StartFlowTests.Press("V_FuMo_BossInfo_TInfo2", "killBtn");
+			StartFlowTests.Until(() => View("V_Account_FuMo_TAll") != null && Text(View("V_Account_FuMo_TAll"), "L_Account_FuMo/helper/helperMsg").Contains("The boss felt that."));
+			Transform helper = View("V_Account_FuMo_TAll").Find("L_Account_FuMo/helper");
+			Assert.True(helper.gameObject.activeSelf);
+			Assert.True(helper.Find("helperIcon/face_0").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The boss hunt's list of everyone's bosses (its page's other-bosses button) lists the two the server sent, with
 		/// their owners.</summary>
 		[Fact]
