@@ -195,6 +195,11 @@ namespace Game.Tests
 			Item(203).gameObject.SendMessage("ButtonUp");
 			int money = DC.money;
 			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/sellBtn");
+			// The dialog's lines break at '#' and its coloured names keep their whole colour tags.
+			Until(() => View("V_Global_TMessage") != null && Text(View("V_Global_TMessage").Find("V_Global_MessageAll/L_Global_MsgInfo/content")).Contains("\n"));
+			string content = Text(View("V_Global_TMessage").Find("V_Global_MessageAll/L_Global_MsgInfo/content"));
+			Assert.Contains("<color=#ffff00>E</color>", content);
+			Assert.DoesNotContain("<color=\n", content);
 			Press("V_Global_TMessage", "V_Global_MessageAll/L_Global_MsgBtn/yesBtn");
 			Until(() => DC.GetEquip(203) == null);
 			Assert.Equal(money + 100, DC.money);
