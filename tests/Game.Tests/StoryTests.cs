@@ -81,6 +81,19 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>Story 6 names its helper (StoryData.assetNPC): the chapter page types the latest open chapter's tip (602's),
+		/// its colour closed.</summary>
+		[Fact]
+		public void TheChapterPageTypesItsChaptersTip()
+		{
+			start.HomeOffline();
+			Press("V_Global_TAll", "V_Global_MainBtn/L_Global_Story");
+			Press("V_Story_TMain", "L_Story_Task1");
+			StartFlowTests.Until(() => View("V_Story_Chapter_TStory") != null
+				&& Text("V_Story_Chapter_TStory", "L_Story_TitleFrame/content").Contains("<color=#ffffff>The road goes on.</color>"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>Section 60103 is locked until its combo skill is learnt: pressing it tells so on the global frame's tip bar.</summary>
 		[Fact]
 		public void ALockedSectionTellsWhatItNeeds()
