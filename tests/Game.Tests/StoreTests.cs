@@ -159,12 +159,14 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
-		/// <summary>From the home page's merchant button to the cat trader: the cat walks in and talks, and its button shows the
-		/// stock, one row a good of the server's list.</summary>
+		/// <summary>From the home page's merchant button to the cat trader: the cat walks in and talks (its name and line typed),
+		/// and its button shows the stock, one row a good of the server's list.</summary>
 		static Transform CatTraderStock()
 		{
 			Press("V_Home_TMain", "catmallBtn");
 			Until(() => View("V_CatTrader_TInfo2") != null && View("V_CatTrader_TInfo2").Find("L_CatTrader_Dialogue/gotoshopBtn").GetComponent<EventHandlerBtnLogic>() != null);
+			Until(() => Text("V_CatTrader_TInfo2", "L_CatTrader_Dialogue/content").Contains("Meow, have a look at my wares.")
+				&& Text("V_CatTrader_TInfo2", "L_CatTrader_Dialogue/characterName").Contains("Tama"));
 			Press("V_CatTrader_TInfo2", "L_CatTrader_Dialogue/gotoshopBtn");
 			Transform rows = View("V_CatTrader_TInfo2").Find("L_CatTrader_Shop/V_CatTrader_ProductList/movingTarget");
 			Until(() => rows.GetChild(1).Find("buyBtn").GetComponent<EventHandlerBtnLogic>() != null);
