@@ -52,7 +52,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The story state's books (stories 6 and 7, the second new), story 6's chapters (601 cleared, 602 new, 603
-		/// locked) and chapter 601's sections (60101 cleared, 60102 new and chosen, 60103 locked).</summary>
+		/// locked), its helper typing 602's tip, and chapter 601's sections (60101 cleared, 60102 new and chosen, 60103 locked).</summary>
 		[Fact]
 		public void TheStoryListsBooksChaptersAndSectionsAsTheStoryStateSays()
 		{
@@ -70,6 +70,8 @@ namespace Game.Tests
 			Assert.Contains("The village", Text(chapters[0], "chapterName"));
 			Assert.Contains("The road", Text(chapters[1], "chapterName"));
 			Assert.Equal(new[] { "finish", "new", "lockIcon" }, chapters.Select(c => new[] { "finish", "new", "lockIcon" }.Single(m => c.Find(m).gameObject.activeSelf)));
+			// The helper (StoryData.assetNPC) types the latest open chapter's tip, its colour closed.
+			StartFlowTests.Until(() => Text("V_Story_Chapter_TStory", "L_Story_TitleFrame/content").Contains("<color=#ffffff>The road goes on.</color>"));
 
 			StartFlowTests.Press("V_Story_Chapter_TStory", "V_Story_MainChapterList/movingTarget/L_Story_Chapter(Clone)");
 			StartFlowTests.Until(() => View("V_Story_Task_TStory") != null && View("V_Story_Task_TStory").GetComponentsInChildren<TianMingSectionBtnLogic>().Length == 3);
@@ -78,19 +80,6 @@ namespace Game.Tests
 			Assert.Equal(new[] { false, true, false }, sections.Select(x => x.Find("new").gameObject.activeSelf));
 			Assert.Equal(new[] { false, false, true }, sections.Select(x => x.GetComponent<TianMingSectionBtnLogic>().isLock));
 			Assert.Contains("Square", Text(View("V_Story_Task_TStory"), "sectionDescription"));
-			Assert.Empty(StandIn.Player.LoggedExceptions);
-		}
-
-		/// <summary>Story 6 names its helper (StoryData.assetNPC): the chapter page types the latest open chapter's tip (602's),
-		/// its colour closed.</summary>
-		[Fact]
-		public void TheChapterPageTypesItsChaptersTip()
-		{
-			start.HomeOffline();
-			Press("V_Global_TAll", "V_Global_MainBtn/L_Global_Story");
-			Press("V_Story_TMain", "L_Story_Task1");
-			StartFlowTests.Until(() => View("V_Story_Chapter_TStory") != null
-				&& Text("V_Story_Chapter_TStory", "L_Story_TitleFrame/content").Contains("<color=#ffffff>The road goes on.</color>"));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
