@@ -159,6 +159,20 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>A study that learns a new formation (this test's reply): the room plays its effect on to that formation's message.</summary>
+		[Fact]
+		public void AStudyThatLearnsAFormationEndsInItsMessage()
+		{
+			start.ServerData("{ \"FormationStudyResPacket\": { \"formationIDStudy\": { \"pack_id\": 403, \"id\": 600002 } } }");
+			start.HomeOffline();
+			Press("V_Home_TMain", "formationBtn");
+			Press("V_Formation_Room_TMain", "studyBtn");
+			const string info = "V_Global_MessageAll/L_Global_MsgInfo/";
+			Until(() => View("V_Global_TMessage") != null && Text("V_Global_TMessage", info + "content").Contains("You learned the formation"));
+			Assert.Contains("Line", Text("V_Global_TMessage", info + "iconNameText"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>From the home page's merchant button to the cat trader: the cat walks in and talks, and its button shows the
 		/// stock, one row a good of the server's list.</summary>
 		static Transform CatTraderStock()
