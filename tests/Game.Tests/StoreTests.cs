@@ -227,6 +227,10 @@ namespace Game.Tests
 			Until(() => rows.childCount == 2 && rows.GetChild(1).GetComponent<FormationItemSetting>() != null);
 			Engine.Frames(30);
 			Assert.False(rows.GetChild(0).Find("equipBtn").gameObject.activeSelf);
+			// A row is a button: pressed, it opens its formation's review.
+			Assert.NotNull(rows.GetChild(0).GetComponent<ButtonExternBase>());
+			rows.GetChild(0).gameObject.SendMessage("ButtonUp");
+			Until(() => View("V_View_Skill_TInfo4") != null && Text("V_View_Skill_TInfo4", "msgText").Contains("A wedge"));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
