@@ -159,6 +159,20 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>A study that learns a new formation (this test's reply): the room plays its effect on to that formation's message.</summary>
+		[Fact]
+		public void AStudyThatLearnsAFormationEndsInItsMessage()
+		{
+			start.ServerData("{ \"FormationStudyResPacket\": { \"formationIDStudy\": { \"pack_id\": 403, \"id\": 600002 } } }");
+			start.HomeOffline();
+			Press("V_Home_TMain", "formationBtn");
+			Press("V_Formation_Room_TMain", "studyBtn");
+			const string info = "V_Global_MessageAll/L_Global_MsgInfo/";
+			Until(() => View("V_Global_TMessage") != null && Text("V_Global_TMessage", info + "content").Contains("You learned the formation"));
+			Assert.Contains("Line", Text("V_Global_TMessage", info + "iconNameText"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>From the home page's merchant button to the cat trader: the cat walks in and talks (its name and line typed),
 		/// and its button shows the stock, one row a good of the server's list.</summary>
 		static Transform CatTraderStock()
@@ -215,6 +229,10 @@ namespace Game.Tests
 			Until(() => rows.childCount == 2 && rows.GetChild(1).GetComponent<FormationItemSetting>() != null);
 			Engine.Frames(30);
 			Assert.False(rows.GetChild(0).Find("equipBtn").gameObject.activeSelf);
+			// A row is a button: pressed, it opens its formation's review.
+			Assert.NotNull(rows.GetChild(0).GetComponent<ButtonExternBase>());
+			rows.GetChild(0).gameObject.SendMessage("ButtonUp");
+			Until(() => View("V_View_Skill_TInfo4") != null && Text("V_View_Skill_TInfo4", "msgText").Contains("A wedge"));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
