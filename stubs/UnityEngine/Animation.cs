@@ -3,7 +3,8 @@
 // Clip events are kept and sent (SendMessage to the Animation's object) as a playing state's time passes them, once a
 // frame after the coroutines (Player.Frame); a playAutomatically Animation plays its clip at its first step.
 // A clip asset is a plain-text .anim file under Resources (see AnimationClip.Read). An Animator's state, played, sets the
-// active state of the objects its clip keys (the clip of the state's name among the Animator's m_Clips).
+// active state of the objects its clip keys (the clip of the state's name among the Animator's m_Clips), and its clip's
+// events are sent to the Animator's object as the state's time passes them, in the same step.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -175,7 +176,7 @@ namespace UnityEngine
 		private readonly List<string> m_Queue = new List<string>();
 		[NonSerialized] private bool m_Stepped;
 
-		/// <summary>The animation step of a frame: every enabled Animation of an active object.</summary>
+		/// <summary>The animation step of a frame: every enabled Animation and Animator of an active object.</summary>
 		internal static void RunEvents()
 		{
 			foreach (GameObject go in Scene.LiveObjects())
@@ -185,6 +186,8 @@ namespace UnityEngine
 				{
 					Animation a = c as Animation;
 					if (!ReferenceEquals(a, null) && !a.m_Destroyed && a.enabled) a.Step();
+					Animator an = c as Animator;
+					if (!ReferenceEquals(an, null) && !an.m_Destroyed && an.enabled) an.Step();
 				}
 			}
 		}
@@ -358,6 +361,8 @@ namespace UnityEngine
 	{
 		private readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
 		private readonly Dictionary<int, (string name, float start)> m_Layers = new Dictionary<int, (string, float)>();
+		/// <summary>Per layer, the state time up to which its clip's events were sent.</summary>
+		private readonly Dictionary<int, float> m_EventTimes = new Dictionary<int, float>();
 		/// <summary>The controller's clips: a state plays the clip of its name (none: a placeholder state).</summary>
 		[SerializeField] private AnimationClip[] m_Clips = new AnimationClip[0];
 
@@ -390,14 +395,42 @@ namespace UnityEngine
 		{
 			if (stateName == null) return;
 			m_Layers[layer < 0 ? 0 : layer] = (stateName, Time.time);
+			m_EventTimes[layer < 0 ? 0 : layer] = -1f;
+			AnimationClip clip = ClipOf(stateName);
+			if (clip != null)
+				foreach ((string path, bool active) in clip.m_ActiveKeys)
+				{
+					Transform t = transform.Find(path);
+					if (t != null) t.gameObject.SetActive(active);
+				}
+		}
+
+		private AnimationClip ClipOf(string stateName)
+		{
 			string shortName = stateName.Substring(stateName.LastIndexOf('.') + 1);
 			foreach (AnimationClip clip in m_Clips)
-				if (clip != null && clip.name == shortName)
-					foreach ((string path, bool active) in clip.m_ActiveKeys)
-					{
-						Transform t = transform.Find(path);
-						if (t != null) t.gameObject.SetActive(active);
-					}
+				if (clip != null && clip.name == shortName) return clip;
+			return null;
+		}
+
+		/// <summary>Sends the events of each layer's state clip between its last step and its time now (up to the clip's end).</summary>
+		internal void Step()
+		{
+			foreach (int layer in new List<int>(m_Layers.Keys))
+			{
+				(string name, float start) st = m_Layers[layer];
+				AnimationClip clip = ClipOf(st.name);
+				if (clip == null) continue;
+				float t = Math.Min((Time.time - st.start) * speed, clip.length), from = m_EventTimes[layer];
+				if (t <= from) continue;
+				m_EventTimes[layer] = t;
+				foreach (AnimationEvent e in clip.EventsRaw)
+				{
+					// An event that plays another state ends this one's events.
+					if (e.time <= from || e.time > t || m_Destroyed || m_Layers[layer] != st) continue;
+					gameObject.SendMessage(e.functionName, e.stringParameter, SendMessageOptions.RequireReceiver);
+				}
+			}
 		}
 		public void Play(int stateNameHash) { Play(stateNameHash.ToString(), -1, float.NegativeInfinity); }
 		public void Play(int stateNameHash, int layer) { Play(stateNameHash.ToString(), layer, float.NegativeInfinity); }
@@ -437,7 +470,7 @@ namespace UnityEngine
 		public void SetFloat(int id, float value) { m_Params[id] = value; }
 		public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
 		public float GetFloat(int id) { object v; return m_Params.TryGetValue(id, out v) && v is float f ? f : 0f; }
-		public void Rebind() { m_Layers.Clear(); }
+		public void Rebind() { m_Layers.Clear(); m_EventTimes.Clear(); }
 		public void Update(float deltaTime) { }
 	}
 

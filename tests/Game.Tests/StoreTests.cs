@@ -143,7 +143,8 @@ namespace Game.Tests
 		}
 
 		/// <summary>A study (its request and reply): the teacher's exp passes its maximum, so the next teacher takes over, and the
-		/// reply's formation goes up a level.</summary>
+		/// reply's formation goes up a level. The teacher's level-up plays and ends in its message; after Confirm the room goes
+		/// on with the new teacher's bar, whose fill follows its exp, and the next study can be pressed.</summary>
 		[Fact]
 		public void StudyingLevelsUpTheTeacherAndAFormation()
 		{
@@ -155,7 +156,19 @@ namespace Game.Tests
 			Press("V_Formation_Room_TMain", "studyBtn");
 			Until(() => DC.formationService.FormationTeacherNow.formationTeacherID == 2);
 			Assert.NotNull(DC.formationService.GetFormationInfo(600002));
-			Engine.Frames(300);
+			const string content = "V_Global_MessageAll/L_Global_MsgInfo/content";
+			Until(() => View("V_Global_TMessage") != null && Text("V_Global_TMessage", content).Contains("Your teacher"));
+			Assert.Contains("Teacher Two reached Lv.2", Text("V_Global_TMessage", content));
+			const string confirm = "V_Global_MessageAll/L_Global_MsgBtn/confirmBtn";
+			Press("V_Global_TMessage", confirm);
+			// Teacher Two's gift, then its bar.
+			Until(() => View("V_Global_TMessage") != null && Text("V_Global_TMessage", content).Contains("Level-up gift"));
+			Press("V_Global_TMessage", confirm);
+			Transform room = View("V_Formation_Room_TMain");
+			Until(() => room.Find("L_Formation_Info").gameObject.activeSelf && Text(room, "bar/knowledgeText").Contains(">0/200<"));
+			Press("V_Formation_Room_TMain", "studyBtn");
+			Until(() => Text(room, "bar/knowledgeText").Contains(">20/200<"));
+			Assert.Equal(0.1f, room.Find("bar/smartBar/above").localScale.x, 3);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
