@@ -44,6 +44,9 @@ namespace Game.Tests
 			list.GetChild(0).Find("L_Store_Normal/yesBtn").gameObject.SendMessage("ButtonUp");
 			Until(() => DC.ecoin == coins - 10);
 			Engine.Frames(30);
+			// Each good's icon is a plane whose renderer the row restores once the icon has loaded.
+			for (int i = 0; i < list.childCount; i++)
+				Assert.True(list.GetChild(i).Find("L_Store_Normal/iconField").GetComponent<MeshRenderer>()?.enabled);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
