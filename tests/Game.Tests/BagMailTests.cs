@@ -26,7 +26,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The texts (without their colour tags) of the objects of that name under the view's object at the path, in order.</summary>
-		static string[] Texts(string view, string path, string name)
+		internal static string[] Texts(string view, string path, string name)
 		{
 			return View(view).Find(path).GetComponentsInChildren<TextMesh>(true).Where(t => t.name == name).Select(t => Regex.Replace(t.text, "<[^>]*>", "")).ToArray();
 		}

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
 using Xunit;
@@ -97,7 +96,7 @@ namespace Game.Tests
 			OpenStorePage(2, "V_Store_VIP_TPage");
 			Press("V_Store_VIP_TPage", "pageLayer/nextPageBtn");
 			Press("V_Store_VIP_TPage", "V_Store_Box/V_Store_Box2/vipGiftBox");
-			Func<string, string[]> slots = name => View("V_View_ItemVIP_TInfo3").GetComponentsInChildren<TextMesh>(true).Where(t => t.name == name).Select(t => Regex.Replace(t.text, "<[^>]*>", "")).ToArray();
+			Func<string, string[]> slots = name => BagMailTests.Texts("V_View_ItemVIP_TInfo3", "", name);
 			Until(() => View("V_View_ItemVIP_TInfo3") != null && slots("iconName")[1] == "Elixir");
 			Assert.Equal(new[] { "Potion", "Elixir", "" }, slots("iconName").Take(3));
 			Assert.Equal(new[] { "x2", "x1", "" }, slots("numberText").Take(3));
