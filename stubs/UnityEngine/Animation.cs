@@ -394,8 +394,9 @@ namespace UnityEngine
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
 			if (stateName == null) return;
-			m_Layers[layer < 0 ? 0 : layer] = (stateName, Time.time);
-			m_EventTimes[layer < 0 ? 0 : layer] = -1f;
+			int l = layer < 0 ? 0 : layer;
+			m_Layers[l] = (stateName, Time.time);
+			m_EventTimes[l] = -1f;
 			AnimationClip clip = ClipOf(stateName);
 			if (clip != null)
 				foreach ((string path, bool active) in clip.m_ActiveKeys)

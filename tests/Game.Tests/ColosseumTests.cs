@@ -76,7 +76,7 @@ namespace Game.Tests
 			OpenColosseum();
 			Func<string> line = () => Text(View("V_WuYing_TMain"), "helperMsg");
 			StartFlowTests.Until(() => new[] { "Climb the ranks.", "Who will you face today?" }.Contains(Regex.Replace(line(), "<[^>]*>", "")));
-			Assert.Equal(Regex.Matches(line(), "<color=").Count, Regex.Matches(line(), "</color>").Count);
+			GuideTests.AssertColourTagsPaired(line());
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 

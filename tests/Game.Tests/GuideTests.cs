@@ -16,6 +16,12 @@ namespace Game.Tests
 			start.Dispose();
 		}
 
+		/// <summary>A typed text's colour tags are paired: as many open as close.</summary>
+		internal static void AssertColourTagsPaired(string text)
+		{
+			Assert.Equal(Regex.Matches(text, "<color=").Count, Regex.Matches(text, "</color>").Count);
+		}
+
 		/// <summary>The chat view shows each line in turn, as typed (its colour tags paired: a stray closing tag would show as text),
 		/// with its speaker; a tap on the line asks for the next.</summary>
 		internal static void ChatThrough(string view, string display, params string[] lines)
@@ -24,7 +30,7 @@ namespace Game.Tests
 			foreach (string line in lines)
 			{
 				StartFlowTests.Until(() => StartFlowTests.View(view) != null && Regex.Replace(content(), "<[^>]*>", "") == line);
-				Assert.Equal(Regex.Matches(content(), "<color=").Count, Regex.Matches(content(), "</color>").Count);
+				AssertColourTagsPaired(content());
 				Assert.NotEqual("", StartFlowTests.Text(view, display + "L_Fighting_Chat/characterName"));
 				StartFlowTests.Press(view, display + "L_Fighting_Chat");
 			}
