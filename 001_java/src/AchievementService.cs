@@ -40,8 +40,8 @@ public class AchievementService : ServiceBase, IAchievementService
     #region Command Methods 命令方法
 
     /// <summary>
-    /// Rebuilds both lists from scratch on every call, so a call with one ID (as the broadcast
-    /// handler makes) leaves only that achievement in memory. The ID and progress arrays must match
+    /// Rebuilds both lists from scratch on every call, so a call with one ID
+    /// leaves only that achievement in memory. The ID and progress arrays must match
     /// in length; the done array is indexed the same way but its length is not checked, so a
     /// shorter one throws IndexOutOfRangeException.
     /// </summary>
@@ -254,10 +254,20 @@ public class AchievementService : ServiceBase, IAchievementService
 
     private void OnAchievementBroadcast(int iAchievementID)
     {
-        // Progress is sent as 0 and the entry is marked done; this replaces the whole in-memory
-        // list with this single achievement.
-        SetAchievementRuningList(new int[] { iAchievementID }, new int[1], new byte[] { IS_DONE });
-        // GetAchievement cannot be null here because the line above just added this ID.
+        // Progress is sent as 0 and the entry is marked done; other held achievements are kept.
+        AchievementStruct tAchievement = GetAchievement(iAchievementID);
+        if (tAchievement == null)
+        {
+            tAchievement = new AchievementStruct(iAchievementID, IS_DONE_PROGRESS, true);
+            List<AchievementStruct> tList = AchievementList[(eAchievementType)tAchievement.Detail.type];
+            tList.Add(tAchievement);
+            tList.Sort((_iA1, _iA2) => _iA1.ID.CompareTo(_iA2.ID));
+        }
+        else
+        {
+            tAchievement.Reset(iAchievementID, IS_DONE_PROGRESS, true);
+        }
+        // GetAchievement cannot be null here because the lines above just added or updated this ID.
         if (GetAchievement(iAchievementID).Detail.isJumpBanner == 1)
         {
             this.dataModule.GetDialogController().ShowAnimaEffect(AnimationEffectType.NewAchievement);
