@@ -14,9 +14,12 @@ public class AutoOpenBox : ButtonCustomLogic
 
 	public void AutoOpening()
 	{
-		// When there is no slide component, only the component is disabled; the loop below would
-		// still read tempSlide.
+		// When there is no slide component, the component is disabled and no opening starts.
 		CheckSlide();
+		if(tempSlide == null)
+		{
+			return;
+		}
 		StartCoroutine( "OpeningBox" );
 	}
 
