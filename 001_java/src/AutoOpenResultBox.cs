@@ -17,6 +17,7 @@ public class AutoOpenResultBox : ButtonCustomLogic
 		if(tempSlide == null)
 		{
 			this.enabled = false;
+			return;
 		}
 		StartCoroutine( "OpeningBox" );
 	}
