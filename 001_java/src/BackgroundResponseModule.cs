@@ -75,10 +75,10 @@ public class BackgroundResponseModule : ResponseBaseModule, IBackgroundResponseM
 		{
 			foreach (string backgroundCMD in aryOfDictionKeysOfCMD) {
 			
-				// Only the latest packet type is checked, so every command is sent again until
-				// that one reply arrives.
+				// Every awaited packet type is checked, so every command is sent again until
+				// all replies arrive.
 				dictionOfBackgroundReceiveGamePacket.TryGetValue(packetType, out receiveGamePacket);
-				if (receiveGamePacket == null) {
+				if (dictionOfBackgroundReceiveGamePacket.ContainsValue(null)) {
 				
 					CMD = backgroundCMD;
 					aryOfArguments = dictionOfBackgroundExecuteCMD [backgroundCMD];
