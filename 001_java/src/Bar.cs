@@ -51,9 +51,9 @@ public class Bar : MonoBehaviour
         {
             if (value2 != value)
             {
-                // value2 rises by gradient units per second. With the default 5, covering 20 units
+                // value2 moves toward value by gradient units per second. With the default 5, covering 20 units
                 // takes 4 s.
-                value2 += Time.deltaTime * gradient;
+                value2 = Mathf.MoveTowards(value2, value, Time.deltaTime * gradient);
                 float progress = Mathf.Min(value2 / Total, 1);
                 float distance = progress * length;
                 bar.transform.localScale = new Vector3(distance, bar.transform.localScale.y, bar.transform.localScale.z);
