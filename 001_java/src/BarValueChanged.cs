@@ -13,6 +13,8 @@ public class BarValueChanged : MonoBehaviour {
 	
 	int					AddExp = 0;
 
+	int					TotalAddExp = 0;
+
 	float				DefaultAddValue = 1.0f;
 
 	bool				NeedUpdate = false;
@@ -36,19 +38,18 @@ public class BarValueChanged : MonoBehaviour {
 		)
 			return ;
 			
-		// Each frame adds at most DefaultAddValue exp. Each step shows the base plus only that
-		// frame's part, not the running total: with maxEXP 100 and 3 exp to add, it shows
-		// base+0.01 and stays there.
+		// Each frame adds at most DefaultAddValue exp. Each step shows the base plus the
+		// running total added so far.
 		if( AddExp > 0)
 		{
 			if( AddExp > DefaultAddValue)
 			{
-				ExpBar.barThumb = NowPartner.partnerSkill[0].skill_exp + (DefaultAddValue / NowPartner.baseSkill[0].maxEXP);
 				AddExp -= (int) DefaultAddValue;
+				ExpBar.barThumb = NowPartner.partnerSkill[0].skill_exp + ((float)(TotalAddExp - AddExp) / NowPartner.baseSkill[0].maxEXP);
 			}
 			else
 			{
-				ExpBar.barThumb = NowPartner.partnerSkill[0].skill_exp + ((float)AddExp / NowPartner.baseSkill[0].maxEXP) ;
+				ExpBar.barThumb = NowPartner.partnerSkill[0].skill_exp + ((float)TotalAddExp / NowPartner.baseSkill[0].maxEXP) ;
 				AddExp = 0 ;
 			}
 		}
@@ -62,6 +63,8 @@ public class BarValueChanged : MonoBehaviour {
 		NowPartner = iPartner ;
 		
 		AddExp = iAddExp ;
+		
+		TotalAddExp = iAddExp ;
 		
 		NeedUpdate = true ;
 	}
