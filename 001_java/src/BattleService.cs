@@ -100,9 +100,9 @@ public class BattleService : ServiceBase, IBattleService
 
         foreach (Partner _Partner in this.partnerService.partners)
         {
-            // Tests every partner, not only those in the battle array, although
+            // Tests only partners in the battle array, since
             // ApplyBattleResultData only gives experience to partners in the array.
-            if (_Partner.LevelTest(_Partner.exp + rewardEXP))
+            if (_Partner.inBattleArray && _Partner.LevelTest(_Partner.exp + rewardEXP))
             {
                 tLevelUpList.Add(_Partner);
             }
@@ -150,8 +150,8 @@ public class BattleService : ServiceBase, IBattleService
             dataModule.AddEnergy(-_SectionData.energyCost * _num);
         }
 
-        // Moves the latest-section marker one section forward when this section held it.
-        if (_SectionData.isLaseSection && _SectionData.next != null)
+        // Moves the latest-section marker one section forward when this section held it and the battle was won.
+        if (iWinOrLose && _SectionData.isLaseSection && _SectionData.next != null)
         {
             _SectionData.isLaseSection = false;
             _SectionData.next.isLaseSection = true;
