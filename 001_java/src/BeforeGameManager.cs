@@ -467,10 +467,10 @@ public class BeforeGameManager {
 		GameTextList.Add(eNotSystemGameText.GO_TO_APP_STORE_SHOP.ToString(),"前往下載");
 		//遊戲資源需要更新
 		GameTextList.Add(eNotSystemGameText.GAME_RESOURCE_NEED_UPDATE.ToString(),"遊戲資源需要更新");
-		//用WIFI
-		GameTextList.Add(eNotSystemGameText.USE_3G_UPDATE.ToString(),"立即更新(使用WiFi)");
 		//用3G
-		GameTextList.Add(eNotSystemGameText.USE_WIFI_UPDATE.ToString(),"立即更新(使用3G)");
+		GameTextList.Add(eNotSystemGameText.USE_3G_UPDATE.ToString(),"立即更新(使用3G)");
+		//用WIFI
+		GameTextList.Add(eNotSystemGameText.USE_WIFI_UPDATE.ToString(),"立即更新(使用WiFi)");
 		//請檢查網路連線
 		GameTextList.Add(eNotSystemGameText.CHECK_NOW_INTERNENT_STATUS.ToString(),"請確認目前的網路連線");
 		//公告
