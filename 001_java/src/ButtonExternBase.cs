@@ -34,6 +34,8 @@ public class ButtonExternBase : TeldatiaButtonBase
 		else
 		{	
 			BoxCollider box = gameObject.GetComponent<BoxCollider>();
+			if(box != null)
+			{
 			TeldatiaBasePlane tempBasePlane = gameObject.GetComponent<TeldatiaBasePlane>();									
 			if(box.size == Vector3.zero || box.size == new Vector3(1f, 1f, 1f))
 			{				
@@ -41,6 +43,7 @@ public class ButtonExternBase : TeldatiaButtonBase
 			}
 
 			box.isTrigger = true;
+			}
 		}
 		
 		
