@@ -61,6 +61,7 @@ public class ButtonGroup : MonoBehaviour {
 	/// </param>
 	public void SetGroupObject(GroupMember[] tempMs){
 		groupMs = tempMs;
+		isSetSuccess = false;
 		SetGroupObject();
 	}
 	
