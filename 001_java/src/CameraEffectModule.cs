@@ -126,8 +126,9 @@ public class CameraEffectModule : GUIBaseModule, ICameraEffectModule
 		audioModule.PlayBGM(assets[SE_INTO] as AudioClip, true);
 
 		ModuleMessage(GetType().Name, (int)eGeneralMsg.eGM_Action_Stop);
-		// A second call while another effect runs skips the animation and never runs the callback
-		// or the start message.
+		// A second call while another effect runs waits for that effect to finish first.
+		while (isPlaying)
+			yield return null;
 		if (!isPlaying)
 		{
 			Playing();
