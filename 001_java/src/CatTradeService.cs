@@ -386,11 +386,10 @@ public class CatTraderService : ServiceBase, ICatTraderService
     /// <returns></returns>
     public Item GetRefreshItem()
     {
-        // The refresh item is offered whenever the player holds an entry for it, even at amount 0,
-        // while CanTrade checks amount > 0.
+        // The refresh item is offered only when the player holds at least one, as CanTrade checks.
         var item = itemService.GetItem( GameItemList.Pill_AllCatTraderRefresh );
 
-        if ( item != null )
+        if ( item != null && item.amount > 0 )
         {
             return new Item()
             {
@@ -414,12 +413,12 @@ public class CatTraderService : ServiceBase, ICatTraderService
     /// <param name="iResPacket"></param>
     public void OnRequestSpecialStore( RequestSpecialStorePacket iSendPacket, RequestSpecialStoreResPacket iResPacket )
     {
-        // The discount is read before the error code is checked, so it is updated even on a failed
-        // response; GetRewardRange returns null for an unknown level and this line then throws.
-        mCatCount = dataModule.catTraderService.GetRewardRange( iResPacket.SpecialStoreLevelID ).discount;
-
+        // The discount is read only on a successful response; GetRewardRange returns null for an
+        // unknown level and this line then throws.
         if ( iResPacket.errorCode == 0 )
         {
+            mCatCount = dataModule.catTraderService.GetRewardRange( iResPacket.SpecialStoreLevelID ).discount;
+
             mCheckTrade = true;
 
             // The menu, goods and cost lists are rebuilt from productIdList in the same order, so
