@@ -148,6 +148,7 @@ public class GetSectionProgressByChapterIDResPacket : GamePacket
                 SectionData[] details = dataCenter.GetSectionDataWithChapterID(this.chapterID);
                 foreach (SectionData tmpData in details)
                 {
+                    tmpData.isLaseSection = false;
                     // Sections past the server's list are locked and get a count of -1. They still
                     // appear in the result.
                     if (index >= this.sectionClearCount.Length)
