@@ -70,6 +70,9 @@ public class ChatRoomService : ServiceBase, IChatRoomService
 						case eChatType.eCT_NeedECoin:
 							CallDialog(eChatType.eCT_NeedECoin);
 							break;
+						case eChatType.eCT_NeedLevel:
+							CallDialog(eChatType.eCT_NeedLevel);
+							break;
 					}
 					if (Msg.type > 0)//判斷MsgType不為0
 					{
