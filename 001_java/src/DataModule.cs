@@ -2750,7 +2750,7 @@ public class DataModule : TeldatiaModule, IDataForGUI, IDataForLogic
 	#region 裝備s
 	public Equip[] GetPackIdsWithQuality(eEquipQuality iQualityTypeID, Equip[] iDatas = null)
     {        
-        return equipService.GetPackIdsWithQuality(iQualityTypeID, null);
+        return equipService.GetPackIdsWithQuality(iQualityTypeID, iDatas);
     }
 	/// <summary>
 	/// 取得背包容量
@@ -3274,12 +3274,12 @@ public class DataModule : TeldatiaModule, IDataForGUI, IDataForLogic
 			return default(T);
 		}
 
-		// A new cache entry starts with cacheTime 0, assuming CacheBase does not set it. It is
-		// then filled on first use once Time.time has passed 60, but before that it returns a null
-		// value.
+		// A new cache entry starts already expired, so it is filled on first use.
 		if (mReflectionCache.ContainsKey(iFieldName) == false)
 		{
-			mReflectionCache.Add(iFieldName, new ReflectionCache());
+			ReflectionCache _NewCache = new ReflectionCache();
+			_NewCache.cacheTime = Time.time - CACHE_TIME_OUT;
+			mReflectionCache.Add(iFieldName, _NewCache);
 		}
 
 		ReflectionCache _Cache = mReflectionCache[iFieldName] as ReflectionCache;
@@ -3608,8 +3608,8 @@ public class DataModule : TeldatiaModule, IDataForGUI, IDataForLogic
 	{
 		// Builds the number text from the last digit to the first. A unit name is inserted for
 		// ones, tens and hundreds only. For example, 12 gives ten then two, with the one before
-		// ten left out. Zero digits add no numeral but still add their unit, so 20 ends with the
-		// tens unit and nothing for the ones.
+		// ten left out. Zero digits add no numeral and no unit, so 20 ends with the tens unit and
+		// nothing for the ones. An inner zero adds a single zero numeral, so 101 keeps its zero.
 		char[] _NumberValueCharAarray = iNumber.ToString().ToCharArray();
 		string[] _DigitalName = new string[]{"", "十", "百"};
 		string _Result = string.Empty;
@@ -3617,9 +3617,13 @@ public class DataModule : TeldatiaModule, IDataForGUI, IDataForLogic
 
 		for (int i = _NumberValueCharAarray.Length - 1 ; i >= 0; -- i , ++_CalculateCount)
 		{
-			if (_CalculateCount < _DigitalName.Length)
+			if (_CalculateCount < _DigitalName.Length && _NumberValueCharAarray[i] != '0')
 			{
 				_Result = _Result.Insert(0 , _DigitalName[_CalculateCount]);
+			}
+			else if (_NumberValueCharAarray[i] == '0' && _Result.Length > 0 && _Result.StartsWith(GetGameText(eGameText.ZERO)) == false)
+			{
+				_Result = _Result.Insert(0 , GetGameText(eGameText.ZERO));
 			}
 			switch (_NumberValueCharAarray[i])
 			{
