@@ -25,9 +25,8 @@ public class DetailDescriptionPositionSetting : MonoBehaviour {
 			{
 				if(transform.GetChild(i).transform.name == objectName[j])
 				{
-					// Stored at the child index, so only named children within the first
-					// objectName.Length children fit.
-					objectsPosition[i] =  transform.position - transform.GetChild(i).transform.position;
+					// Stored at the name's index in objectName.
+					objectsPosition[j] =  transform.position - transform.GetChild(i).transform.position;
 					break;
 				}
 			}
@@ -36,7 +35,7 @@ public class DetailDescriptionPositionSetting : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Objects take offsets in list order; offsets for unnamed children stay zero.
+	/// Objects take offsets in objectName order; a name with no matching child gives a zero offset.
 	/// </summary>
 	public void SetChildPosition(ArrayList tempObject)
 	{
