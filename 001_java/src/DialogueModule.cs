@@ -225,11 +225,11 @@ public class DialogueModule : StageModule {
             itemStruct = storyResponsePacket.battle4_items;
             break;
         }
-        var enemies = director.fp.opponents.ToArray();
+        var enemies = director.fp.opponents.Where( x => x != null ).ToArray();
         {
             // Five random swaps shuffle the opponent order, so the same enemy may get the first
             // drop each time.
-            for( int i = 0; i < 5; i++ ) {
+            for( int i = 0; enemies.Length > 0 && i < 5; i++ ) {
                 int r0 = UnityEngine.Random.Range( 0, enemies.Length );
                 int r1 = UnityEngine.Random.Range( 0, enemies.Length );
                 var tmp = enemies[r0];
@@ -238,7 +238,7 @@ public class DialogueModule : StageModule {
             }
         }
         // Items are dealt round-robin. For example, 7 items over 3 enemies gives 3, 2 and 2.
-        for( int i = 0; i < itemStruct.Length; i++ ) {
+        for( int i = 0; enemies.Length > 0 && i < itemStruct.Length; i++ ) {
             director.FindActor( enemies[i % enemies.Length] ).itemStructs.Add( itemStruct[i] );
         }
     }
