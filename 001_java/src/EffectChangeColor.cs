@@ -34,18 +34,20 @@ public class EffectChangeColor : TeldatiaEffectBase
 
 				if(isAllChild)
 				{
-					// GetComponentsInChildren includes this object, so its own MeshFilter also
-					// gets a second coroutine here.
+					// GetComponentsInChildren includes this object, so its own MeshFilter is
+					// skipped here as it already has a coroutine.
 					MeshFilter[] child = gameObject.GetComponentsInChildren<MeshFilter>(true);
 					
 					count = 1;
 					foreach(MeshFilter tempChild in child)
 					{
 						
-							// All child coroutines share count, startColor and endColor. Whichever
-							// finishes a step first moves the shared step forward for the others
-							// too.
-							StartCoroutine("ChangeColor", tempChild);
+							// Each child coroutine keeps its own copy of count, startColor and
+							// endColor, so every child walks the whole colour list.
+							if(tempChild != tempMR)
+							{
+								StartCoroutine("ChangeColor", tempChild);
+							}
 						
 					}
 				}
@@ -84,13 +86,16 @@ public class EffectChangeColor : TeldatiaEffectBase
 		
 		isRunning = true;
 		
-		float velocityR = 0.0f;
-		float velocityG = 0.0f;
-		float velocityB = 0.0f;
-		float velocityA = 0.0f;
-		
 		Color[] newColor = null;
 		Color[] changeColor = null;
+		float[] vertexVelocityR = null;
+		float[] vertexVelocityG = null;
+		float[] vertexVelocityB = null;
+		float[] vertexVelocityA = null;
+		
+		// Each coroutine steps through colors on its own.
+		int count = this.count;
+		Color startColor, endColor;
 		
 		// count starts at 1, so colors must hold at least two entries.
 		startColor = colors[count-1];
@@ -100,6 +105,10 @@ public class EffectChangeColor : TeldatiaEffectBase
 		{
 			newColor = new Color[tempMR.mesh.vertexCount];
 			changeColor = new Color[tempMR.mesh.vertexCount];
+			vertexVelocityR = new float[tempMR.mesh.vertexCount];
+			vertexVelocityG = new float[tempMR.mesh.vertexCount];
+			vertexVelocityB = new float[tempMR.mesh.vertexCount];
+			vertexVelocityA = new float[tempMR.mesh.vertexCount];
 			// A mesh with fewer colours than vertices keeps its existing colours and is padded
 			// with startColor. Otherwise every vertex is reset to startColor.
 			if(tempMR.mesh.colors.Length != tempMR.mesh.vertexCount)
@@ -150,8 +159,7 @@ public class EffectChangeColor : TeldatiaEffectBase
 		
 		while(true)
 		{
-			// The wait is roughly one frame, taken from the last frame's deltaTime.
-			yield return new WaitForSeconds(Time.deltaTime);
+			yield return null;
 			
 			if(tempMR == null)
 			{
@@ -162,24 +170,28 @@ public class EffectChangeColor : TeldatiaEffectBase
 			{
 				if(isSmooth)
 				{
+					bool settled = true;
 					for (int i = 0; i < changeColor.Length; i++) 
 					{
 						if(newColor.Length > i)
 						{
-							// The four channel velocities are shared by all vertices, so every
-							// vertex is expected to start from the same colour.
-							newColor[i].r = Mathf.SmoothDamp(newColor[i].r, endColor.r , ref velocityR, speed);
-							newColor[i].g = Mathf.SmoothDamp(newColor[i].g, endColor.g , ref velocityG, speed);
-							newColor[i].b = Mathf.SmoothDamp(newColor[i].b, endColor.b , ref velocityB, speed);
-							newColor[i].a = Mathf.SmoothDamp(newColor[i].a, endColor.a , ref velocityA, speed);
+							// Each vertex keeps its own four channel velocities.
+							newColor[i].r = Mathf.SmoothDamp(newColor[i].r, endColor.r , ref vertexVelocityR[i], speed);
+							newColor[i].g = Mathf.SmoothDamp(newColor[i].g, endColor.g , ref vertexVelocityG[i], speed);
+							newColor[i].b = Mathf.SmoothDamp(newColor[i].b, endColor.b , ref vertexVelocityB[i], speed);
+							newColor[i].a = Mathf.SmoothDamp(newColor[i].a, endColor.a , ref vertexVelocityA[i], speed);
 							changeColor[i] = newColor[i];
+							if(Mathf.Abs(vertexVelocityR[i]) > breakLimit || Mathf.Abs(vertexVelocityG[i]) > breakLimit || Mathf.Abs(vertexVelocityB[i]) > breakLimit || Mathf.Abs(vertexVelocityA[i]) > breakLimit)
+							{
+								settled = false;
+							}
 						}
 					}
 					tempMR.mesh.colors = changeColor;
 
 					// A step ends when all channel velocities are at or below breakLimit, and the
 					// end colour is then written exactly.
-					if (Mathf.Abs(velocityR) <= breakLimit && Mathf.Abs(velocityG) <= breakLimit && Mathf.Abs(velocityB) <= breakLimit && Mathf.Abs(velocityA) <= breakLimit)
+					if (settled)
 					{
 						for (int i = 0; i < changeColor.Length; i++) 
 						{
@@ -220,6 +232,10 @@ public class EffectChangeColor : TeldatiaEffectBase
 					if (lerpTime >= 1)
 					{
 						lerpTime = 0;
+						for (int i = 0; i < newColor.Length; i++)
+						{
+							newColor[i] = endColor;
+						}
 						for (int i = 0; i < changeColor.Length; i++) 
 						{
 							changeColor[i] = endColor;
