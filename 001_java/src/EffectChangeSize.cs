@@ -94,7 +94,7 @@ public class EffectChangeSize : TeldatiaEffectBase
 		{
 			// usingTimes[count] is given to the base's useTime on every frame.
 			useTime = usingTimes[count];
-			yield return new WaitForSeconds(Time.deltaTime);
+			yield return null;
 
 			if(speed > 0)		// if has the change speed do the below code.
 			{
