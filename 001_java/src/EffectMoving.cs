@@ -169,8 +169,7 @@ public class EffectMoving : TeldatiaEffectBase {
   
         while (true) {
 
-            // Waits roughly one frame per step by reusing the last frame's duration.
-            yield return new WaitForSeconds(Time.deltaTime);
+            yield return null;
 			
 			useTime = pathTime[count];
 
@@ -338,11 +337,11 @@ public class EffectMoving : TeldatiaEffectBase {
 				}
 				
 				if(Mathf.Abs(velocityY) > 0){
-					gameObject.transform.position = new Vector3(gameObject.transform.position.x + newPosition.x, tempVector.y + newPosition.y, gameObject.transform.position.z + newPosition.z);
+					gameObject.transform.position = new Vector3(gameObject.transform.position.x, tempVector.y + newPosition.y, gameObject.transform.position.z + newPosition.z);
 				}
 				
 				if(Mathf.Abs(velocityZ) > 0){
-					gameObject.transform.position = new Vector3(gameObject.transform.position.x + newPosition.x, gameObject.transform.position.y + offsetPosition.y, tempVector.z + newPosition.z);
+					gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, tempVector.z + newPosition.z);
 				}
 			
 			} 
