@@ -67,9 +67,11 @@ public class EffectPlayAnimation : TeldatiaEffectBase {
 		
 		isRunning = true;
 		
-		// Play() returns at once, so end, destroy and isRunning happen at the start of the clip,
-		// not after it.
+		// Play() returns at once, so wait for the clip length before end, destroy and isRunning
+		// are handled.
 		nowAnimation.Play();
+		
+		yield return new WaitForSeconds(animationClip.length);
 		
 		CheckDestroy();
 		CycleEffect();
