@@ -10,6 +10,8 @@ public class EffectShakeObject : TeldatiaEffectBase {
 	public float finalTime;
 
 	private Vector3 defPosition = Vector3.zero;
+
+	private bool hasDefPosition = false;
     
 	/////X軸亂數範圍
 	public Vector2 xRange = Vector2.zero;
@@ -41,10 +43,12 @@ public class EffectShakeObject : TeldatiaEffectBase {
 
 			base.OnDisable();
 			
-	        if (transform.parent != null) { 
-				transform.position = transform.parent.transform.position - defPosition;
-			} else {
-				transform.position = defPosition;
+			if (hasDefPosition) {
+		        if (transform.parent != null) { 
+					transform.position = transform.parent.transform.position - defPosition;
+				} else {
+					transform.position = defPosition;
+				}
 			}
 			
 			StopCoroutine ("ShakeObject");
@@ -54,6 +58,8 @@ public class EffectShakeObject : TeldatiaEffectBase {
     private IEnumerator ShakeObject() {
 		
 		isRunning = true;
+		
+		hasDefPosition = false;
 		
 		if (checkDelayTime()) {
             yield return new WaitForSeconds(delayTime);
@@ -66,6 +72,7 @@ public class EffectShakeObject : TeldatiaEffectBase {
 		} else {
 			defPosition = transform.position;
 		}
+		hasDefPosition = true;
 		
 		float workTime = Time.time;
 		
