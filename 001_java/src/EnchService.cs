@@ -130,9 +130,8 @@ public class EnchService : ServiceBase, IEnchService
         int dd = Math.Min(RefreshPersentPowOfTwoMax, mRefreshAmount - iFireNum + iNextLevel);
         double iCost = Math.Pow(iData.evoReBaseCost, dd);
 
-        // The cast to int comes before the cap; a huge power would overflow it, and only then does
-        // Min apply.
-        result = Math.Min((int)iCost, RefreshPersentEcoinMax);
+        // The cap applies to the power before the cast to int.
+        result = (int)Math.Min(iCost, RefreshPersentEcoinMax);
 
         return result;
     }
