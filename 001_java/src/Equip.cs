@@ -218,7 +218,7 @@ public class Equip : BagGoods
 		get
 		{
 			EvolvData _Result = null;
-			if (detail != null && mEvoData != null && mEvoData.evoPart != equip_parts && mEnchData.equipRank != detail.rank)
+			if (detail != null && mEvoData != null && mEvoData.evoPart == equip_parts && mEvoData.evoRank == detail.rank)
 				_Result = mEvoData;
 			else
 			{
