@@ -54,10 +54,14 @@ public class EquipBagDescriptionController : MonoBehaviour {
 			{
 				selectToSellButton.SetActive(false);
 			}
-			// An empty row cannot expand, so its expand logic is switched off.
+			// An empty row cannot expand, so its expand logic is switched off; a real item's is switched on.
 			if(pack_id == -1)
 			{
 				GetComponent<FreeViewBaseForEquip>().enabled = false;
+			}
+			else
+			{
+				GetComponent<FreeViewBaseForEquip>().enabled = true;
 			}
 		}
 		if(L_EquipmentPack_Conditions != null)
