@@ -17,14 +17,14 @@ public static class EquipExtensions
     {
         EquipCom1pareResult iCompareResult = new EquipCom1pareResult();
 
-        // A null on either side gives an all-zero result, not the new equip's raw stats.
-        if (iNewEquip == null || iOldEquip == null)
+        // A null new equip gives an all-zero result; a null old equip reports the new equip's raw stats.
+        if (iNewEquip == null)
             return iCompareResult;
 
         Equip iSelfEquipNew = iNewEquip;
         Equip iSelfEquipOld = null;
 
-        if (iOldEquip.equip_parts == iNewEquip.equip_parts)
+        if (iOldEquip != null && iOldEquip.equip_parts == iNewEquip.equip_parts)
         {
             iSelfEquipOld = iOldEquip;
         }
