@@ -272,17 +272,16 @@ public class EquipItemProxy
 
     private float GetPropertyValue(Equip iEquip, int iPropertyID)
     {
-        // Both property slots must be set; an equip with only the first slot filled reports 0 for
-        // every secondary stat.
-        if (iEquip.detail.propertyType1 == null || iEquip.detail.propertyType2 == null)
+        // Each property slot is checked on its own; an unset slot is skipped.
+        if (iEquip.detail.propertyType1 == null && iEquip.detail.propertyType2 == null)
         {
             return 0;
         }
-        if (iEquip.detail.propertyType1.propertyTypeID == iPropertyID)
+        if (iEquip.detail.propertyType1 != null && iEquip.detail.propertyType1.propertyTypeID == iPropertyID)
         {
             return iEquip.detail.propertyValue1;
         }
-        if (iEquip.detail.propertyType2.propertyTypeID == iPropertyID)
+        if (iEquip.detail.propertyType2 != null && iEquip.detail.propertyType2.propertyTypeID == iPropertyID)
         {
             return iEquip.detail.propertyValue2;
         }
