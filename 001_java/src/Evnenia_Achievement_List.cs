@@ -62,6 +62,11 @@ public class Evnenia_Achievement_List : Evnenia_Base_Display, IDataCenterAdhesiv
             int _lastType = mAchievementType;
             mAchievementType = _type;
 
+            if (!mAchievementList.ContainsKey((eAchievementType)_type))
+            {   // The list has not arrived yet; AchievementListRes lays out the chosen category.
+                return;
+            }
+
             if (_lastType == -1)
             {   // First time enter this page, OnCompleteOut will call first.
                 OnCompleteOut(true);
