@@ -1452,7 +1452,7 @@ public class Evnenia_CatTrader_Display : Evnenia_Base_Display, IDataCenterAdhesi
             _two.gameObject.SetActive(true);
 
             Vector2 offsetup = new Vector2(normal / 10f, 0);
-            _one.renderer.material.SetTextureOffset("_MainTex", offsetup);
+            _two.renderer.material.SetTextureOffset("_MainTex", offsetup);
         }
 
         m_objectList[(int)eObjName.L_CatTrader_2DAnim].GetComponent<Animator>().Play(AnimNormal);
