@@ -84,7 +84,7 @@ public class Evnenia_ChickenBouns_MainDisplay : Evnenia_Base_Display,IDataCenter
     {
         // The record is saved here only when the server refused the claim; after a success,
         // closeUIStatus has already saved it.
-        if (!stateFromServer) {
+        if (!stateFromServer && aryOfStatus != null) {
             saveBtnSate();
         }
 
