@@ -73,6 +73,8 @@ public class Evnenia_Dialog_Msg : Evnenia_Base_Display, IDataCenterAdhesives
     private TeldatiaLayerBase def_MsgTitleInfo_L;
 
     private static Dictionary<string, int> GetEnumFromStringCache;
+
+    private bool viewSettingDone = false;
 	
     protected override int GetEnumFromString(string iObjectName)
     {
@@ -151,6 +153,7 @@ public class Evnenia_Dialog_Msg : Evnenia_Base_Display, IDataCenterAdhesives
     /// </summary>
     public void GetViewSetting()
     {
+        viewSettingDone = true;
         // Placeholder only; it is replaced by the info layer height before use.
         float PerH = 20;
         int maxCount = 6;
@@ -355,7 +358,10 @@ public class Evnenia_Dialog_Msg : Evnenia_Base_Display, IDataCenterAdhesives
             {
                 ObjectList[(int)eObjName.itemIcon] = ItemIconObjList[0];
                 ObjectList[(int)eObjName.qualityFrame] = ItemIconObjList[1];
-                GetViewSetting();
+                if (!viewSettingDone)
+                {
+                    GetViewSetting();
+                }
             }));
 			ObjectList[(int)eObjName.iconBase].SetActive(true);
         }
@@ -379,9 +385,11 @@ public class Evnenia_Dialog_Msg : Evnenia_Base_Display, IDataCenterAdhesives
             TeldatiaThread.Start(ChangeIconList(new string[]{ _member.FunctionIconAsset}, ItemIconObjList1, false, () =>
             {
                 ObjectList[(int)eObjName.Newhand_icon] = ItemIconObjList1[0];
-                // Loading a function icon triggers a second layout pass, which may repeat the one
-                // run above.
-                GetViewSetting();
+                // Loading a function icon runs the layout pass only if it has not run yet.
+                if (!viewSettingDone)
+                {
+                    GetViewSetting();
+                }
             }));
         }
     }
