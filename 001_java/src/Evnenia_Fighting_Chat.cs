@@ -118,9 +118,8 @@ public class Evnenia_Fighting_Chat : Evnenia_Base_Display, IDataCenterAdhesives
             if (newLeftIconID == "-1")
             {
                 LeftPrefab = newLeftIconID;
-                // On the first call, a "-1" left id while no portrait exists yet throws here
-                // because LeftIconObject is null.
-                LeftIconObject.SetActive(false);
+                // LeftIconObject is null when no portrait exists yet.
+                if (LeftIconObject != null) LeftIconObject.SetActive(false);
                 isLeftOk = true;
             }
             else
@@ -166,7 +165,7 @@ public class Evnenia_Fighting_Chat : Evnenia_Base_Display, IDataCenterAdhesives
             if (newRightIconID == "-1")
             {
                 RightPrefab = newRightIconID;
-                RightIconObject.SetActive(false);
+                if (RightIconObject != null) RightIconObject.SetActive(false);
                 isRightOk = true;
             }
             else
