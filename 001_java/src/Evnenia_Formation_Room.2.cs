@@ -486,14 +486,14 @@ internal partial class Evnenia_Formation_Room
         }
 
         var tNeedItem = DC.formationService.GetNeedItem();
-        var tItem = DC.GetItem(tNeedItem.itemID);
+        var tItem = tNeedItem == null ? null : DC.GetItem(tNeedItem.itemID);
 
         // 假如道具是空道具，那給零，不然找不到物品資訊也會噴掉。
         if (tItem == null)
         {
             // A missing item becomes a zero-amount placeholder so the count and comparisons below
             // still work.
-            tItem = new Item { id = tNeedItem.itemID };
+            tItem = tNeedItem != null ? new Item { id = tNeedItem.itemID } : new Item();
         }
 
         var tGotEnough = tItem.amount >= DC.formationService.FormationTeacherNow.useItemCount;
@@ -585,6 +585,7 @@ internal partial class Evnenia_Formation_Room
         else
         {
             var Offset = new Vector2(mAddExpValue % 10 / 10f, 0f);
+            lvOne.gameObject.SetActive(true);
             lvOne.renderer.material.SetTextureOffset("_MainTex", Offset);
             Offset = new Vector2(mAddExpValue / 10 / 10f, 0f);
             lvTwo.gameObject.SetActive(true);
