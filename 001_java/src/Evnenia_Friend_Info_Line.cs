@@ -144,7 +144,7 @@ public class Evnenia_Friend_Info_Line : Evnenia_Base_Display, IDataCenterAdhesiv
     {
         // The gift button shows only when the web function switch is on. GiftBtnCheck can hide it
         // afterwards.
-        ObjectList[(int)eObjName.Btn_Line_SendGift].SetActive(DC.functionStateService.isAllWeb_Switch);        
+        ObjectList[(int)eObjName.Btn_Line_SendGift].SetActive(DC.functionStateService.isAllWeb_Switch && nowPage * 4 + num < limitCount);        
 
         //傳送禮物給好友
         OnButtonUpDelegateBtnLogic logic = this.AddComponent<OnButtonUpDelegateBtnLogic>(ObjectList[(int)eObjName.Btn_Line_SendGift]);
@@ -195,7 +195,7 @@ public class Evnenia_Friend_Info_Line : Evnenia_Base_Display, IDataCenterAdhesiv
                             GiftBtnCheck();
 
                             // The LINE message is skipped in the Windows editor. On a device the
-                            // loading dialog closes only if the send reports success.
+                            // loading dialog closes once the send reports back.
                             if (Application.platform != RuntimePlatform.WindowsEditor)
                             {
                                 LineSDK_PORPG.instance.SendLineMessage(temp, (b) =>
@@ -204,8 +204,8 @@ public class Evnenia_Friend_Info_Line : Evnenia_Base_Display, IDataCenterAdhesiv
                                     {
                                         Debug.Log("----------Send Line Message To Friend--------------" + nowLineFriend.playerMID + "   "
                                                     + nowLineFriend.playerName);
-                                        DC.GetDialogController().CloseLoading();
                                     }
+                                    DC.GetDialogController().CloseLoading();
                                 }, "Line_Send_Ecoin_Msg");
                             }
                             else
@@ -281,6 +281,7 @@ public class Evnenia_Friend_Info_Line : Evnenia_Base_Display, IDataCenterAdhesiv
         {
             nowLineFriend = (SafeManager.Instance.Get(SafeStringType.BE_Friend_List) as LineFriendStruct[])[index];
             SetObjectStatus(true);
+            ObjectList[(int)eObjName.Btn_Line_SendGift].SetActive(DC.functionStateService.isAllWeb_Switch);
             SetObject();
             SetRankPic(index);
         }
@@ -352,8 +353,10 @@ public class Evnenia_Friend_Info_Line : Evnenia_Base_Display, IDataCenterAdhesiv
         }
 
         ChangeText(name, ref ObjectList[(int)eObjName.Text_Line_Name], false);
+        LineFriendStruct requestFriend = nowLineFriend;
         LineSDK_PORPG.instance.GetLineFriendPic(picurl, (m) =>
         {
+            if (requestFriend != nowLineFriend) return;
             // When the texture is missing, the default icon is shown on the second picture object
             // instead.
             if (m.mainTexture != null)
