@@ -266,9 +266,11 @@ public class Evnenia_Friend_Invite_Info_Line : Evnenia_Base_Display, IDataCenter
 
         ChangeText(a,ref ObjectList[(int)eObjName.Text_Player_Line_Name]);
         ChangeText(DC.GetGameText(eGameText.FRIEND_INVITE), ref ObjectList[(int)eObjName.Text_Invite]);
+        string requestData = nowData;
         LineSDK_PORPG.instance.GetLineFriendPic(s, (material) =>
         {
      
+            if (requestData != nowData) return;
             if (material.mainTexture != null)
             {
                 // The picture may arrive after this row was torn down, hence the null checks.
