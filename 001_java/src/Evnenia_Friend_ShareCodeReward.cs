@@ -101,13 +101,13 @@ public class Evnenia_Friend_ShareCodeReward : Evnenia_Base_Display, IDataCenterA
             {
                 continue;
             }
-            // The slot is reached as an offset of indexCount from shareInviteBtn1, so the enum
+            // The slot is reached as an offset of two entries per indexCount from shareInviteBtn1, so the enum
             // order decides which object receives the component.
-            this.ObjectList[indexCount + (int)eObjName.shareInviteBtn1].AddComponent<Evnenia_Friend_ShareBtn>().socialNum = sharePlatform.socialPlatform;
+            this.ObjectList[indexCount * 2 + (int)eObjName.shareInviteBtn1].AddComponent<Evnenia_Friend_ShareBtn>().socialNum = sharePlatform.socialPlatform;
 
             string[] iconSetup = new string[] { sharePlatform.assetID };
             // The platform icon goes on the button's first child, not on the button itself.
-            GameObject[] iconTarget = new GameObject[] { this.ObjectList[indexCount + (int)eObjName.shareInviteBtn1].transform.GetChild(0).gameObject };
+            GameObject[] iconTarget = new GameObject[] { this.ObjectList[indexCount * 2 + (int)eObjName.shareInviteBtn1].transform.GetChild(0).gameObject };
 
             // The icon is loaded in a coroutine, so it appears after SetObject has returned.
             TeldatiaThread.Start(ChangeIconList(iconSetup, iconTarget));
