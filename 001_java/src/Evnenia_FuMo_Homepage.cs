@@ -167,11 +167,12 @@ public class Evnenia_FuMo_Homepage : Evnenia_Base_Display, IDataCenterAdhesives
             // Reward status has arrived: the button logic is attached before setBonusInfomation
             // reads it, and the loading set by setHomePage ends with touch restored.
             case (int)eGameMessage.ON_FUMO_SingleRewardStatus_Received:
-                // Each status reply adds these components again, so several copies can end up on
-                // the same objects.
-                ObjectList[(int)ObjectNameType.bariconField1].AddComponent<OpenReviewBtnLogic>();
+                // These components are added on the first status reply only and reused after that.
+                if (ObjectList[(int)ObjectNameType.bariconField1].GetComponent<OpenReviewBtnLogic>() == null)
+                    ObjectList[(int)ObjectNameType.bariconField1].AddComponent<OpenReviewBtnLogic>();
 
-                ObjectList[(int)ObjectNameType.receiveBtn].AddComponent<FuMoGetRepRewardButtonLogic>();
+                if (ObjectList[(int)ObjectNameType.receiveBtn].GetComponent<FuMoGetRepRewardButtonLogic>() == null)
+                    ObjectList[(int)ObjectNameType.receiveBtn].AddComponent<FuMoGetRepRewardButtonLogic>();
                 setBonusInfomation();
                 DC.GetDialogController().CloseLoading();
                 TeldatiaGUIManager.Instance.SetTouchStatus(true);
