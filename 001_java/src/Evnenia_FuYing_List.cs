@@ -191,6 +191,7 @@ public class Evnenia_FuYing_List : Evnenia_Base_Display, IDataCenterAdhesives
         }
         else
         {
+            mObjectList[(int)eObjName.nofightLayer].SetActive(false);
             MoveOutList();
         }
     }
