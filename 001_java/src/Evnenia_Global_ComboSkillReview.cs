@@ -245,7 +245,7 @@ public class Evnenia_Global_ComboSkillReview : Evnenia_Base_Display, IDataCenter
             lztOfComboSoulCards.Add(m_comboSkill.soulCardID2);
         if (m_comboSkill.soulCardID3 != null)
             lztOfComboSoulCards.Add(m_comboSkill.soulCardID3);
-        foreach (var item in lztOfComboSoulCards)
+        foreach (var item in lztOfComboSoulCards.ToArray())
         {
             var soulDetail = item;
             if (_isPartnerPick)
@@ -257,8 +257,8 @@ public class Evnenia_Global_ComboSkillReview : Evnenia_Base_Display, IDataCenter
                         continue;
                     if (soulIsPickDetail.nativeCardID != null && soulIsPickDetail.nativeCardID.soulCardID == item.soulCardID)
                     {
-                        // The list element is replaced while the list is being enumerated with
-                        // foreach.
+                        // The list element is replaced; foreach runs over a copy of the
+                        // list.
                         lztOfComboSoulCards[lztOfComboSoulCards.IndexOf(item)] = soulIsPickDetail;
                         soulDetail = soulIsPickDetail;
                     }
