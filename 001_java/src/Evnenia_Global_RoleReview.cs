@@ -228,9 +228,11 @@ public class Evnenia_Global_RoleReview : Evnenia_Base_Display, IDataCenterAdhesi
 		ChangeText(m_partner.GetPower().ToString(), ref m_objectList[(int)eObjName.power], false);
 
 		ChangeText(m_partner.detail.description, ref m_objectList[(int)eObjName.roleTypeText], false);
-		// Reads the type of equip slots 0 and 1 directly, so both equips must be present here even
-		// though SetAssets allows empty slots.
-		ChangeText(DC.GetGameText(eGameText.DIVIDE, m_partner.equips[0].detail.type.type, m_partner.equips[1].detail.type.type), ref m_objectList[(int)eObjName.type], false);
+		// Reads the type of equip slots 0 and 1; an empty slot shows an empty string, as SetAssets
+		// allows empty slots.
+		ChangeText(DC.GetGameText(eGameText.DIVIDE,
+			m_partner.equips[0] != null ? m_partner.equips[0].detail.type.type : string.Empty,
+			m_partner.equips[1] != null ? m_partner.equips[1].detail.type.type : string.Empty), ref m_objectList[(int)eObjName.type], false);
 
 		SetExpBar();
 		SetAssets();
