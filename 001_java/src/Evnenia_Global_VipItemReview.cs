@@ -187,7 +187,11 @@ public class Evnenia_Global_VipItemReview : Evnenia_Base_Display, IDataCenterAdh
 
 		// Slot filling starts at itemFile1 and moves forward one slot for each dequeued entry.
 		totalCount = 0;
-		ChangeOtherItem (m_objectList [(int)eObjName.itemFile1]);
+		if (otherItems.Count > 0) {
+			ChangeOtherItem (m_objectList [(int)eObjName.itemFile1]);
+		} else {
+			this.akg.SendMessage(EffectStatus.ButtonOver.ToString());
+		}
 	}
 
 	/// <summary>
@@ -197,7 +201,7 @@ public class Evnenia_Global_VipItemReview : Evnenia_Base_Display, IDataCenterAdh
 	private void ChangeOtherItem(UnityEngine.GameObject tempObject){
 		_OjectList = new GameObject[(int)eItemFile.Max];
 		
-		// Peek throws on an empty queue, so an item with no ItemChangeData rows fails here.
+		// Peek throws on an empty queue, so callers only come here while entries remain queued.
 		ItemChangeData changeData = otherItems.Peek () as ItemChangeData;
 		BagGoods tempGoods = EquipItemProxy.GetGoods (changeData.changeItemID);
 		FindGameObject (ref _OjectList, tempObject,GetItemFile);
