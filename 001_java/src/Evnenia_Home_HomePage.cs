@@ -795,8 +795,8 @@ public class Evnenia_Home_HomePage : Evnenia_Base_Display, IDataCenterAdhesives
             else
             {
                 Equip _equip1 = DC.GetEquip(_partner[iIndex].pack_equip_id[0]);
-                // equips[1] drives the texture key, and "-1" is passed when it is missing. _equip1
-                // is dereferenced without a check.
+                // equips[1] drives the texture key, and "-1" is passed when it is missing. A missing
+                // _equip1 falls back to "-1" the same way.
                 Equip _equip2 = _partner[iIndex].equips[1];
 
                 string _partnerAssetModel = (_equip2 != null)
@@ -806,8 +806,8 @@ public class Evnenia_Home_HomePage : Evnenia_Base_Display, IDataCenterAdhesives
                 TeldatiaThread.Start(CreatePartner(mPartnerObjList[iIndex],
                                            _partner[iIndex].detail.assetModel,
                                            _partner[iIndex].detail.dollSetting,
-                                           _equip1.detail.assetModel,
-                                           _equip1.detail.assetVFX,
+                                           (_equip1 != null) ? _equip1.detail.assetModel : "-1",
+                                           (_equip1 != null) ? _equip1.detail.assetVFX : "-1",
                                            _partnerAssetModel,
                                            i =>
                                                {
