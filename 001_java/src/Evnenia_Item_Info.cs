@@ -78,7 +78,7 @@ public class Evnenia_Item_Info : Evnenia_Base_Display, IDataCenterAdhesives
     public void DoStart(GameObject targetObject, System.Object datacenter, string attentionData)
     {
         base.SetUpData(datacenter, attentionData, targetObject);
-        // Subscribed so the entry refreshes after an item count change; DoDestroy never
+        // Subscribed so the entry refreshes after an item count change; DoDestroy
         // unsubscribes.
         DC.OnMessageHandle += DataModuleMsgHandle;
         base.FindGameObject(ref this.ObjectList, akg);
@@ -116,6 +116,7 @@ public class Evnenia_Item_Info : Evnenia_Base_Display, IDataCenterAdhesives
 
     public void DoDestroy()
     {
+        DC.OnMessageHandle -= DataModuleMsgHandle;
     }
     #endregion Override
     
