@@ -225,7 +225,7 @@ public class Evnenia_RoleEquipGodMake_GodMake : Evnenia_Base_Display, IDataCente
 
         // The digits above come from the equip held before this refresh. The reload only affects
         // the cost and button logic that follows.
-        NowEquip = DC.GetEquip(Pack_ID);
+        NowEquip = DC.GetEquip(Pack_ID) ?? NowEquip;
         ItemData evoCostItem = DC.GetItemFormSoureData(500002);
 
         if (DC.evolvChanceForFree > 0)
@@ -390,6 +390,7 @@ public class Evnenia_RoleEquipGodMake_GodMake : Evnenia_Base_Display, IDataCente
                 DC.GetDialogController().ShowDialog(string.Empty,
                     DC.GetGameText(eGameText.MSG_C_ERROR_CODE, ret),
                     DC.GetGameText(eGameText.CONFIRM));
+                ((Evnenia_RoleEquipStrengthen_Detail)SafeManager.Instance.Get("Role_Strengthen_Evnenia_Detail")).HideEmptyCollider();
             }
             else
             {
