@@ -247,7 +247,7 @@ public class Evnenia_RoleEquipStrengthen_Tittle : Evnenia_Base_Display, IDataCen
         eRoleEquipSelectedType lType = (eRoleEquipSelectedType)iValue;
         // Weapon is the default when the tab is none of the three types.
         eDataTypeFlags lEquipType = eDataTypeFlags.Weapon;
-        Equip[] lEquipElementTy = null;
+        Equip[] lEquipElementTy = new Equip[0];
         eRolePageType lmsg = (eRolePageType)SafeManager.Instance.Get("Role_Page_Type");
         if (lType == eRoleEquipSelectedType.All)
         {
