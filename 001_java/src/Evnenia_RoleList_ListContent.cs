@@ -120,7 +120,10 @@ public class Evnenia_RoleList_ListContent : Evnenia_Base_Display, IDataCenterAdh
                     _roleList[(int)eRoleCardName.text2].SetActive(true);
                     _roleList[(int)eRoleCardName.text3].SetActive(true);
                     ChangeText(DC.GetGameText(eGameText.POWER, iPartner.GetPower().ToString()), ref _roleList[(int)eRoleCardName.text2], false);
-                    _object[(int)eObjName.newTag].SetActive(PartnerExtends.IsNew(iPartner));
+                    if (_object[(int)eObjName.newTag] != null)
+                    {
+                        _object[(int)eObjName.newTag].SetActive(PartnerExtends.IsNew(iPartner));
+                    }
                     string feeling = DC.GetGameText(eGameText.COLOR_PEACHRED, iPartner.detail.description.Replace('#', '/'));
                     ChangeText(feeling, ref _roleList[(int)eRoleCardName.text3], false);
                     break;
