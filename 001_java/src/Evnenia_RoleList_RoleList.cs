@@ -121,6 +121,8 @@ public class Evnenia_RoleList_RoleList : Evnenia_Base_Display , IDataCenterAdhes
         nowPageCount = iPartners.Length / maxPageCoount;
         if (iPartners.Length % maxPageCoount > 0)
             nowPageCount++;
+        if (nowPage > nowPageCount - 1)
+            nowPage = Math.Max(nowPageCount - 1, 0);
 
         TeldatiaLayerSlideAndExtern item_list = m_objectList[(int)eObjName.roleList].GetComponentInChildren<TeldatiaLayerSlideAndExtern>();
 
@@ -134,7 +136,7 @@ public class Evnenia_RoleList_RoleList : Evnenia_Base_Display , IDataCenterAdhes
         item_list.AddCompleteListener(SlideListCreateFinished);
         // On the last page only the remainder is built: 10 partners give 3 pages and the last
         // shows 10 - 4*2 = 2 items; other pages show 4.
-        item_list.exampleExternObjectCount = (nowPage == (nowPageCount - 1)) ? iPartners.Length - maxPageCoount * nowPage : maxPageCoount;
+        item_list.exampleExternObjectCount = Math.Min(maxPageCoount, iPartners.Length - maxPageCoount * nowPage);
         item_list.SetExternObjectPosition();  
 
     }
