@@ -318,7 +318,7 @@ public class Evnenia_Role_Home : Evnenia_Base_Display, IDataCenterAdhesives
             {
                 if (0 >= i_p.partner_id) continue;
                 //有道具可供提昇時
-                if (i_p.partnerSkill[DEFAULT_SKILL_INDEX].skill_exp >= i_p.baseSkill[DEFAULT_SKILL_INDEX].maxEXP) break;//等於上限
+                if (i_p.partnerSkill[DEFAULT_SKILL_INDEX].skill_exp >= i_p.baseSkill[DEFAULT_SKILL_INDEX].maxEXP) continue;//等於上限
 
                 Item item = DC.GetItem(i_p.detail.gift1.itemID);
                 if (null != item && item.amount > 0)
