@@ -365,7 +365,7 @@ public class Evnenia_Soul_3DBackground : Evnenia_Base_Display, IDataCenterAdhesi
         iObjectList[0] = m_objectList[(int)eObjName.partner_target];
 
         // The model comes from the first pack equip. Slot 1 is read as the pendant; "-1" is passed
-        // when that slot is empty.
+        // when that slot is empty, and for the model when there is no first equip.
         Equip cEquip = DC.GetEquip(Partner_Data.pack_equip_id[0]);
 
         Equip cPendant = iPartner.equips[1];
@@ -374,7 +374,7 @@ public class Evnenia_Soul_3DBackground : Evnenia_Base_Display, IDataCenterAdhesi
                                  : "-1";
 
         TeldatiaThread.Start(CreatePartner(m_objectList[(int)eObjName.partner_target], iPackID, Partner_Data.detail.dollSetting,
-                    cEquip.detail.assetModel, cEquip.detail.assetVFX, cpendantAss,
+                    (cEquip != null) ? cEquip.detail.assetModel : "-1", (cEquip != null) ? cEquip.detail.assetVFX : "-1", cpendantAss,
                     delegate(GameObject iPartnerTarget) {
 
                         // The slot is replaced by the created model, so later partner calls act on
@@ -428,10 +428,10 @@ public class Evnenia_Soul_3DBackground : Evnenia_Base_Display, IDataCenterAdhesi
 
             if (iAnimName == String.Empty)
             {
-                // Random.Range on ints excludes the upper bound and starts at 1, so the first
-                // matching clip is never picked. With one or zero matches the range is empty and
-                // returns 1, which is out of range.
-                m_objectList[(int)eObjName.partner_target].animation.Play((String)animation[Random.Range(1, animation.Count)]);
+                // Random.Range on ints excludes the upper bound, so any matching clip may be
+                // picked. With no matches no clip is played.
+                if (animation.Count > 0)
+                    m_objectList[(int)eObjName.partner_target].animation.Play((String)animation[Random.Range(0, animation.Count)]);
                 m_objectList[(int)eObjName.partner_target].animation.PlayQueued(cStanbyName);
             }
             else
