@@ -117,10 +117,13 @@ public class Evnenia_Soul_Collect : Evnenia_Base_Display, IDataCenterAdhesives
 
 	private void OnDCMessageHandler(int iMsgCode, string iSender , params object[] iObject)
 	{
-		// Message 144 rebuilds the current tier. mPageIndex already equals mNowQuality here, so
-		// UpdateDisplayList returns early unless the two differ.
+		// Message 144 rebuilds the current tier. mPageIndex is cleared first so UpdateDisplayList
+		// does not return early for the tier already shown.
 		if(iMsgCode == 144)
+		{
+			mPageIndex = -1;
             UpdateDisplayList((int)mNowQuality);
+		}
 	}
 
 	private void SetBtnLogicAndButtonGroup()
@@ -167,6 +170,7 @@ public class Evnenia_Soul_Collect : Evnenia_Base_Display, IDataCenterAdhesives
 			return;
 
 		mPageIndex = nowIndex;
+		mNowQuality = quality;
 		SafeManager.Instance.Set("Soul_Quality_Selected", quality);
 
 		indices[(int)Index.OfNowIndex]=nowIndex;
