@@ -84,8 +84,7 @@ public class Evnenia_Soul_EquipSoulCardSkill : Evnenia_Base_Display, IDataCenter
     int requestComboSkill;
 
     /// <summary>
-    /// Set by ShowDailog. When true, a server reply only shows the confirm dialog and does not
-    /// close the screen.
+    /// Set by ShowDailog. When true, a server reply does not close the screen.
     /// </summary>
     bool isNotChangeComboSkillDirectly;
 
@@ -439,6 +438,7 @@ public class Evnenia_Soul_EquipSoulCardSkill : Evnenia_Base_Display, IDataCenter
                     throw new ArgumentException("Not define this ErrorCode");
             }
 
+            isNotChangeComboSkillDirectly = Switch.Open;
             return;
         }
 
