@@ -435,9 +435,8 @@ public class Evnenia_Soul_EquipState : Evnenia_Base_Display, IDataCenterAdhesive
             {
                 if (tData != null)
                 {
-                    // The two values are queued in step with the two types but dequeued only for
-                    // types 5 and 6, so if type1 is not 5 or 6 and type2 is, type2 takes
-                    // propertyValue1.
+                    // The two values are queued in step with the two types and one is dequeued
+                    // for every type, so each type takes its own value.
                     switch (tData.propertyTypeID)
                     {
                         case 5:
@@ -447,6 +446,7 @@ public class Evnenia_Soul_EquipState : Evnenia_Base_Display, IDataCenterAdhesive
                             _preventPercent += iPropertyList.Dequeue();
                             break;
                         default:
+                            iPropertyList.Dequeue();
                             break;
                     }
                 }
