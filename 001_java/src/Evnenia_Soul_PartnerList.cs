@@ -94,7 +94,7 @@ public class Evnenia_Soul_PartnerList : Evnenia_Base_Display, IDataCenterAdhesiv
                                   axy.AddCompleteListener(SlideListCreateFinished);
                                   // Only the last page can be short: with 9 partners, page 2 holds
                                   // 9 - 4*2 = 1 cell.
-                                  axy.exampleExternObjectCount = nowPage == nowPageCount - 1 ? partners.Length - maxPageCoount * nowPage : maxPageCoount;
+                                  axy.exampleExternObjectCount = nowPage >= nowPageCount - 1 ? partners.Length - maxPageCoount * nowPage : maxPageCoount;
                                   axy.SetExternObjectPosition();
                               });
         // Touch stays off while the list slides out and rebuilds; SlideListCreateFinished turns it
