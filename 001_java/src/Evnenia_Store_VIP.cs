@@ -321,7 +321,6 @@ public class Evnenia_Store_VIP : Evnenia_Base_Display, IDataCenterAdhesives
 		{
 			iVipContent.mObjList[( int )eObjNameVip.vipGiftLayer].SetActive( false );			
 		}
-		if ( lProductStruct != null )
 		{					
 			SetIvipContentObjText( eObjNameVip.vipExpText , false , DC.GetGameText( eGameText.CUMULATIVE_NEEDED , DC.GetItemFormSoureData( VipExpItemId ).name ) );
 			SetIvipContentObjText( eObjNameVip.vipExp , false , GetVipExp( iVipDataIndex ).ToString() );
