@@ -173,6 +173,7 @@ public class Evnenia_Story_SectionList:Evnenia_Base_Display, IDataCenterAdhesive
         TianMingProgressSectionReady = false;
         int chapterIndex = (int)SafeManager.Instance.Get("TianMing_LastChapter");
 
+        selectSection = -1;
         isGlobalGoodsPrefabOK = false;
         TeldatiaGUIManager.Instance.GetCommandSys().Execute(typeof(GetSectionProgressByChapterIDCommand).ToString(), new object[] { storyID, chapterDataArray[chapterIndex].chapterID });
 
