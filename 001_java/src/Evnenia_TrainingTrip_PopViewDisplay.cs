@@ -192,6 +192,10 @@ public class Evnenia_Colosseum_Enemy : Evnenia_Base_Display, IDataCenterAdhesive
 
     private bool UpdatePowerData()
     {
+        if (RankData == null)
+        {
+            return false;
+        }
         var chatData = DC.GetOtherPlayerDeital(RankData.playerID);
         if (chatData == null)
         {
