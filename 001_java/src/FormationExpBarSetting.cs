@@ -124,9 +124,9 @@ internal class FormationExpBarSetting : MonoBehaviour
     public void SetChangeValue(int iValue,
         System.Action iUpgradeAction = null, System.Action iAddFinishedAction = null)
     {
-        // The target is clamped to maxValue, so a single call never carries past one level; 90 +
-        // 30 with max 100 targets 100.
-        changeValue = System.Math.Min(nowValue + iValue, maxValue);
+        // The target adds onto any pending target and is clamped to maxValue, so a single call
+        // never carries past one level; 90 + 30 with max 100 targets 100.
+        changeValue = System.Math.Min((changeValue < 0 ? nowValue : changeValue) + iValue, maxValue);
 
         // Each call starts its own chain of coroutines, so overlapping calls can advance nowValue
         // by more than one step per tick.
