@@ -85,8 +85,11 @@ public class FreeViewBaseForEquip : ButtonCustomLogic {
 		_base.layers = new GameObject[2];
 		_base.layers[0] = object1;
 		_base.layers[1] = object2;
-		_base.layers[0].GetComponent<TeldatiaSortBase>().Sort_Anchor = TeldatiaAnchor.UpperCenter;
-		_base.layers[1].GetComponent<TeldatiaSortBase>().Sort_Anchor = TeldatiaAnchor.LowerCenter;
+		if(object1 != null && object2 != null)
+		{
+			_base.layers[0].GetComponent<TeldatiaSortBase>().Sort_Anchor = TeldatiaAnchor.UpperCenter;
+			_base.layers[1].GetComponent<TeldatiaSortBase>().Sort_Anchor = TeldatiaAnchor.LowerCenter;
+		}
 	}
 	
 	public override void  CustomLogic(params object[] iArgs)
