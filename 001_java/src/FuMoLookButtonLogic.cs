@@ -19,7 +19,8 @@ public class FuMoLookButtonLogic : ButtonCustomLogic
 
     public override void CustomLogic(params object[] iArgs)
     {
-        // The handler is removed only on a successful detail reply.
+        // The handler is removed on a successful detail reply and before it is added again.
+        dc.OnMessageHandle -= new DataModuleMsgHandle(OnMessageHandler);
         dc.OnMessageHandle += new DataModuleMsgHandle(OnMessageHandler);
         commandSystem.Execute(typeof(WuYingPlayerDeital).ToString(), playerID);
     }
