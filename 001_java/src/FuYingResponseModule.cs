@@ -281,12 +281,13 @@ internal class FuYingResponseModule : ResponseBaseModule
             // deadline instead of extending it.
             if (now_time == 0)
                 now_time = Time.time;
+            float start_time = now_time;
 
             while (true)
             {
                 // On timeout, partial chunk data and the FightingReplay handler are dropped before
                 // the user is sent out of the replay.
-                if ((Time.time - now_time) >= DelayTime)
+                if ((Time.time - start_time) >= DelayTime)
                 {
                     now_time = 0;
                     _rp = null;
