@@ -18,7 +18,7 @@ public class ImageEffectBase : MonoBehaviour
             return;
         }
 
-		TeldatiaDebug.Log( "!shader || !shader.isSupported" + !shader + !shader.isSupported);
+		TeldatiaDebug.Log( "!shader || !shader.isSupported" + !shader + (!shader || !shader.isSupported));
         if (!shader || !shader.isSupported)
             base.enabled = false;
     }
