@@ -126,13 +126,12 @@ public class ItemService : ServiceBase, IItemService
             }
             else if (TempIsHeap > 0) //* 可以堆疊的, 等於0就不能堆疊
             {
-                // An id-0 item with no stored match falls to the else branch, where TempItem is
-                // null.
+                // An id-0 item with no stored match is neither added nor stacked.
                 if (TempItem == null && item.id != 0) //* 物品ID為0, 不增加給玩家
                 {
                     mItems.Add(item);
                 }
-                else //* 增加物品數量
+                else if (TempItem != null) //* 增加物品數量
                 {
                     TempItem.amount += item.amount;
                     // Stack amount is capped at isHeap, e.g. 8 + 5 with isHeap 10 gives 10; the
