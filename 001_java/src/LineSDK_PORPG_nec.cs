@@ -135,6 +135,8 @@ public class LineSDK_PORPG : MonoBehaviour
         {
             if (iResultAry.Length < 4)
             {
+                mLoginCallBack(false, string.Empty, string.Empty, -1);
+                mLoginCallBack = null;
                 return;
             }
         }
@@ -359,15 +361,15 @@ public class LineSDK_PORPG : MonoBehaviour
 
         //其他訊息
         Dictionary<string, string> InMessage_subtextMap = new Dictionary<string, string>();
-        InMessage_titleMap["subtext"] = "subTTest";
+        InMessage_subtextMap["subtext"] = "subTTest";
 
         //其他訊息
         Dictionary<string, string> InMessage_alttextMap = new Dictionary<string, string>();
-        InMessage_titleMap["alttext"] = "altTTest";
+        InMessage_alttextMap["alttext"] = "altTTest";
 
         //本地化(go to web page)
         Dictionary<string, string> InMessage_ltpMap = new Dictionary<string, string>();
-        InMessage_titleMap["lt_p"] = "NOW!";
+        InMessage_ltpMap["lt_p"] = "NOW!";
 
         new AndroidJavaClass("com.teldatia.lineAdapter.doActionGver").CallStatic("SendMessage", typeof(LineSDK_PORPG).ToString(), "OnSendMessageRes", JarUtil.dictionary2JavaMap(idsMap), InMessageName, JarUtil.dictionary2JavaMap(InMessage_titleMap), JarUtil.dictionary2JavaMap(InMessage_subtextMap), JarUtil.dictionary2JavaMap(InMessage_alttextMap), JarUtil.dictionary2JavaMap(InMessage_ltpMap));
     }
