@@ -438,7 +438,10 @@ public class Evnenia_Account_PVE_TBox : Evnenia_0
             textList.Add(dc.GetGameText(eGameText.SPRITEPOWER_UPGRADE, spritePower));
         }
         textList.Add(dc.GetGameText(eGameText.PARTNER_LEVEL_UPGRADE, dc.maxPartnerLevel));
-        textList.Add(dc.GetGameText(eGameText.EQUIP_LEVEL_UPGRADE, enchData.equipRank, enchData.enchLevel));
+        if (enchData != null)
+        {
+            textList.Add(dc.GetGameText(eGameText.EQUIP_LEVEL_UPGRADE, enchData.equipRank, enchData.enchLevel));
+        }
     }
 
     private List<string> textList = new List<string>();
