@@ -179,9 +179,12 @@ public class MonoLogin_ServerChoice : MonoBaseDisplay{
     {
        
         serverList = BeforeGameManager.instance.GetServerList();
-        nowSlide = ObjectList[(int)eObjName.V_Login_Content_ListBox].GetComponent<TeldatiaLayerSlideAndExtern>();
-        // SetObject runs again on every page change, and each run adds this listener again.
-        nowSlide.AddCompleteListener(IsCompleteExtern);
+        // SetObject runs again on every page change, so the listener is only added on the first run.
+        if (nowSlide == null)
+        {
+            nowSlide = ObjectList[(int)eObjName.V_Login_Content_ListBox].GetComponent<TeldatiaLayerSlideAndExtern>();
+            nowSlide.AddCompleteListener(IsCompleteExtern);
+        }
 
         allServerSlide = ObjectList[(int)eObjName.V_Login_AllSever].GetComponent<TeldatiaLayerSlideAndExtern>();
 
@@ -239,16 +242,9 @@ public class MonoLogin_ServerChoice : MonoBaseDisplay{
         if (allServerSlide != null && serverList != null)
         {
             Debug.Log("allServernowPage：" + allServernowPage);
-            // When the page fits completely, only one group slot is shown. Otherwise the count is
-            // the number of leftover servers rather than the number of groups.
-            if ((allServernowPage + 1) * ServerCountOfGroup > serverList.serverlist.Length)
-            {
-                allServerSlide.exampleExternObjectCount = serverList.serverlist.Length - ServerCountOfGroup * allServernowPage;
-            }
-            else
-            {
-                allServerSlide.exampleExternObjectCount = 1;
-            }
+            // The count is the number of groups, each covering ServerCountOfGroup ranges of
+            // ContentCount servers.
+            allServerSlide.exampleExternObjectCount = Mathf.CeilToInt((float)serverList.serverlist.Length / (ContentCount * ServerCountOfGroup));
             allServerSlide.SetExternObjectPosition();
 
             //一頁總群數
@@ -356,11 +352,10 @@ public class MonoLogin_ServerChoice : MonoBaseDisplay{
             PageAmount = Mathf.CeilToInt(0 / ContentCount);
         }
 
-        // nowPage may equal PageAmount, which is one past the last valid index, because the check
-        // is '>' rather than '>='.
-        if (nowPage > PageAmount)
+        // nowPage is kept at or below the last valid index, PageAmount - 1.
+        if (nowPage >= PageAmount)
         {
-            nowPage = PageAmount;
+            nowPage = Mathf.Max(PageAmount - 1, 0);
             BeforeGameManager.instance.SetNowPage(nowPage);
         }
         else if (nowPage < 0)
