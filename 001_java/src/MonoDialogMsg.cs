@@ -145,6 +145,11 @@ public class MonoDialogMsg : MonoBaseDisplay
         BeforeGameManager.instance.SetDialogShowFlag(false);
     }
 
+    void OnDestroy()
+    {
+        Destroy();
+    }
+
     /// <summary>
     /// 自動關閉對話框
     /// </summary>
