@@ -105,7 +105,7 @@ public class PacketResponseModule : ResponseBaseModule
             // The equip is looked up by target_packid before the -1 check, so the lookup runs even
             // for an unequip.
             Equip _Equip = dataCenter.GetEquip(_Send.target_packid);
-            if(_Equip.user != null)
+            if(_Equip != null && _Equip.user != null)
             {//代表這個裝備有被裝備到隊員上，沒有的話說明是被卸下來
                 // The previous holder receives the piece the partner gave up, keeping both
                 // partners consistent in a trade.
