@@ -97,8 +97,11 @@ public class PacketSendTool : MonoBehaviour
 			// frames and sends.
 			var current = packetNames[this.packetSelect];
 			var obj = mObjectTable[current];
-			var cType = obj.GetType();
-			ReflectionAllFields(cType,typeof(GamePacket),obj);
+			if(obj != null)
+			{
+				var cType = obj.GetType();
+				ReflectionAllFields(cType,typeof(GamePacket),obj);
+			}
 		GUILayout.EndArea();
 
 		GUILayout.BeginArea(new Rect(400,0,Screen.width-400,Screen.height));
@@ -143,7 +146,8 @@ public class PacketSendTool : MonoBehaviour
 					// A new length builds a fresh array that keeps the first min(old, new)
 					// elements. For example, 3 to 5 keeps three and adds two empty slots. The loop
 					// below still draws the old array until the next frame.
-					var intParseValue = int.Parse(GUILayout.TextField(arrayValue.Length.ToString()));
+					int intParseValue;
+					if(!int.TryParse(GUILayout.TextField(arrayValue.Length.ToString()),out intParseValue) || intParseValue<0)intParseValue = arrayValue.Length;
 					if(intParseValue!=arrayValue.Length)
 					{
 						var a = Array.CreateInstance(field.FieldType.GetElementType(),intParseValue);
@@ -159,7 +163,7 @@ public class PacketSendTool : MonoBehaviour
 					// and edited.
 					if(aObj == null)
 					{
-						aObj = Activator.CreateInstance(arrayValue.GetType().GetElementType());
+						aObj = arrayValue.GetType().GetElementType() == typeof(string) ? (object)string.Empty : Activator.CreateInstance(arrayValue.GetType().GetElementType());
 						arrayValue.SetValue(aObj,i);
                     }
 					//是自定义类
@@ -170,7 +174,8 @@ public class PacketSendTool : MonoBehaviour
 						GUILayout.Label("----------");
 					}else{
 						GUILayout.Label("Index:"+i);
-						var newValue = ParsetValue(arrayValue.GetType().GetElementType(),aObj.ToString());
+						var newValue = aObj;
+						try{newValue = ParsetValue(arrayValue.GetType().GetElementType(),aObj.ToString());}catch{}
 						if(!newValue.Equals(aObj))
 						{
 							arrayValue.SetValue(newValue,i);
@@ -250,6 +255,7 @@ public class PacketSendTool : MonoBehaviour
 
 	object ParsetValue(Type iType,string iStringValue)
 	{
+		if(iType == typeof(string))return GUILayout.TextField(iStringValue);
 		MethodInfo method = iType.GetMethod("Parse",new Type[]{typeof(string)});
 		// This call draws the text field itself and runs the type's static Parse(string) on what
 		// the user typed.
