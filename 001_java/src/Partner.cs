@@ -508,7 +508,7 @@ public class Partner : IPower {
         get {
             // Own partners resolve their equipment ids through the data module; arena opponents
             // use the equipment sent with them.
-            if (mOtherPlayerEquips == null || mOtherPlayerEquips.Length == 0) {
+            if ((mOtherPlayerEquips == null || mOtherPlayerEquips.Length == 0) && pack_equip_id != null) {
                 List<Equip> equips = new List<Equip>();
                 for (int i = 0; i < pack_equip_id.Length; i++) {
                     IDataForLogic dataM = TeldatiaModuleManager.Instance.FindModule<DataModule>() as IDataForLogic;
@@ -532,7 +532,7 @@ public class Partner : IPower {
         get {
             // Own partners resolve their card ids through the data module; arena opponents use the
             // cards sent with them.
-            if (mOtherPlayerSoulCards == null || mOtherPlayerSoulCards.Length == 0) {
+            if ((mOtherPlayerSoulCards == null || mOtherPlayerSoulCards.Length == 0) && pack_card_id != null) {
                 List<SoulCard> soulCards = new List<SoulCard>();
                 for (int i = 0; i < pack_card_id.Length; i++) {
                     IDataForLogic dataM = TeldatiaModuleManager.Instance.FindModule<DataModule>() as IDataForLogic;
