@@ -711,10 +711,11 @@ public partial class StageModule : LogicBaseModule
         {
             case eMsgCode.ConnectionError:
                 {
-                    // On a connection error all stage coroutines stop. director is dereferenced
-                    // without a null check, so this path assumes the non-replay director exists.
+                    // On a connection error all stage coroutines stop. director is paused only
+                    // when it exists, since replay mode never creates it.
                     StopAllCoroutines();
-                    director.Pause();
+                    if (director != null)
+                        director.Pause();
                     break;
                 }
         }
