@@ -66,18 +66,21 @@ public class TeldatiaAdhesives : MonoBehaviour {
     /// </summary>
     void Start() {
         if (_IDataCenterAdhesives == null) {
-            // Type.GetType returns null when the name is not found, and Activator.CreateInstance
-            // then throws instead of returning null.
+            // Type.GetType returns null when the name is not found, and no instance is created then.
             Type mytype = Type.GetType(AdhesivesFunctionString);
-            object Base_Display = Activator.CreateInstance(mytype);
+            object Base_Display = mytype != null ? Activator.CreateInstance(mytype) : null;
 
             if (Base_Display == null) {
                 enabled = false;
             }
 
             // If the created type does not implement IDataCenterAdhesives, the cast gives null,
-            // and the calls below would then hit a null reference.
+            // and the component then disables itself.
             _IDataCenterAdhesives = Base_Display as IDataCenterAdhesives;
+            if (_IDataCenterAdhesives == null) {
+                enabled = false;
+                return;
+            }
         }
 
         if (dataSource == null) {
