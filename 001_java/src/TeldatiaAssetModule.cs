@@ -86,9 +86,10 @@ public class TeldatiaAssetModule : TeldatiaModule, ITeldatiaAssetModule
 
                     // Bundle-only requests finish here even when the bundle failed (DoNotExist).
                     // They skip the Resources fallback, the error flag and the pool entry, and
-                    // they stay in works.
+                    // they leave works here.
                     if (isOnlyLoadAssetBundle)
                     {
+                        teldatiaAssetModule.works.Remove(this);
                         isDone = true;
 
                         if (callback != null) 
@@ -130,6 +131,7 @@ public class TeldatiaAssetModule : TeldatiaModule, ITeldatiaAssetModule
 
                         if (isOnlyLoadAssetBundle)
                         {
+                            teldatiaAssetModule.works.Remove(this);
                             isDone = true;
 
                             if (callback != null) 
@@ -318,7 +320,7 @@ public class TeldatiaAssetModule : TeldatiaModule, ITeldatiaAssetModule
 
     /// <summary>
     /// Yields until every work in progress has left works. Bundle-only works that return early
-    /// never leave it.
+    /// leave it as well.
     /// </summary>
     public IEnumerator Wait()
     {
