@@ -157,7 +157,7 @@ public abstract class TeldatiaBasePlane : TeldatiaGUIBase, IEffect
 	/// </summary>
 	public void SetUV(Rect iUV, int iCol = 1, int iRow = 1)
 	{
-		Vector2[] newUVs = new Vector2[iCol * iRow * 4];
+		Vector2[] newUVs = new Vector2[(iCol != 1 && iRow != 1) ? iCol * iRow * 4 : 4];
 		m_UV = iUV;
 		if (iCol != 1 && iRow != 1)//多頂點UV
 		{
@@ -291,6 +291,11 @@ public abstract class TeldatiaBasePlane : TeldatiaGUIBase, IEffect
 
         m_Mesh = new Mesh();
 		SetMeshVertices(iWidth, iHeight, iCol, iRow);
+        if (iCol == 1 || iRow == 1)
+        {
+            iCol = 1;
+            iRow = 1;
+        }
         int[] newTriangles = new int[iCol * iRow * 6];
         //Normal Size
         Vector3[] newNormals = new Vector3[iCol * iRow * 4];
