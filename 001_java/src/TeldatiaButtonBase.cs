@@ -12,7 +12,7 @@ public class TeldatiaButtonBase : TeldatiaPlane
 	
 	public Texture2D ChangingTexture
 	{
-		get { return textureSource[1];}
+		get { return textureSource.Count > 1 ? textureSource[1] : null;}
 		// A null value is ignored. Setting the texture also records its size, so the swap can use
 		// it.
 		set
@@ -20,6 +20,10 @@ public class TeldatiaButtonBase : TeldatiaPlane
 			if(value == null)
 			{
 				return;
+			}
+			if(textureSource.Count == USE_TEXTURE_COUNT - 1)
+			{
+				textureSource.Add(null);
 			}
 			if(textureSource[1] != value)
 			{
