@@ -36,7 +36,6 @@ public class TeldatiaGUIManager {
     // 確認是否正在等待切換新的xml
     private bool isChange = false;
     private bool isChangeFinish = false;
-    private bool isChangeFinishAndSend = false;
     private bool isSlide = true;
     private bool anyTouch = false;
     static bool isChanging = false;
@@ -459,8 +458,8 @@ public class TeldatiaGUIManager {
             yield return new WaitForEndOfFrame();
 
             // Each change goes through these states: isChange blocks new starts, the change sets
-            // isChangeFinish, the next frames wait until IsEffectEnding reports no running
-            // effects, and then the entry is dequeued and isChange cleared.
+            // isChangeFinish, polling waits until IsEffectEnding reports no running effects, and
+            // then the entry is dequeued and isChange cleared.
             if(!isChange && ViewList.Count > 0) {
                 isChange = true;
                 if (ViewList[0].isMask) {  // mask 為必須保留舊視覺時啟動的項目，預設為false
@@ -472,9 +471,9 @@ public class TeldatiaGUIManager {
                 }
             }
             if(isChangeFinish) {
-                // isChangeFinishAndSend is set once effects end and is not cleared here. Later
-                // changes therefore skip the wait for effects.
-                if (isChangeFinishAndSend) {
+                // The entry is dequeued only once IsEffectEnding reports no running effects, so the
+                // next change never starts mid-effect.
+                if (IsEffectEnding()) {
                     isChangeFinish = false;
 
                     if (ViewList.Count > 0) {
@@ -489,10 +488,6 @@ public class TeldatiaGUIManager {
                         ViewList.RemoveAt(0);
                     }
                     isChange = false;
-                } else {
-                    if (IsEffectEnding()) {
-                        isChangeFinishAndSend = true;
-                    }
                 }
             }
         }
