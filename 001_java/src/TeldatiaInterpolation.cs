@@ -72,10 +72,11 @@ public class TeldatiaInterpolation
 					m_Distance -= Vector3.Distance(m_Nodes[i+1],iNode);			
 					m_Distance += Vector3.Distance(m_Nodes[i+1],m_Nodes[i-1]);
 				}
+				break;
 			}
 		}	
-		// Remove drops only the first equal node, while the loop above adjusts the length for
-		// every match.
+		// Remove drops only the first equal node, and the loop above adjusts the length for
+		// that first match only.
 		return m_Nodes.Remove(iNode);
 	}
 	
