@@ -249,12 +249,18 @@ public class TeldatiaLayerSlideAndExtern : TeldatiaLayerExtenBase {
 				tempObjects[i] = externObjects[i];
 			}
 			
+			if(tempObjects[i] == null) {
+				continue;
+			}
+			
 			//加入movingTarget
 			if(movingTargetObject != null){
 				//(2012.12.7 fix)
 				movingTargetObject.transform.position = this.transform.position;	
 				tempObjects[i].transform.parent = movingTargetObject.transform;
-				tempObjects[i].transform.localScale = targetObject.transform.localScale;
+				if(targetObject != null) {
+					tempObjects[i].transform.localScale = targetObject.transform.localScale;
+				}
 			}
 		    
 			
@@ -303,6 +309,7 @@ public class TeldatiaLayerSlideAndExtern : TeldatiaLayerExtenBase {
 		
 		movingTargetObject = null;
 		externObjects = null;
+		defaultObjectCount = 0;
 	}
 	
 	//方向檢查
@@ -409,6 +416,9 @@ public class TeldatiaLayerSlideAndExtern : TeldatiaLayerExtenBase {
 	
 	//設定行列位置
 	public void SetRowAndColPosition(int nowExtrenPage, Vector2 tempBaseVector) {
+		if(targetObject == null) {
+			return;
+		}
 
         TeldatiaBasePlane targetBasePlane = targetObject.GetComponent<TeldatiaBasePlane>();
 		Vector3 basePos = Vector3.zero;
@@ -525,7 +535,7 @@ public class TeldatiaLayerSlideAndExtern : TeldatiaLayerExtenBase {
 		TeldatiaBasePlane[] inputBasePlanes = new TeldatiaBasePlane[externObjects.Length];
 		//取得組件
 		for(int i=0; i<externObjects.Length; i++) {
-			if(externObjects[i].GetComponent<TeldatiaBasePlane>()) {
+			if(externObjects[i] != null && externObjects[i].GetComponent<TeldatiaBasePlane>()) {
 				inputBasePlanes[i] = externObjects[i].GetComponent<TeldatiaBasePlane>();
 			}
 		}
