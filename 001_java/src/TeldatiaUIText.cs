@@ -164,12 +164,11 @@ public class TeldatiaUIText : TeldatiaBasePlane
         }
         else  //判断是否赋值
         {
-            // This assumes textMember is the same length as the snapshot; if it grows between
-            // frames, tempMember[i] runs past its end.
+            // A change in the number of members since the snapshot also triggers a rebuild.
             for (int i = 0; i < textMember.Length; i++)
             {
                 //注意，这里不用判断UITextMember
-                if (tempMember[i].attentionData != textMember[i].attentionData || tempMember[i].textColor != textMember[i].textColor)
+                if (tempMember.Length != textMember.Length || tempMember[i].attentionData != textMember[i].attentionData || tempMember[i].textColor != textMember[i].textColor)
                 {
                     isChange = true;
                     break;
@@ -231,7 +230,11 @@ public class TeldatiaUIText : TeldatiaBasePlane
             switch (text[i])
             {
                 case '<':    //颜色处理
-                    // A '<' with no '>' after it makes IndexOf return -1, and Substring throws.
+                    // A '<' with no '>' after it is treated as an ordinary character.
+                    if (text.IndexOf('>', i) < 0)
+                    {
+                        goto default;
+                    }
                     tempStr = text.Substring(i, text.IndexOf('>', i) - i + 1);
                     if (!tempStr.Equals("</color>"))
                     {
