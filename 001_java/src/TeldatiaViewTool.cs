@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -684,8 +685,8 @@ public class TeldatiaGUIXmlParser : Mono.Xml.SmallXmlParser.IContentHandler
             // Size and Position apply to the innermost open view, so they must sit inside a View
             // element.
             _tempViewBase = TeldatiaViewTool.Instance.GetView(TeldatiaViewTool.Instance.GetNowWorkingXmlName(), fatherList[fatherList.Count - 1], true);
-            // float.Parse uses the current culture and throws on a missing or malformed value.
-            _tempViewBase.viewSize = new Vector2(float.Parse(attrs.GetValue("Size_X")), float.Parse(attrs.GetValue("Size_Y")));
+            // float.Parse uses the invariant culture and throws on a missing or malformed value.
+            _tempViewBase.viewSize = new Vector2(float.Parse(attrs.GetValue("Size_X"), CultureInfo.InvariantCulture), float.Parse(attrs.GetValue("Size_Y"), CultureInfo.InvariantCulture));
             TeldatiaViewTool.Instance.ReplaceView(_tempViewBase.viewName, _tempViewBase);
 
         }
@@ -693,7 +694,7 @@ public class TeldatiaGUIXmlParser : Mono.Xml.SmallXmlParser.IContentHandler
         if (name == "Position")
         {
             _tempViewBase = TeldatiaViewTool.Instance.GetView(TeldatiaViewTool.Instance.GetNowWorkingXmlName(), fatherList[fatherList.Count - 1], true);
-            _tempViewBase.viewPosition = new Vector3(float.Parse(attrs.GetValue("Pos_X")), float.Parse(attrs.GetValue("Pos_Y")), float.Parse(attrs.GetValue("Pos_Z")));
+            _tempViewBase.viewPosition = new Vector3(float.Parse(attrs.GetValue("Pos_X"), CultureInfo.InvariantCulture), float.Parse(attrs.GetValue("Pos_Y"), CultureInfo.InvariantCulture), float.Parse(attrs.GetValue("Pos_Z"), CultureInfo.InvariantCulture));
             TeldatiaViewTool.Instance.ReplaceView(_tempViewBase.viewName, _tempViewBase);
         }
 
@@ -705,7 +706,7 @@ public class TeldatiaGUIXmlParser : Mono.Xml.SmallXmlParser.IContentHandler
             if (fatherList.Count != 0)
                 _tempLayerBase.fatherView = fatherList[fatherList.Count - 1];
 
-            _tempLayerBase.layerPosition = new Vector3(float.Parse(attrs.GetValue("Pos_X")), float.Parse(attrs.GetValue("Pos_Y")), float.Parse(attrs.GetValue("Pos_Z")));
+            _tempLayerBase.layerPosition = new Vector3(float.Parse(attrs.GetValue("Pos_X"), CultureInfo.InvariantCulture), float.Parse(attrs.GetValue("Pos_Y"), CultureInfo.InvariantCulture), float.Parse(attrs.GetValue("Pos_Z"), CultureInfo.InvariantCulture));
 
             TeldatiaViewTool.Instance.AddLayer(_tempLayerBase.layerName, _tempLayerBase);
         }
