@@ -547,7 +547,8 @@ public class TrainingTripModule :LogicBaseModule {
 				}
 
 				// 更改 客戶端 物品 及 ecoin
-				ServerDataChangeToClient( _Send_P, items );
+				if( _Res_P.error_code == ErrCode.Ok )
+					ServerDataChangeToClient( _Send_P, items );
 				// 組織 封包 資料 通知 view 繼續 後面 的動作
 				OnTrainingRes( _Send_P, _Res_P );
 				break;
@@ -591,9 +592,11 @@ public class TrainingTripModule :LogicBaseModule {
 		// 依照 server 回覆的  錯誤代碼 來個別判斷
 		switch(iRes.error_code){
 		case ErrCode.Ok:			// [enum]錯误代码 0=OK 	1=NotOntimeYet	2=ECOINNOTENOUGH 3= OtherFatalException	的 part 0
-		// OtherFatalException runs the same success path as Ok: the cooldown, reminder and reward
-		// animation all go ahead.
+		// OtherFatalException shares this label but leaves at once: the cooldown, reminder and
+		// reward animation only go ahead for Ok.
 		case ErrCode.OtherFatalException:		// [enum]錯误代码 0=OK 	1=NotOntimeYet	2=ECOINNOTENOUGH 3= OtherFatalException	的 part 3
+			if( iRes.error_code != ErrCode.Ok )
+				break;
 			SaveServerResTrainingTripPacketData(iSend, iRes);
 			
 			// 更新 秘界修行 的 CD 時間 
