@@ -15,8 +15,8 @@ public class UI_ProductsLead_Bonus : ICommand
         IDataForGUI dc = DataModule.GetDataCenterForGUI();
         INetworkModule iNetwork = TeldatiaModuleManager.Instance.FindModule<NetworkModule>() as INetworkModule;
 
-        // The loading dialog shows before the send. Every known error code closes it in the
-        // handler, but the default case leaves it open.
+        // The loading dialog shows before the send. Every reply closes it in the
+        // handler.
         dc.GetDialogController().ShowLoading(string.Empty);
 
         try //封包請求
@@ -33,7 +33,7 @@ public class UI_ProductsLead_Bonus : ICommand
                 TeldatiaDebug.Log("收到產品互導領獎封包囉****");
 
                 // 0 means success, 1 means already claimed, 2 means no such event. Other codes are
-                // only logged.
+                // logged.
                 switch (get.errorCode)
                 {
                    case 0:
@@ -53,6 +53,7 @@ public class UI_ProductsLead_Bonus : ICommand
                         break;
 
                     default:
+                        dc.GetDialogController().CloseLoading();
                         TeldatiaDebug.Log("Error_Code：" + get.errorCode);
                         break;
                 }
