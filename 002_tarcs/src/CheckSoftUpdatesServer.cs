@@ -32,7 +32,15 @@ public class CheckSoftUpdatesServer : TordaRixUpdatesTask
 		
 		yield return null;
 
-		NextTask();
+		if (_hasInternet)
+		{
+			NextTask();
+		}
+		else
+		{
+			TordaRixUpdatesData.Instance.AddError("Network error");
+			Finish();
+		}
 	}
 	
 	protected override void Finish()
@@ -49,7 +57,7 @@ public class CheckSoftUpdatesServer : TordaRixUpdatesTask
 		iURL = iURL.Replace("//", "/");
 
 		string[] arry = iURL.Split('/');
-		string cutOutHostName = arry[1];
+		string cutOutHostName = arry[1].Split(':')[0];
 		return cutOutHostName;
 	}
 }
