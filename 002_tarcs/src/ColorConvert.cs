@@ -60,15 +60,15 @@ public class ColorConvert
         float green = color.g * 255;
         float blue = color.b * 255;
 
-        // The high digit floors and the low digit rounds. Each channel must be 0..1, or the index
+        // Both digits come from the same rounded value. Each channel must be 0..1, or the index
         // goes out of range. For example, r = 1 gives 255, which is 15 and 15, so "FF".
-        string r0 = GetHex(Mathf.FloorToInt(red / 16));
+        string r0 = GetHex(Mathf.RoundToInt(red) / 16);
         string r1 = GetHex(Mathf.RoundToInt(red) % 16);
 
-        string g0 = GetHex(Mathf.FloorToInt(green / 16));
+        string g0 = GetHex(Mathf.RoundToInt(green) / 16);
         string g1 = GetHex(Mathf.RoundToInt(green) % 16);
 
-        string b0 = GetHex(Mathf.FloorToInt(blue / 16));
+        string b0 = GetHex(Mathf.RoundToInt(blue) / 16);
         string b1 = GetHex(Mathf.RoundToInt(blue) % 16);
 
         // Six characters in RRGGBB order, with no '#' and no alpha.
