@@ -24,6 +24,7 @@ public class CompareFileMd5 : TordaRixUpdatesTask
 			
 			Dictionary<string, uint> _downloadList = new Dictionary<string, uint>();
 			List<string> _deleteList = new List<string>();
+			List<object> _illegalKeys = new List<object>();
 			
 			if (null == TordaRixUpdatesData.Instance.CurrentList)
 			{
@@ -32,7 +33,7 @@ public class CompareFileMd5 : TordaRixUpdatesTask
 					if (string.IsNullOrEmpty(item.Key as string))
 					{
 						TeldatiaDebug.LogWarning(string.Format("There is a illegal key({0}) in latest NodeList.", item.Key));
-						TordaRixUpdatesData.Instance.DestList.Remove(item.Key);
+						_illegalKeys.Add(item.Key);
 						continue;
 					}
 
@@ -50,6 +51,11 @@ public class CompareFileMd5 : TordaRixUpdatesTask
 					
 					_downloadList.Add(item.Key as string, (item.Value is ArrayList) ? (uint)(double)(item.Value as ArrayList)[0] : 0);
 				}
+
+				foreach (object _key in _illegalKeys)
+				{
+					TordaRixUpdatesData.Instance.DestList.Remove(_key);
+				}
 			}
 			else
 			{
@@ -58,7 +64,7 @@ public class CompareFileMd5 : TordaRixUpdatesTask
 					if (string.IsNullOrEmpty(item.Key as string))
 					{
 						TeldatiaDebug.LogWarning(string.Format("There is a illegal key({0}) in current NodeList.", item.Key));
-						TordaRixUpdatesData.Instance.CurrentList.Remove(item.Key);
+						_illegalKeys.Add(item.Key);
 						continue;
 					}
 
@@ -77,12 +83,18 @@ public class CompareFileMd5 : TordaRixUpdatesTask
 					_deleteList.Add(item.Key as string);
 				}
 
+				foreach (object _key in _illegalKeys)
+				{
+					TordaRixUpdatesData.Instance.CurrentList.Remove(_key);
+				}
+				_illegalKeys.Clear();
+
 				foreach (DictionaryEntry item in TordaRixUpdatesData.Instance.DestList)
 				{
 					if (string.IsNullOrEmpty(item.Key as string))
 					{
 						TeldatiaDebug.LogWarning(string.Format("There is a illegal key({0}) in latest NodeList.", item.Key));
-						TordaRixUpdatesData.Instance.DestList.Remove(item.Key);
+						_illegalKeys.Add(item.Key);
 						continue;
 					}
 					else if (!IsInsideAssetFolder(item.Key as string))
@@ -107,6 +119,11 @@ public class CompareFileMd5 : TordaRixUpdatesTask
 					}
 
 					_downloadList.Add(item.Key as string, (item.Value is ArrayList) ? (uint)(double)(item.Value as ArrayList)[0] : 0);
+				}
+
+				foreach (object _key in _illegalKeys)
+				{
+					TordaRixUpdatesData.Instance.DestList.Remove(_key);
 				}
 			}
 
