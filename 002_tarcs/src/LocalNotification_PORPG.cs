@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 public class LocalNotification_PORPG : MonoBehaviour {
@@ -212,13 +213,26 @@ public class LocalNotification_PORPG : MonoBehaviour {
     void OnApplicationQuit()
     {
 #if UNITY_ANDROID || UNITY_EDITOR
+        string m_EnergyIDStr = string.Empty;
         if (m_isSet_NeedSecs_PerEnergy && m_is_SetCurrentEnergy && m_is_SetMaxEnergy)
         {
+            string m_PrevIDStr = PlayerPrefs.GetString(m_SAVE_EnergyNotifyID_KEY, string.Empty);
             EnergyAndSoulPower_ScheduleLocalNotification(m_CurrentEnergy, m_MaxEnergy, m_NeedSecs_PerEnergy, m_Dic_id_To_Str[16]);
+            m_EnergyIDStr = PlayerPrefs.GetString(m_SAVE_EnergyNotifyID_KEY, string.Empty);
+            if (m_EnergyIDStr == m_PrevIDStr)
+            {
+                m_EnergyIDStr = string.Empty;
+            }
         }
         if (m_isSet_NeedSecs_PerSoulPower && m_is_SetCurrentSoulPower && m_is_SetMaxSoulPower)
         {
+            string m_PrevIDStr = PlayerPrefs.GetString(m_SAVE_EnergyNotifyID_KEY, string.Empty);
             EnergyAndSoulPower_ScheduleLocalNotification(m_CurrentSoulPower, m_MaxSoulPower, m_NeedSecs_PerSoulPower, m_Dic_id_To_Str[20]);
+            string m_SoulPowerIDStr = PlayerPrefs.GetString(m_SAVE_EnergyNotifyID_KEY, string.Empty);
+            if (m_SoulPowerIDStr != m_PrevIDStr && m_EnergyIDStr != string.Empty)
+            {
+                SaveNotification_id_ForAndroid(m_SoulPowerIDStr == string.Empty ? m_EnergyIDStr : m_EnergyIDStr + "," + m_SoulPowerIDStr, Notification_PlayerPrefs_Kind.EnergyNotify);
+            }
         }
 #endif
 
@@ -277,7 +291,10 @@ public class LocalNotification_PORPG : MonoBehaviour {
             new string[] { m_Dic_id_To_Str[1], m_Dic_id_To_Str[2], m_Dic_id_To_Str[3], m_Dic_id_To_Str[4], m_Dic_id_To_Str[5], m_Dic_id_To_Str[6], m_Dic_id_To_Str[7] },
             NotificationType.byWhatDayOfWeek,
             true);
-        SetAlarm(m_AlarmInfoList, Notification_PlayerPrefs_Kind.DayOfWeekActivity);
+        if (!m_is_FuYingOpen)
+        {
+            SetAlarm(m_AlarmInfoList, Notification_PlayerPrefs_Kind.DayOfWeekActivity);
+        }
         Debug.Log("FuYing State:" + m_is_FuYingOpen);
         if (m_is_FuYingOpen)
         {
@@ -287,7 +304,8 @@ public class LocalNotification_PORPG : MonoBehaviour {
             new string[] { "", "", "", "", "", m_Dic_id_To_Str[20], m_Dic_id_To_Str[21] },
             NotificationType.byWhatDayOfWeek,
             true);
-            SetAlarm(m_AlarmInfoList_Fuyin, Notification_PlayerPrefs_Kind.DayOfWeekActivity);
+            m_AlarmInfoList.AddRange(m_AlarmInfoList_Fuyin);
+            SetAlarm(m_AlarmInfoList, Notification_PlayerPrefs_Kind.DayOfWeekActivity);
 
             List<AlarmInfo> m_AlarmInfoList_FuYin_DailyLimitedTime = GetFixedAlarmInfoList(
             new int[] { 1, 1 },
@@ -401,7 +419,7 @@ public class LocalNotification_PORPG : MonoBehaviour {
                     m_dateString = DateTime.Now.Month.ToString() + "/"
                         + DateTime.Now.Day + "/"
                         + DateTime.Now.Year + Hour24FormatToTimeStr(iAtWhat_OclockAy[i]);
-                    m_date = DateTime.Parse(m_dateString);
+                    m_date = DateTime.Parse(m_dateString, CultureInfo.InvariantCulture);
                     m_AlarmInfo_Ay.Add(new AlarmInfo
                     {
                         AlarmMsg = GetAlarmMsgFrom_MsgArray(m_date, iMsgAy, iNotificationType, iAtWhat_OclockAy),
@@ -417,7 +435,7 @@ public class LocalNotification_PORPG : MonoBehaviour {
             m_dateString = DateTime.Now.Month.ToString() + "/"
                 + DateTime.Now.Day + "/"
                 + DateTime.Now.Year + Hour24FormatToTimeStr(iAtWhat_OclockAy[i]);
-            m_date = DateTime.Parse(m_dateString);
+            m_date = DateTime.Parse(m_dateString, CultureInfo.InvariantCulture);
             iAlarmDateList.Add(m_date);
         }
 
