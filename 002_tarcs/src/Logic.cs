@@ -32,7 +32,7 @@ public class Logic : FieldTask
                     switch (aryAttrs[i].logic)
                     {
                         case NetLogic.Logic.Equal:
-                            this.m_Contunue &= fieldInfo.GetValue(m_ClassObject).Equals(aryAttrs[i].Value);
+                            this.m_Contunue &= object.Equals(fieldInfo.GetValue(m_ClassObject), aryAttrs[i].Value);
                             break;
                         case NetLogic.Logic.NotEqual:
                             if (aryAttrs[i].Value == null)
