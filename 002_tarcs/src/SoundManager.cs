@@ -103,10 +103,12 @@ public class SoundManager : MonoBehaviour
             }
         }
 
+#if SOUNDMANAGER_DEBUG
         if (Input.GetKeyDown("a"))
         {
             SESource.Stop();
         }
+#endif
 
     }
 
