@@ -229,8 +229,11 @@ public class TeldatiaHttpHelper
         if (this.m_WWW.text != null)
         {
             int tWord = this.m_WWW.text.IndexOf(iPropertyName);
+            if (tWord < 0) { return string.Empty; }
             int tEqual = this.m_WWW.text.IndexOf("=", tWord);
+            if (tEqual < 0) { return string.Empty; }
             int tEnter = this.m_WWW.text.IndexOf("\n", tEqual);
+            if (tEnter < 0) { return this.m_WWW.text.Substring(tEqual + 1); }
             return this.m_WWW.text.Substring(tEqual + 1, tEnter - tEqual);
         }
         else { return string.Empty; }
@@ -346,7 +349,8 @@ public class TeldatiaHttpHelper
     public void Dispose()
     {
         TeldatiaDebug.LogWarning("Dispose");
-        m_WWW.Dispose();
+        if (m_WWW != null)
+        { m_WWW.Dispose(); }
         m_WWW = null;
         m_IsDone = true;
     }
