@@ -10,7 +10,7 @@ public abstract class TeldatiaModule : MonoBehaviour {
 	}
 
 	protected T FindModule<T>() where T : TeldatiaModule {
-		return (T)this.FindModule( typeof(T).ToString() );
+		return (T)this.FindModule( typeof(T).Name );
 	}
 	/// <summary>
 	/// Only the short type name is used as the target, matching the default GetModuleName.
