@@ -287,6 +287,8 @@ public class TordaRixUpdates
 		if (isWorking)
 		{
 			TeldatiaDebug.LogWarning("LoadAsset is handle, can't jump the queue.");
+			TeldatiaHttpHelper _localHttpHelper = TordaRixUpdatesConfig.Instance.PostLoadLocalNodeAsset(iFileSubPath);
+			_localHttpHelper.Send(delegate {	iGetAttpHelper(_localHttpHelper);});
 			return;
 		}
 		isWorking = true;
