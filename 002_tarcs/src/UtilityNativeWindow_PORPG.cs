@@ -32,6 +32,7 @@ public class UtilityNativeWindow_PORPG : MonoBehaviour {
 
         // Subscribes before showing the alert, so a click is never missed. Opening a second dialog
         // before the first is answered replaces the stored callback and button names.
+        EtceteraAndroidManager.alertButtonClickedEvent -= alertButtonClicked;
         EtceteraAndroidManager.alertButtonClickedEvent += alertButtonClicked;
         // An empty negative name selects the single-button alert.
         if (iNegativeBtnName == string.Empty)
