@@ -78,7 +78,7 @@ public class EffectRotation : TeldatiaEffectBase {
   
         while (true) {
 			
-            yield return new WaitForSeconds(Time.deltaTime);
+            yield return null;
             
 			if (speed > 0) {
 				
