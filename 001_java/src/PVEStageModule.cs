@@ -545,12 +545,12 @@ public class PVEStageModule : StageModule
                 break;
         }
 
-        MemberData[] opponents = director.fp.opponents.ToArray();
+        MemberData[] opponents = director.fp.opponents.Where(x => x != null).ToArray();
 
         // Five random pairwise swaps shuffle the opponent order so chests land on different
-        // enemies each run. With zero opponents Random.Range(0, 0) returns 0 and indexing
-        // opponents[0] throws.
-        for (int i = 0; i < 5; i++)
+        // enemies each run. Empty slots are left out, and a round with no opponents gets no
+        // chests.
+        for (int i = 0; opponents.Length > 0 && i < 5; i++)
         {
             int rnd1 = UnityEngine.Random.Range(0, opponents.Length);
             int rnd2 = UnityEngine.Random.Range(0, opponents.Length);
@@ -560,8 +560,8 @@ public class PVEStageModule : StageModule
         }
 
         // Chests wrap around the shuffled opponents: 7 chests over 3 opponents gives 3, 2 and 2
-        // chests. A null opponent slot passed to FindActor is not filtered here.
-        for (int i = 0; i < chests.Length; i++)
+        // chests.
+        for (int i = 0; opponents.Length > 0 && i < chests.Length; i++)
             director.FindActor(opponents[i % opponents.Length]).itemStructs.Add(chests[i]);
     }
 
