@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
+using LitJson;
+using Teldatia.ProjExpand.VirtualServer;
 using UnityEngine;
 using StandIn = UnityEngine.StandIn;
 using Xunit;
@@ -56,6 +59,21 @@ namespace Game.Tests
 			// The review has loaded the partner's portrait in place of its picture plane.
 			Until(() => View("V_View_Role_TInfo3") != null && View("V_View_Role_TInfo3").Find("picture").GetComponent<TeldatiaPlane>() == null);
 			Assert.Contains(">Sword/Robe<", Text(View("V_View_Role_TInfo3").Find("typeText")));	// its weapon's and armour's EquipTypeData types
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>A partner without a weapon (its first slot empty): the home page stands it with its lineup, and its review
+		/// opens with only its armour's type.</summary>
+		[Fact]
+		public void ARoleWithoutAWeaponStandsOnTheHomePageAndItsReviewOpens()
+		{
+			JsonData partners = JsonMapper.ToObject(File.ReadAllText(VirtualServer.DataPath))["replies"]["PartnerInitPacket"]["partners_data"];
+			partners[0]["pack_equip_id"][0] = -1;
+			start.ServerData("{ \"PartnerInitPacket\": { \"partners_data\": " + partners.ToJson() + " } }");
+			RoleHub("btn_View");
+			Row(101).gameObject.SendMessage("ButtonUp");
+			Until(() => View("V_View_Role_TInfo3") != null && View("V_View_Role_TInfo3").Find("picture").GetComponent<TeldatiaPlane>() == null);
+			Assert.Contains(">/Robe<", Text(View("V_View_Role_TInfo3").Find("typeText")));
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
@@ -176,6 +194,23 @@ namespace Game.Tests
 			Until(() => DC.GetEquip(204).id == 200002);
 			Assert.Equal(scrolls - 1, DC.GetItem(500103).amount);
 			Until(() => View("V_Role_Strengthen_TListView").Find("role_goodmade1").gameObject.activeSelf);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
+		/// <summary>A god-make the server refuses (an error code): the code's message shows, and the page's blocking collider is
+		/// off again.</summary>
+		[Fact]
+		public void AGodMakeTheServerRefusesGetsItsMessageAndThePageAnswersAgain()
+		{
+			start.ServerData("{ \"EvoEquipResPacket\": { \"result\": -1 } }");
+			RoleHub("btn_Strengthens");
+			Item(204).gameObject.SendMessage("ButtonUp");
+			Press("V_Role_List_TChooseView", "L_Role_EquipButtons/makeBtn");
+			Press("V_Role_Strengthen_TListView", "L_Role_MakeData/yesBtn");
+			Until(() => View("V_Global_TMessage") != null);
+			Engine.Frames(3);
+			Assert.Contains(DC.GetGameText(eGameText.MSG_C_ERROR_CODE, (sbyte)-1), Text(View("V_Global_TMessage").Find("V_Global_MessageAll/L_Global_MsgInfo/content")));
+			Assert.False(View("V_Role_Strengthen_TListView").Find("emptyCollider").gameObject.activeSelf);
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
