@@ -139,15 +139,15 @@ public class Evnenia_Lineup_3D : Evnenia_Base_Display, IDataCenterAdhesives
 				var lWorldPartner = this.DC.GetEquip(partnerAry[iIndex].pack_equip_id[0]);
 				var lWorldArms = partnerAry[iIndex].equips[1];
 				// "-1" means no texture when there is no equips[1]; otherwise the id has the form
-				// texture_partnerID.
+				// texture_partnerID. With no weapon, "-1" loads no weapon model either.
 				string lMaterialId = lWorldArms != null ? lWorldArms.detail.assetRoleTexture + "_" + partnerAry[iIndex].detail.partnerID : "-1";
 				
 				TeldatiaThread.Start(
 					CreatePartner(m_partners[iIndex],
 					              partnerAry[iIndex].detail.assetModel,
 					              partnerAry[iIndex].detail.dollSetting,
-					              lWorldPartner.detail.assetModel,
-					              lWorldPartner.detail.assetVFX,
+					              (lWorldPartner != null) ? lWorldPartner.detail.assetModel : "-1",
+					              (lWorldPartner != null) ? lWorldPartner.detail.assetVFX : "-1",
 					              lMaterialId,
 					              (iPartnerTarget) => { //復活した陣形夥伴オブジェクト格納
 						// The loaded figure replaces the stored slot object, so later updates act
