@@ -24,8 +24,8 @@ public class FuMoEncounterButtonLogic : ButtonCustomLogic
         }
         else
         {
-            // Subscribes once per click and unsubscribes only on success, so repeated clicks
-            // without a success reply stack up handlers.
+            // The handler is removed on a success reply and before it is added again.
+            dc.OnMessageHandle -= new DataModuleMsgHandle(OnMessageHandler);
             dc.OnMessageHandle += new DataModuleMsgHandle(OnMessageHandler);
             // The serial is stored before sending so the encounter view reads the right boss when
             // the success message comes.
