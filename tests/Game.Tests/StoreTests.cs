@@ -231,6 +231,17 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>The exit button leaves the trader for the home page.</summary>
+		[Fact]
+		public void TheCatTradersExitLeavesTheTrader()
+		{
+			start.HomeOffline();
+			CatTraderStock();
+			Press("V_CatTrader_TInfo2", "Global_ExitBtn");
+			Until(() => View("V_CatTrader_TInfo2") == null && View("V_Home_TMain") != null);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The formation room's list shows the player's formations; it offers no exchange (the equip button shows on the
 		/// lineup's list only).</summary>
 		[Fact]
