@@ -245,12 +245,12 @@ public class Evnenia_TrainingTrip_3DController : Evnenia_Base_Display, IDataCent
 		Partner _Partner = DC.partners[ iPartner_Index ];
 		Equip _Equip = DC.GetEquip( _Partner.pack_equip_id[ 0 ] );
 		Equip _AssistEquip = _Partner.equips[1];
-		// "-1" is passed when slot 1 has no assist equip.
+		// "-1" is passed when slot 1 has no assist equip, and for the weapon when slot 0 has none.
 		string iAssistRoleTexture = _AssistEquip != null ? string.Format("{0}_{1}", _AssistEquip.detail.assetRoleTexture, _Partner.detail.partnerID) : "-1";
 		
 		TeldatiaThread.Start( CreatePartner( mControlObjS[ (int)eControlObjName.hero_root ],
 		                                 _Partner.detail.assetModel,_Partner.detail.dollSetting,
-		                                 _Equip.detail.assetModel,_Equip.detail.assetVFX,
+		                                 ( _Equip != null ) ? _Equip.detail.assetModel : "-1",( _Equip != null ) ? _Equip.detail.assetVFX : "-1",
 		                                 iAssistRoleTexture,
 		                                 ( GameObject iGo ) =>
 		                                 {
