@@ -269,6 +269,8 @@ public class OpenReviewBtnLogic : ButtonCustomLogic
             }
             else
             {
+                // A refused reply leaves the handler subscribed; it is removed before it is added again.
+                DC.OnMessageHandle -= this.OnMessageHandle;
                 DC.OnMessageHandle += this.OnMessageHandle;
 
                 var tempNpcStruct = DC.npcService.RandomNpcChatWithCondirion(eNPC.TipsText, (int)5);
