@@ -69,13 +69,10 @@ public class Evnenia_Base_Display
     }
     #region protected GameObject TargetObject;
     protected GameObject TargetObject;
-    /// <summary>The target object set by SetUpData, under the short name the screens use.</summary>
-    protected GameObject akg { get { return TargetObject; } }
     /// <summary>The target object, under the MonoBehaviour-like names some screens use.</summary>
     protected GameObject gameObject { get { return TargetObject; } set { TargetObject = value; } }
     protected GameObject targetObject { get { return TargetObject; } }
     protected GameObject myGameObject { get { return TargetObject; } }
-    protected GameObject Dictionary_Object { get { return TargetObject; } }
     protected GameObject m_TargetObject { get { return TargetObject; } set { TargetObject = value; } }
     protected GameObject mTargetObject { get { return TargetObject; } }
     protected Transform aTransform { get { return TargetObject.transform; } }

@@ -291,7 +291,7 @@ public class Evnenia_Colosseum_Homepage : Evnenia_Base_Display, IDataCenterAdhes
         TeldatiaThread.Start( ChangeIconList( new string[] {
                 DC.npcService.GetNpcData( eNPC.WuYingHomePage ).assetID },
                                           new GameObject[] { ObjectList[( int )ObjectNameType.helperIcon] }, true ) );
-        var b = akg.GetComponent<AutoTypeText> ();
+        var b = TargetObject.GetComponent<AutoTypeText> ();
         b.SetUIText ();
         b.SetTextContent (string.Empty, DC.npcService.RandomNpcChatWithCondirion (eNPC.WuYingHomePage, index).context);
         b.StartAutoContent();

@@ -132,7 +132,7 @@ public class Evnenia_Colosseum_Ranking : Evnenia_Base_Display, IDataCenterAdhesi
     {
         if ( extItem == null )
         { 
-            extItem = akg.GetComponent<TeldatiaExtenGameItemBase>();
+            extItem = TargetObject.GetComponent<TeldatiaExtenGameItemBase>();
         }
 
         // extItem.num has to be a valid index into allWuYingRankingStruct, because the entry is

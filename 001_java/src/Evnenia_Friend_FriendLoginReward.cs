@@ -46,7 +46,7 @@ public class Evnenia_Friend_FriendLoginReward : Evnenia_Base_Display,IDataCenter
     public void DoStart(UnityEngine.GameObject targetObject, object datacenter, string attentionData)
     {
         SetUpData(datacenter, attentionData, targetObject);
-        FindGameObject(ref ObjectList, akg);
+        FindGameObject(ref ObjectList, TargetObject);
         SetObject();
     }
 

@@ -80,7 +80,7 @@ public class Evnenia_Friend_Info : Evnenia_Base_Display, IDataCenterAdhesives
     public void DoStart(UnityEngine.GameObject targetObject, object datacenter, string attentionData)
     {
         SetUpData(datacenter, attentionData, targetObject);
-        FindGameObject(ref ObjectList, akg);    //寻找物件  
+        FindGameObject(ref ObjectList, TargetObject);    //寻找物件  
 
 
         num = targetObject.GetComponent<TeldatiaExtenGameItemBase>().num;
@@ -113,7 +113,7 @@ public class Evnenia_Friend_Info : Evnenia_Base_Display, IDataCenterAdhesives
         if (SafeManager.Instance.Get(SafeStringType.BE_Friend_List) != null)
             limitCount = (SafeManager.Instance.Get(SafeStringType.BE_Friend_List) as FriendStruct[]).Length;
 
-        FindGameObject(ref ObjectList, akg);
+        FindGameObject(ref ObjectList, TargetObject);
 
         // For example, page 2 and slot 3 give index 11. Slots past the end of the list are hidden
         // rather than indexed.
@@ -139,8 +139,8 @@ public class Evnenia_Friend_Info : Evnenia_Base_Display, IDataCenterAdhesives
         nowType = (eFriendListType)(int)SafeManager.Instance.Get(SafeStringType.BE_Friend_ListType);
 
         // logic is used in every list-type branch below, so those branches need OpenReviewBtnLogic
-        // on akg.
-        OpenReviewBtnLogic logic = akg.GetComponent<OpenReviewBtnLogic>();
+        // on TargetObject.
+        OpenReviewBtnLogic logic = TargetObject.GetComponent<OpenReviewBtnLogic>();
         if (logic != null) logic.Target = OpenReviewBtnLogic.eTarget.GoToPlayerReview;
 
         ChangeText(DC.GetGameText(eGameText.LEVEL, nowFriend.lv.ToString()), ref ObjectList[(int)eObjName.level], false);

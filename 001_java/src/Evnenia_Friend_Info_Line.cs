@@ -101,7 +101,7 @@ public class Evnenia_Friend_Info_Line : Evnenia_Base_Display, IDataCenterAdhesiv
     public void DoStart(UnityEngine.GameObject targetObject, object datacenter, string attentionData)
     {
         SetUpData(datacenter, attentionData, targetObject);
-        FindGameObject(ref ObjectList, akg);    //寻找物件  
+        FindGameObject(ref ObjectList, TargetObject);    //寻找物件  
 
         num = targetObject.GetComponent<TeldatiaExtenGameItemBase>().num;
 
@@ -273,7 +273,7 @@ public class Evnenia_Friend_Info_Line : Evnenia_Base_Display, IDataCenterAdhesiv
         if (SafeManager.Instance.Get(SafeStringType.BE_Friend_List) != null)
             limitCount = (SafeManager.Instance.Get(SafeStringType.BE_Friend_List) as LineFriendStruct[]).Length;
 
-        FindGameObject(ref ObjectList, akg);
+        FindGameObject(ref ObjectList, TargetObject);
 
         int index = nowPage * 4 + num;
         // Rows past the end of the list are hidden.

@@ -61,7 +61,7 @@ public class Evnenia_Friend_InviteCode : Evnenia_Base_Display, IDataCenterAdhesi
     public void DoStart(UnityEngine.GameObject targetObject, object datacenter, string attentionData)
     {
         SetUpData(datacenter, attentionData, targetObject);
-        FindGameObject(ref ObjectList, akg);    //寻找物件  
+        FindGameObject(ref ObjectList, TargetObject);    //寻找物件  
 
         SetObject();
     }

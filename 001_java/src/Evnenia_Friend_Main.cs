@@ -34,9 +34,9 @@ public class Evnenia_Friend_Main : Evnenia_Base_Display, IDataCenterAdhesives
 		//此cs使用到的gameobject
 		AddGUIModule<GUIFriendModule>();
 		// Data and the root object must be set up before FindGameObject, which searches under
-		// Dictionary_Object.
+		// TargetObject.
 		SetUpData(datacenter, attentionData, targetObject);
-		FindGameObject(ref ObjectList, Dictionary_Object, null);
+		FindGameObject(ref ObjectList, TargetObject, null);
 		// Button setup reads ObjectList, so it has to run after FindGameObject has filled it.
 		SetBtnGroupAndBtnLogic();
 		SetObjectText();

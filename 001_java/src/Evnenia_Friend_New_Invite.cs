@@ -46,7 +46,7 @@ public class Evnenia_Friend_New_Invite : Evnenia_Base_Display, IDataCenterAdhesi
     void IDataCenterAdhesives.DoStart(GameObject targetObject, object datacenter, String attentionData)
     {
         SetUpData(datacenter, attentionData, targetObject);
-        FindGameObject(ref ObjectList, Dictionary_Object);
+        FindGameObject(ref ObjectList, TargetObject);
         SetObject();
         SetBtnLogic();
         DC.OnMessageHandle += OnMessageHandle;

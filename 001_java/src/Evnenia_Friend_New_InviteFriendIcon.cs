@@ -27,9 +27,9 @@ public class Evnenia_Friend_New_InviteFriendIcon : Evnenia_Base_Display, IDataCe
     void IDataCenterAdhesives.DoStart(GameObject targetObject, object datacenter, String attentionData)
     {
         SetUpData(datacenter, string.Empty, targetObject);
-        FindGameObject(ref ObjectList, Dictionary_Object);
+        FindGameObject(ref ObjectList, TargetObject);
         font = ObjectList[(int)eObjName.iconName].GetComponent<TextMesh>().font;
-        textWidth = Dictionary_Object.GetComponent<TeldatiaLayerBase>().width * Dictionary_Object.transform.localScale.x;
+        textWidth = TargetObject.GetComponent<TeldatiaLayerBase>().width * TargetObject.transform.localScale.x;
         SetBtnLogic();
         DC.OnMessageHandle += OnMessageHandle;
     }
@@ -114,7 +114,7 @@ public class Evnenia_Friend_New_InviteFriendIcon : Evnenia_Base_Display, IDataCe
     //設置按鈕事件
     void SetBtnLogic()
     {
-        var onButtonUpLogic = AddComponent<OnButtonUpDelegateBtnLogic>(Dictionary_Object);
+        var onButtonUpLogic = AddComponent<OnButtonUpDelegateBtnLogic>(TargetObject);
         onButtonUpLogic.OnButtonUpHandle = () =>
         {
             bool active = !ObjectList[(int)eObjName.choose].activeSelf;

@@ -36,7 +36,7 @@ public class Evnenia_Friend_New_Share : Evnenia_Base_Display, IDataCenterAdhesiv
 	void IDataCenterAdhesives.DoStart(GameObject targetObject, object datacenter, String attentionData)
 	{
 		SetUpData(datacenter, attentionData, targetObject);
-		FindGameObject(ref ObjectList, Dictionary_Object);
+		FindGameObject(ref ObjectList, TargetObject);
         SetObject();
         ExceCommand(typeof(GUIFriend_InviiteList).ToString());
 		

@@ -79,7 +79,7 @@ public class Evnenia_FuMo_Ranking : Evnenia_Base_Display, IDataCenterAdhesives
     {
         if (extItem == null)
         {
-            extItem = akg.GetComponent<TeldatiaExtenGameItemBase>();
+            extItem = TargetObject.GetComponent<TeldatiaExtenGameItemBase>();
         }
         // extItem.num is a zero-based index into the top-ten list and must be in range.
         RankData = DC.fuMoService.FuMoRepTop10RankingList[extItem.num];

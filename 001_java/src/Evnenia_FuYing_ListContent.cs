@@ -185,7 +185,7 @@ public class Evnenia_FuYing_ListContent : Evnenia_Base_Display, IDataCenterAdhes
         
         btnLogic = AddComponent<OnButtonUpDelegateBtnLogic>(mObjectList[(int)eObjName.replayBtn]);
         btnLogic.OnButtonUpHandle = OnReplayClick;
-        mReviewBtnLogic = akg.GetComponent<OpenReviewBtnLogic>();
+        mReviewBtnLogic = TargetObject.GetComponent<OpenReviewBtnLogic>();
         mReviewBtnLogic.Target = OpenReviewBtnLogic.eTarget.GoToFuYingPlayerReview;
         mReviewBtnLogic.SetObjects(new object[] {
             mFuYingBattleData.mSerialID,

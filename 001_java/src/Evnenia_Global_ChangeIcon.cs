@@ -54,7 +54,7 @@ public class Evnenia_Global_ChangeIcon : Evnenia_Base_Display, IDataCenterAdhesi
         SafeManager.Instance.Set("ChangeIconPageNow", false);
         nowPage = 0;
         SetUpData(datacenter, attentionData, targetObject);
-        FindGameObject(ref ObjectList, akg);
+        FindGameObject(ref ObjectList, TargetObject);
 
         // The owned icon cards are shared under "NowIcons" so the child page and cell screens can
         // read them.
@@ -145,7 +145,7 @@ public class Evnenia_Global_ChangeIcon : Evnenia_Base_Display, IDataCenterAdhesi
 
     public void SetIconList()
     {
-        FindGameObject(ref ObjectList, akg);
+        FindGameObject(ref ObjectList, TargetObject);
 
         BagGoods playerIcon = EquipItemProxy.GetGoods(DC.playerIcon);
         // This default icon is used when the equipped icon cannot be resolved.

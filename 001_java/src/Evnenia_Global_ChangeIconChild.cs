@@ -29,7 +29,7 @@ public class Evnenia_Global_ChangeIconChild : Evnenia_Base_Display, IDataCenterA
     public void DoStart(GameObject targetObject, object datacenter, string attentionData)
     {
         SetUpData(datacenter, attentionData, targetObject);
-        FindGameObject(ref ObjectList, akg);
+        FindGameObject(ref ObjectList, TargetObject);
 
         if(SafeManager.Instance.Get("NowIcons".ToString()) != null)
         {
@@ -54,7 +54,7 @@ public class Evnenia_Global_ChangeIconChild : Evnenia_Base_Display, IDataCenterA
     {
         tempSlide = ObjectList[(int)eObjName.V_Veiw_Player_IconListContent2].GetComponent<TeldatiaLayerSlideAndExtern>();
         // This page's index comes from its own item number, and each page holds up to 15 icons.
-        nowNum = akg.GetComponent<TeldatiaExtenGameItemBase>().num;
+        nowNum = TargetObject.GetComponent<TeldatiaExtenGameItemBase>().num;
         // The last page holds the remainder. For example, with 31 cards page 2 gets 31 - 30 = 1.
         if((nowNum+1)*15 > SoulCard_Length){
             iconCount = SoulCard_Length - nowNum*15;

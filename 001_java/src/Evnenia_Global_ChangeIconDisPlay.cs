@@ -25,7 +25,7 @@ public class Evnenia_Global_ChangeIconDisPlay : Evnenia_Base_Display, IDataCente
     public void DoStart(GameObject targetObject, object datacenter, string attentionData)
     {
         SetUpData(datacenter, attentionData, targetObject);
-        FindGameObject(ref ObjectList, akg);
+        FindGameObject(ref ObjectList, TargetObject);
     }
 
     /// <summary>
@@ -62,7 +62,7 @@ public class Evnenia_Global_ChangeIconDisPlay : Evnenia_Base_Display, IDataCente
     //*設置按鈕等等標籤內容 
     public void SetObject()
     {
-        FindGameObject(ref ObjectList, akg);
+        FindGameObject(ref ObjectList, TargetObject);
 
         string[] tempPicArry = new string[1] { SC.detail.assetLittleIcon};
         GameObject[] tempPicObject = new GameObject[1];

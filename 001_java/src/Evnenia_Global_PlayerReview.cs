@@ -82,7 +82,7 @@ public class Evnenia_Global_PlayerReview : Evnenia_Base_Display, IDataCenterAdhe
     public void DoStart(GameObject iTargetObject, object iDataCenter, string iAttentionData)
     {
         SetUpData(iDataCenter, string.Empty, iTargetObject);
-        FindGameObject(ref m_objectListBase, akg);
+        FindGameObject(ref m_objectListBase, TargetObject);
 
         //Switch
         SwitchDisplay();
@@ -292,7 +292,7 @@ public class Evnenia_Global_PlayerReview : Evnenia_Base_Display, IDataCenterAdhe
                 // The arena record widgets are looked up only for WuYing, so m_objectListAnother
                 // stays null on every other path.
                 m_objectListAnother = new GameObject[(int)eObjNameAnother.MAX];
-                FindGameObject(ref m_objectListAnother, akg, GetEnumAnotherFromString);
+                FindGameObject(ref m_objectListAnother, TargetObject, GetEnumAnotherFromString);
 
                 DisplayStaticAnother();
                 DisplayDetailAnother();

@@ -64,13 +64,13 @@ public class Evnenia_Global_VipItemReview : Evnenia_Base_Display, IDataCenterAdh
 	private Queue otherItems = new Queue ();
 
 	/// <summary>
-	/// Data must be set up before FindGameObject, which searches under akg.
+	/// Data must be set up before FindGameObject, which searches under TargetObject.
 	/// </summary>
 	void IDataCenterAdhesives.DoStart (UnityEngine.GameObject targetObject, object datacenter, string attentionData)
 	{
 		this.SetUpData (datacenter, attentionData, targetObject);
 
-		this.FindGameObject (ref this.m_objectList, this.akg, null);
+		this.FindGameObject (ref this.m_objectList, this.TargetObject, null);
 		this.SetObject ();
 
 	}
@@ -190,7 +190,7 @@ public class Evnenia_Global_VipItemReview : Evnenia_Base_Display, IDataCenterAdh
 		if (otherItems.Count > 0) {
 			ChangeOtherItem (m_objectList [(int)eObjName.itemFile1]);
 		} else {
-			this.akg.SendMessage(EffectStatus.ButtonOver.ToString());
+			this.TargetObject.SendMessage(EffectStatus.ButtonOver.ToString());
 		}
 	}
 
@@ -240,7 +240,7 @@ public class Evnenia_Global_VipItemReview : Evnenia_Base_Display, IDataCenterAdh
 				ChangeOtherItem(m_objectList[(int)eObjName.itemFile1+totalCount]);
 			}else{
 				// Sent only after the last slot's icon has loaded.
-				this.akg.SendMessage(EffectStatus.ButtonOver.ToString());
+				this.TargetObject.SendMessage(EffectStatus.ButtonOver.ToString());
 			}
 		});
 	}

@@ -81,7 +81,7 @@ public class Evnenia_Item_Info : Evnenia_Base_Display, IDataCenterAdhesives
         // Subscribed so the entry refreshes after an item count change; DoDestroy
         // unsubscribes.
         DC.OnMessageHandle += DataModuleMsgHandle;
-        base.FindGameObject(ref this.ObjectList, akg);
+        base.FindGameObject(ref this.ObjectList, TargetObject);
 
         this.changeIconNow = true;
         SetObject();
@@ -122,9 +122,9 @@ public class Evnenia_Item_Info : Evnenia_Base_Display, IDataCenterAdhesives
     
     public void SetObject()
     {
-        if (akg != null)
+        if (TargetObject != null)
         {
-            this.nowNum = akg.GetComponent<TeldatiaExtenGameItemBase>().num;
+            this.nowNum = TargetObject.GetComponent<TeldatiaExtenGameItemBase>().num;
             // A num of -1 means the entry has no slot assigned, and nothing is shown.
             if (nowNum != -1)
             {
@@ -170,7 +170,7 @@ public class Evnenia_Item_Info : Evnenia_Base_Display, IDataCenterAdhesives
                         this.ObjectList[(int)eObjName.yesBtn].SetActive(isOpen);
                         this.ObjectList[(int)eObjName.btnText].SetActive(isOpen);
                         this.ObjectList[(int)eObjName.btnTextShadow].SetActive(isOpen);//0526 新增外框
-                        OpenReviewBtnLogic _reviewLogic = akg.GetComponent<OpenReviewBtnLogic>();
+                        OpenReviewBtnLogic _reviewLogic = TargetObject.GetComponent<OpenReviewBtnLogic>();
                         _reviewLogic.Target = OpenReviewBtnLogic.eTarget.GoToItemReview;
                         if (isOpen)
                         {

@@ -156,7 +156,7 @@ public class Evnenia_Item_List : Evnenia_Base_Display, IDataCenterAdhesives
 
         base.SetUpData(datacenter, attentionData, targetObject);
         // The object list must be found before SetObject and the later lookups use it.
-        base.FindGameObject(ref this.ObjectList, akg);
+        base.FindGameObject(ref this.ObjectList, TargetObject);
         this.SetObject((object[])SafeManager.Instance.Get("BE_Selected_Item_List"));
         EventHandlerBtnLogic _handleBtnLogic = this.ObjectList[(int)eObjName.bag_over].AddComponent<EventHandlerBtnLogic>();
         _handleBtnLogic.OnClickHandler = this.OnFullScreenClick;

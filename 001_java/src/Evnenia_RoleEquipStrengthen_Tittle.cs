@@ -134,7 +134,7 @@ public class Evnenia_RoleEquipStrengthen_Tittle : Evnenia_Base_Display, IDataCen
         {
             // Hidden on other pages; isStarted is still set, but DoGetMethod and the message
             // handler do nothing while m_checkType stays None.
-            akg.SetActive(false);
+            TargetObject.SetActive(false);
         }
         isStarted = true;
     }

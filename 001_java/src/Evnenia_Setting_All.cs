@@ -47,9 +47,9 @@ public class Evnenia_Setting_All : Evnenia_Base_Display, IDataCenterAdhesives
     void IDataCenterAdhesives.DoStart(GameObject targetObject, object datacenter, string attentionData)
     {
         SetUpData(datacenter, attentionData, targetObject);
-        // Looks up objects under akg, the target object set by SetUpData, rather than under the
+        // Looks up objects under TargetObject, the target object set by SetUpData, rather than under the
         // targetObject parameter.
-        FindGameObject(ref ObjectList, akg);
+        FindGameObject(ref ObjectList, TargetObject);
 
         SetBtnLogic();
         DisplayStatic();
@@ -83,7 +83,7 @@ public class Evnenia_Setting_All : Evnenia_Base_Display, IDataCenterAdhesives
         // Without an audio module the whole panel is hidden and no values are refreshed.
         if (null == tempAudio)
         {
-            akg.SetActive(false);
+            TargetObject.SetActive(false);
         }
         else
         {
