@@ -9,7 +9,7 @@ using static Game.Tests.StartFlowTests;
 
 namespace Game.Tests
 {
-	/// <summary>The global frame, the home page and the shared views (issue 18), from the home page by presses.</summary>
+	/// <summary>The global frame, the home page and the shared views, from the home page by presses.</summary>
 	public class GlobalTests : IDisposable
 	{
 		readonly StartFlowTests start = new StartFlowTests();
