@@ -240,8 +240,8 @@ public class Evnenia_Colosseum_ReportList : Evnenia_Base_Display, IDataCenterAdh
     /// </summary>
     void SetBtnLogic(long startTime, int mode, int listIndex)
     {
-        // A new handler component is added on every update, so one button can end up with more
-        // than one handler.
+        // AddComponent reuses the button's handler component, so each update only sets its handler
+        // again.
         var tempBtnLogic = this.AddComponent<OnButtonUpDelegateBtnLogic>(MsgList.externObjects[listIndex].transform.FindChild("playBtn").gameObject);
         tempBtnLogic.OnButtonUpHandle = () => {
             OnPVPReplayClick(mode);

@@ -254,8 +254,8 @@ public class Evnenia_TrainingTrip_3DController : Evnenia_Base_Display, IDataCent
 		                                 iAssistRoleTexture,
 		                                 ( GameObject iGo ) =>
 		                                 {
-		    // hero_root is replaced by the created actor, so later loads attach under the previous
-		    // actor.
+		    // The created actor takes hero_root's place (CreatePartner destroys the old one), so it
+		    // is the next load's target.
 		    mControlObjS[ (int)eControlObjName.hero_root ] = iGo;
 		    mCurrentActor = iGo;
 		    // PlayQueued here lets any current clip finish before the idle starts.

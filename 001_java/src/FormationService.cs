@@ -142,7 +142,7 @@ public class FormationService : ServiceBase, IFormationService
             }
 
             // It is removed and added back under the next level's id, since the hash key is the
-            // formation id; the same object is kept and its detail is not changed.
+            // formation id; the same object is kept and its detail follows the new id.
             mFormationHash.Remove(formation.id);
             formation.id = formation.detail.nextLevelID.formationID;
             if (!mFormationHash.ContainsKey(formation.id))

@@ -50,8 +50,8 @@ public class TeldatiaModuleManager {
 		}
 
 		temp.name = ModuleName;
-		// Parenting under the persistent root plus DontDestroyOnLoad keeps modules alive across
-		// scene loads.
+		// The module lives under the manager's root. DontDestroyOnLoad keeps root objects only, so
+		// the modules go with the scene and CreateInstance then makes a new root.
 		temp.transform.parent = mModuleManager.transform;
 		GameObject.DontDestroyOnLoad(temp);
 
