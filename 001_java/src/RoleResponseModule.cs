@@ -30,16 +30,13 @@ public class RoleResponseModule : ResponseBaseModule
             short _RemainEXP = (short)(_partner.partnerSkill[0].skill_exp - _partner.baseSkill[0].maxEXP);
             while (_RemainEXP >= 0)
             {
-                // With no next skill (or a next skill id of 0 or less), exp is capped at maxEXP and the loop ends.
+                // Only a positive nextSkillID advances the skill. With no next skill (or a next skill id
+                // of 0 or less), exp is capped at maxEXP and the loop ends.
                 if (_partner.baseSkill[0].nextSkillID != null && _partner.baseSkill[0].nextSkillID.skillID > 0)
                 {
-                    // Only a positive nextSkillID advances the skill.
-                    if (_partner.baseSkill[0].nextSkillID.skillID > 0)
-                    {
-                        _partner.partnerSkill[0].skill_id = _partner.baseSkill[0].nextSkillID.skillID;
-                        _partner.partnerSkill[0].skill_exp = _RemainEXP;
-                        dataCenter.partners = dataCenter.partners;
-                    }
+                    _partner.partnerSkill[0].skill_id = _partner.baseSkill[0].nextSkillID.skillID;
+                    _partner.partnerSkill[0].skill_exp = _RemainEXP;
+                    dataCenter.partners = dataCenter.partners;
 
                     _RemainEXP = (short)(_partner.partnerSkill[0].skill_exp - _partner.baseSkill[0].maxEXP);
                 }
