@@ -1,5 +1,7 @@
 using System;
 
+#if UNITY_IPHONE || UNITY_ANDROID
+
 /// <summary>
 /// Paging block of a list result: next and previous are kept as the strings returned.
 /// </summary>
@@ -52,3 +54,5 @@ public class FacebookMeResult : FacebookBaseDTO
 		public string name;
 	}
 }
+
+#endif
