@@ -468,15 +468,14 @@ public class Evnenia_FuMo_KillList : Evnenia_Base_Display, IDataCenterAdhesives
             }
         }
 
-        // A reply to the claim is what closes the loading dialog shown below. When the queue is
-        // empty, sendBossIdToGetBonus closes it at once, before it is opened here, so it stays
-        // open.
-        sendBossIdToGetBonus();
-
         NpcChatData chat = DC.npcService.RandomNpcChatWithCondirion(eNPC.TipsText, (int)eNpcCondition.RandomCase);
         string txt = chat == null ? string.Empty : chat.context;
         DC.GetDialogController().ShowLoading(txt);
         TeldatiaGUIManager.Instance.SetTouchStatus(false);
+
+        // The loading dialog is opened first: the end of the claim chain closes it, at once when
+        // the queue is empty.
+        sendBossIdToGetBonus();
     }
 
 

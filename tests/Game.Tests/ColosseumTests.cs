@@ -203,6 +203,27 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>The friends' bosses (the boss-hunt page's my-bosses button), once the list shows its rows.</summary>
+		void OpenKillList(int rows)
+		{
+			start.HomeOffline();
+			StartFlowTests.Press("V_Global_TAll", "V_Global_MainBtn/L_Global_FuMo");
+			StartFlowTests.Press("V_FuMo_TMain", "mybossbtn");
+			StartFlowTests.Until(() => View("V_FuMo_FuMoLin_TFml") != null && Rows(View("V_FuMo_FuMoLin_TFml"), "V_FuMo_KillList").Length == rows);
+			Engine.Frames(3);
+		}
+
+		/// <summary>Claim-all with no cleared boss in the list closes its loading dialog again.</summary>
+		[Fact]
+		public void ClaimAllWithNothingToClaimClosesItsLoading()
+		{
+			OpenKillList(2);
+			StartFlowTests.Press("V_FuMo_FuMoLin_TFml", "getBtn");
+			Engine.Frames(30);
+			Assert.Null(View("V_Global_TLoading"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The boss hunt's list of everyone's bosses (its page's other-bosses button) lists the two the server sent, with
 		/// their owners.</summary>
 		[Fact]
