@@ -771,12 +771,12 @@ public class Evnenia_FuMo_KillList : Evnenia_Base_Display, IDataCenterAdhesives
         }
         if (isGetBonus)
         {
-            ((BoxCollider)(ObjectList[(int)ObjectNameType.getBtn].transform.FindChild("getBtnN").GetComponent<BoxCollider>())).enabled = false;
+            ((BoxCollider)(ObjectList[(int)ObjectNameType.getBtn].transform.FindChild("getBtnN").GetComponent<BoxCollider>())).enabled = true;
             ObjectList[(int)ObjectNameType.getBtn].transform.FindChild("getBtnN").FindChild("dark").gameObject.SetActive(false);
         }
         else
         {
-            ((BoxCollider)(ObjectList[(int)ObjectNameType.getBtn].transform.FindChild("getBtnN").GetComponent<BoxCollider>())).enabled = true;
+            ((BoxCollider)(ObjectList[(int)ObjectNameType.getBtn].transform.FindChild("getBtnN").GetComponent<BoxCollider>())).enabled = false;
             ObjectList[(int)ObjectNameType.getBtn].transform.FindChild("getBtnN").FindChild("dark").gameObject.SetActive(true);
         }
     }

@@ -213,6 +213,16 @@ namespace Game.Tests
 			Engine.Frames(3);
 		}
 
+		/// <summary>With a cleared boss's reward waiting, the claim-all button can be touched.</summary>
+		[Fact]
+		public void ClaimAllIsOpenWhileARewardWaits()
+		{
+			start.ServerData("{ \"FuMoFriendListResPacket\": { \"fuMoBossStruct\": [ { \"state\": 3, \"ownerName\": \"Friend A\", \"bossLV\": 10, \"fleeTime\": 4102444800000, \"bossSerialID\": 11, \"bossID\": 990001, \"ownerID\": 101 } ] } }");
+			OpenKillList(1);
+			Assert.True(View("V_FuMo_FuMoLin_TFml").Find("getBtn/getBtnN").GetComponent<BoxCollider>().enabled);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>Claim-all with no cleared boss in the list closes its loading dialog again.</summary>
 		[Fact]
 		public void ClaimAllWithNothingToClaimClosesItsLoading()
