@@ -447,14 +447,13 @@ public class Evnenia_Mail_MailList : Evnenia_Base_Display, IDataCenterAdhesives 
             case (sbyte)MailError.RECEIVE_SUC_SOUL:
                 SoulCard soulCard = tIO.soulCard;
                 if (soulCard != null) {
-                    // Soul card results become a fragment item worth the card's sellPrice. The
-                    // amount below reads soulCard.id even when soulCard is null, and each card
-                    // overwrites the previous amount.
+                    // Soul card results become a fragment item worth the card's sellPrice. Each
+                    // card overwrites the previous amount.
                     itemList.Add(new Item() { id = 500024, amount = DC.GetSoulCardFormSoureData(soulCard.id).sellPrice });      // 傳送靈魂卡碎片
+                    SoulCardChangeToItemAmount = DC.GetSoulCardFormSoureData(soulCard.id).sellPrice;
+                    goodsCount++;
+                    bShowSoulCommand = true;
                 }
-                SoulCardChangeToItemAmount = DC.GetSoulCardFormSoureData(soulCard.id).sellPrice;
-                goodsCount++;
-                bShowSoulCommand = true;
                 break;
             // Formation results only show a dialog here and add no goods; the caller still deletes
             // the mail for these codes.
