@@ -46,8 +46,8 @@ public class FuYingService : ServiceBase, IFuYingService
             return;
 
         isRestartTimerStarted = true;
-        // isRestartTimerStarted is cleared only when the final wait completes, so if the target is
-        // already past, no new timer starts until a season reset.
+        // isRestartTimerStarted is cleared when the wait ends, or at once if the target is already
+        // past, so a later fire time starts a new timer.
         TeldatiaThread.Start(WaitForRestart());
     }
 
@@ -79,9 +79,9 @@ public class FuYingService : ServiceBase, IFuYingService
             {
                 needRestartSeason = true;
             }
-
-            isRestartTimerStarted = false;
         }
+
+        isRestartTimerStarted = false;
     }
 
     /// <summary>

@@ -339,6 +339,22 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>The login's season-end time is past (the server's 0); the tournament's end then sets one a second ahead, and at
+		/// that time the new season starts: the day's wagers are given back.</summary>
+		[Fact]
+		public void ASeasonEndAfterAPastOneStartsTheNewSeason()
+		{
+			start.ServerData("{ \"FuYingLoginPacket\": { \"wagerAmount\": 2 } }");
+			start.HomeOffline();
+			var dc = DataModule.GetDataCenterForGUI();
+			int full = dc.fuYingService.CanWagerAmount + 2;
+			long fire = DataModule.ConvertDateTimeToLong(dc.Now.AddSeconds(1));
+			TeldatiaModuleManager.Instance.SendMessage("LoginModule", (int)eMsgCode.RefreshBroadcast, (byte)DataModuleConstant.FUYING_MSG_TYPE.END_NEW_TOURNAMENT, 0, fire);
+			Engine.Frames(60);
+			Assert.Equal(full, dc.fuYingService.CanWagerAmount);
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		/// <summary>The wager page of the wager list's second match, open for wagers all day (its fight at 23:59, wagers open a
 		/// day before).</summary>
 		Transform OpenWagerPage()
