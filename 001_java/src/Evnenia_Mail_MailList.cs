@@ -388,9 +388,8 @@ public class Evnenia_Mail_MailList : Evnenia_Base_Display, IDataCenterAdhesives 
         DC.GetDialogController().ShowLoading(npcText);
 
         TeldatiaGUIManager.Instance.SetTouchStatus(false); //接收時讓玩家不能滑動頁面和再次按接收
-        // Dequeue throws if no mail on the page qualified, so the button should only be reachable
-        // when one does.
-        TeldatiaGUIManager.Instance.GetCommandSys().Execute(typeof(MailOpenParcelCommand).ToString(), new object[] { mailAcceptIDList.Dequeue() });
+        // Sends the first claim; with no mail on the page qualifying it closes the loading again.
+        checkMailAcceptIDList();
     }
 
     /// <summary>

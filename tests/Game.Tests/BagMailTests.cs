@@ -112,6 +112,23 @@ namespace Game.Tests
 			Assert.Empty(StandIn.Player.LoggedExceptions);
 		}
 
+		/// <summary>Accepting all on a page with no parcel left (the gift taken, the notice has none) closes its loading dialog
+		/// again. No button of the list's view calls it, so the test calls the list's handler.</summary>
+		[Fact]
+		public void AcceptingAllWithNoParcelLeftClosesItsLoading()
+		{
+			Press("V_Home_TMain", "L_Home_Animation/icon00");
+			Press("V_Home_TMain", "L_Home_Animation/icon01");
+			Press("V_Mail_TList", "movingTarget/L_Mail_List(Clone)/L_Mail_ListBtn2/receiveBtn");
+			Until(() => View("V_Mail_TList") != null && Texts("V_Mail_TList", "", "mailTitle").SequenceEqual(new[] { "Maintenance" }));
+			Press("V_Global_ItemBox_TInfo4", "yesBtn");
+			Until(() => View("V_Global_ItemBox_TInfo4") == null && View("V_Global_TLoading") == null);
+			((Evnenia_Mail_MailList)View("V_Mail_TList").GetComponent<TeldatiaAdhesives>()._IDataCenterAdhesives).OnAllMailAcceptBtnClick(0);
+			Engine.Frames(30);
+			Assert.Null(View("V_Global_TLoading"));
+			Assert.Empty(StandIn.Player.LoggedExceptions);
+		}
+
 		const string AchievementList = "V_Achievement_List/V_Achievement_ListBox";
 
 		[Fact]
