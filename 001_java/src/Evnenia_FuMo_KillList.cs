@@ -633,8 +633,8 @@ public class Evnenia_FuMo_KillList : Evnenia_Base_Display, IDataCenterAdhesives
         for (int i = 0; i < count; i++)
         {
             GameObject tt = slide.externObjects[i];
-            // Components are added each time the page is built, so rows used again may collect
-            // more than one of a kind.
+            // The rows are new copies each time (the count of 0 above destroyed the old ones), so
+            // each row gets one of each component.
             FuMoSectionBossBtnLogic br = tt.AddComponent<FuMoSectionBossBtnLogic>();
             br.selectNumber = (nowPage - 1) * 4 + i;
 
