@@ -95,14 +95,11 @@ public class HomePageService : ServiceBase, IHomePageService
 
     public void SetHomePageFunctionData(eSubFunction targetFunctionType)
     {
-        // GetSubFunctionData already stores its result in DefaultHomePage, so this assignment
-        // repeats that store.
         DefaultHomePage = GetSubFunctionData(targetFunctionType);
     }
 
     /// <summary>
-    /// With no home page chosen yet this falls back to TiamMain, and that lookup then becomes the
-    /// stored home page.
+    /// With no home page chosen yet this falls back to TiamMain.
     /// </summary>
     public UnlockFunctionData GetSubFunctionData()
     {
@@ -119,10 +116,8 @@ public class HomePageService : ServiceBase, IHomePageService
     {
         UnlockFunctionData[] TempUnlockFunctionData = this.dataModule.LoadSourceData<UnlockFunctionData>();
         IEnumerable<UnlockFunctionData> TempTarget = TempUnlockFunctionData.Where(_Data => _Data.unlockFunctionID == (int)iFunctionID);
-        // Every lookup overwrites the remembered home page, including the calls made by
-        // isShowSamsung; null is stored when no row matches the id.
-        DefaultHomePage = TempTarget.FirstOrDefault();
-        return DefaultHomePage;
+        // A lookup leaves the chosen home page as it is; null when no row matches the id.
+        return TempTarget.FirstOrDefault();
     }
 
     public UnlockFunctionData GetHomePageData()//* for HomeCommand
@@ -405,8 +400,6 @@ public class HomePageService : ServiceBase, IHomePageService
             return false;
         }
 
-        // Side effect: this lookup replaces DefaultHomePage with the SamSung row, or with null
-        // when there is none.
         UnlockFunctionData samsungFunc = GetSubFunctionData(eSubFunction.SamSung);
         if(samsungFunc == null)
         {

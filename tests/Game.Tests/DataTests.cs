@@ -315,6 +315,14 @@ namespace Game.Tests
 			Assert.Equal(0, dc.homePageService.GetFunctionExclamation(eSubFunction.Achievement));
 		}
 
+		/// <summary>Another function's row, looked up for its title as the role hub does, leaves the home page (the back command's fallback) as it was.</summary>
+		[Fact]
+		public void HomePageServiceKeepsTheHomePageAcrossOtherLookups()
+		{
+			Assert.Equal("Partner", dc.GetSubFunctionData(eSubFunction.Partner).name);
+			Assert.Equal(typeof(UI_Global_Home).ToString(), dc.GetHomePageData().buttonCommand);
+		}
+
 		[Fact]
 		public void TianMingServiceKeepsOnlyOrdinaryStoriesAndFlagsTheSpecialOnes()
 		{
