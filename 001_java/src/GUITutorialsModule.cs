@@ -222,13 +222,15 @@ public class GUITutorialsModule : GUIBaseModule {
 			}
 			else
 			{
-				// Nothing to show, so the first-chat callback still fires and the caller is not
-				// left waiting.
+				// Nothing to show, so the first-chat callback still fires, the caller is not
+				// left waiting and the tutorial is torn down.
 				if(finishFirstChat != null)
 				{
 					finishFirstChat();
 					finishFirstChat = null;
 				}
+				isRunning = false;
+				CallClearTGUI();
 			}
 			break;
 		case (int)eMsgCode.FightingChatReady:
