@@ -26,7 +26,7 @@ public class ComboSkillCheck : ButtonCustomLogic {
 		TeldatiaThread.Start (setAsset123 ());
 	}
 	/// <summary>
-	/// Sound and effect assets load together; CustomLogic only plays those AssetWork reports valid.
+	/// Sound and effect assets load together; CustomLogic only plays those that are valid and loaded.
 	/// </summary>
 	IEnumerator setAsset123(){
 		assetWork.Add (csd.sndAssetID);
@@ -34,7 +34,7 @@ public class ComboSkillCheck : ButtonCustomLogic {
 		yield return StartCoroutine (assetWork.Wait ());
 	}
 	public override void CustomLogic(params object[] iArgs) {
-		if(AssetWork.IsValid(csd.sndAssetID)){
+		if(AssetWork.IsValid(csd.sndAssetID) && assetModule.pool.ContainsKey(csd.sndAssetID)){
 			audioModule.PlaySE(assetWork[csd.sndAssetID] as AudioClip);
 		}
 		TeldatiaThread.Start (ComboSkillCoroutine ());
@@ -42,7 +42,7 @@ public class ComboSkillCheck : ButtonCustomLogic {
 	
 	IEnumerator ComboSkillCoroutine() {
 		combo_stageRoot.SetActive (true);
-		if (AssetWork.IsValid (csd.assetID)) {
+		if (AssetWork.IsValid (csd.assetID) && assetModule.pool.ContainsKey (csd.assetID) && assetWork [csd.assetID] != null) {
 			Vector3 positionComboSkill = V_Soul_ComboSkill_TView.transform.position;
 			// Moves the view 900 units down while the effect plays; restored by the same offset
 			// afterwards.
@@ -72,9 +72,8 @@ public class ComboSkillCheck : ButtonCustomLogic {
 			
 			positionComboSkill.y += 900;
 			V_Soul_ComboSkill_TView.transform.position = positionComboSkill;
-			// The stage stays active if the effect asset is invalid, since only this branch turns
-			// it off.
-			combo_stageRoot.SetActive (false);
 		}
+		// Also turned off when the effect is invalid, not loaded yet or failed to load.
+		combo_stageRoot.SetActive (false);
 	}
 }
