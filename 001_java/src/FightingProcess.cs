@@ -127,8 +127,8 @@ public class FightingProcess : IFightingProcess
 	//
 	public Team Battle()
 	{
-		// Passive skills run before targeting, so getTarget is still null when a passive buff
-		// collects its one target. Formation skills run after targeting and do get a target.
+		// Passive skills run before targeting, so a passive buff has no target yet and takes
+		// none. Formation skills run after targeting and do get a target.
 		initPassiveSkill();
 		//
 		initTargeting();
@@ -196,7 +196,10 @@ public class FightingProcess : IFightingProcess
 				SkillData s = csd.skillID;
 				//发动被动技能时只记录一个目标
 				java.Vector<MemberData> targets = new java.Vector<MemberData>();
-				targets.add(m.getTarget());
+				if (m.getTarget() != null)
+				{
+					targets.add(m.getTarget());
+				}
 				this.launchSkill(m, s, MAIN_FLOW_PASSIVE_BUFF, csd, targets);
 				result = true;
 			}
@@ -521,7 +524,10 @@ public class FightingProcess : IFightingProcess
 				}
 				break;
 			case 3:
-				v.add(m.getTarget());
+				if (m.getTarget() != null)
+				{
+					v.add(m.getTarget());
+				}
 				break;
 			case 4:
 				MemberData[] enemy = this.getEnemies(m);

@@ -204,6 +204,21 @@ namespace Game.Tests
 			Assert.Equal(new[] { 1f, 5f }, attacks(o0), new FloatEq());
 		}
 
+		[Fact]
+		public void PassiveCombosAtTheStartHaveNoTargetYetAndTheFightGoesOn()
+		{
+			Engine.Fresh();
+			Player p0 = Fighter(Team.Player, 0);
+			Player p1 = Fighter(Team.Player, 1);
+			// targetType 0 keeps the passed target, 3 takes the member's target: neither is chosen yet
+			p0.setPassiveComboSkill(new ComboSkillData { name = "own", skillID = new SkillData { name = "own", skillID = 5, effectProperty = 2, targetType = 0, hitType = 1, effectValue = 10, effectTime = -1 } });
+			p1.setPassiveComboSkill(new ComboSkillData { name = "aimed", skillID = new SkillData { name = "aimed", skillID = 6, effectProperty = 2, targetType = 3, hitType = 1, effectValue = 10, effectTime = -1 } });
+			var fp = new FightingProcess(5, new MemberData[] { p0, p1 }, new MemberData[] { Fighter(Team.Opponent, 0, hp: 1000) });
+			Recorder r = Record(() => fp.Battle());
+			Assert.Equal(Team.Player, fp.getWinTeam());
+			Assert.Equal(2, r.all.Count(m => m.type == FightingProcess.MAIN_FLOW_PASSIVE_BUFF));
+		}
+
 		class FloatEq : IEqualityComparer<float>
 		{
 			public bool Equals(float x, float y) { return Math.Abs(x - y) < 1e-4; }
