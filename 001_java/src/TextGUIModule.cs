@@ -218,11 +218,10 @@ public class TextGUIModule : GUIBaseModule
 
                 // 顯示選定的裝備資訊
 
-                if (showEquipPartner == i)
+                if (showEquipPartner == i && selectFunction < 3)
                 {
-                    // selectFunction covers slots 0–5, and %3 folds it into 0–2. For example, 4
-                    // reads equips[1].
-                    Equip ee = dataCenter.partners[i].equips[selectFunction % 3];
+                    // Only the equip slots 0–2 have details here; soul-card slots 3–5 show none.
+                    Equip ee = dataCenter.partners[i].equips[selectFunction];
                     if (ee == null)
                     {
                         GUILayout.Label("無裝備");
