@@ -426,10 +426,10 @@ public class TextGUIModule : GUIBaseModule
             GUILayout.Label("類: " + e.detail.type.type);
             GUILayout.Label("攻: " + e.equipValue);
             GUILayout.Label("強: 尚未實裝");
-            if (GUILayout.Button("裝備"))
+            if (GUILayout.Button("裝備") && showEquipPartner >= 0)
             {
                 // Equipping uses the partner chosen through EquipUI, indexing partners with
-                // showEquipPartner.
+                // showEquipPartner; with none chosen the button does nothing.
                 int packPartnerID = dataCenter.partners[showEquipPartner].pack_id;
                 Equip originalEquip = dataCenter.partners[showEquipPartner].equips[selectFunction];
                 int originalPID = originalEquip == null ? 0 : originalEquip.pack_id;
@@ -474,7 +474,7 @@ public class TextGUIModule : GUIBaseModule
         {
             SoulCard s = sc[showPackEquip];
             GUILayout.Label("名: " + s.detail.name);
-            if (GUILayout.Button("裝備魂卡"))
+            if (GUILayout.Button("裝備魂卡") && showEquipPartner >= 0)
             {
                 int packPartnerID = dataCenter.partners[showEquipPartner].pack_id;
                 SoulCard originalSoulCard = dataCenter.partners[showEquipPartner].soulCard[SoluCardIndex];
