@@ -462,8 +462,8 @@ public class TextGUIModule : GUIBaseModule
                 if (originalCard != null)
                 {
                     int originalPID = originalCard == null ? 0 : originalCard.pack_id;
-                    // Type 1 means soul card. The target here is 0, whereas equips pass -1.
-                    SendChangeEquip(packPartnerID, 1, (byte)SoluCardIndex, originalPID, 0);
+                    // Type 1 means soul card; a target of -1 takes it off, as for equips.
+                    SendChangeEquip(packPartnerID, 1, (byte)SoluCardIndex, originalPID, -1);
                 }
             }
         }
