@@ -315,10 +315,13 @@ public class TeldatiaNetManager<T> where T : new ()
                 var tPacket = CreatePacket(tPacketType);
 
                 // A null type from the selector means no packet class exists; the packet is logged
-                // as PACKET_NOT_DEFINE and the loop moves on.
+                // as PACKET_NOT_DEFINE, its body skipped, and the loop moves on.
                 if (tPacket == null)
                 {
                     Log(eMsgCode.PACKET_NOT_DEFINE, "PacketType is " + (tPacketType));
+                    // The body is the header's size less the size the header creator gives a bare header.
+                    var tSizeField = typeof(T).GetField("size");
+                    m_Reader.ReadBytes(Convert.ToInt32(tSizeField.GetValue(tHeader)) - Convert.ToInt32(tSizeField.GetValue(m_HeaderCreater.InitializeHeader(new T()))));
                     continue;
                 }
 

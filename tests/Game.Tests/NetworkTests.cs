@@ -98,6 +98,8 @@ namespace Game.Tests
 				NetworkStream stream = server.GetStream();
 				var login = Assert.IsType<LoginPacket>(LoopbackServer.ReadPacket(new BinaryReader(stream)));
 				Assert.Equal(("guest", "pw"), (login.account, login.password));
+				// A packet type the client has no class for (size 5, type -1, big-endian; 3 body bytes) is skipped whole.
+				stream.Write(new byte[] { 0, 5, 0xFF, 0xFF, 1, 2, 3 });
 				foreach (long time in new long[] { 11, 22, 33 })
 					LoopbackServer.WritePacket(stream, new CorrectionTimeResPacket { serverTime = time });
 
