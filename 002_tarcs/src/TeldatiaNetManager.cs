@@ -185,7 +185,7 @@ public class TeldatiaNetManager<T> where T : new ()
     public void Connect(string iIP, int iPort)
     {
         // The checks run in this order: empty IP, negative port, then an existing client. A
-        // non-null client while not connected is reported as CONNECTING.
+        // client not yet closed while not connected is reported as CONNECTING.
         if (!isConnect)
         {
             if (iIP.Length == 0)
@@ -198,7 +198,7 @@ public class TeldatiaNetManager<T> where T : new ()
                 ErrorLog(eErrorCode.PORT_ERROR, "port error");
                 return;
             }
-            else if (m_TcpClient != null)
+            else if (m_TcpClient != null && m_TcpClient.Client != null) // a closed client has no Client
             {
                 ErrorLog(eErrorCode.CONNECTING, "connecting");
                 return;
@@ -292,12 +292,13 @@ public class TeldatiaNetManager<T> where T : new ()
 
     #region Read
     /// <summary>
-    /// Reads packets one after another while connected; any exception is logged as
-    /// STREAM_READ_ERROR and the socket is closed.
+    /// Reads packets one after another while its client is connected; any exception is logged as
+    /// STREAM_READ_ERROR and that client's socket is closed.
     /// </summary>
     void Polling4Read()
     { 
-        while (isConnect)
+        var tClient = m_TcpClient; // after a Disconnect and a new Connect, this thread leaves the new client alone
+        while (isConnect && tClient == m_TcpClient)
         {
             try
             {
@@ -337,7 +338,8 @@ public class TeldatiaNetManager<T> where T : new ()
             catch (Exception e)
             {
                 ErrorLog(eErrorCode.STREAM_READ_ERROR, e.ToString());
-                CloseSocket();
+                if (tClient == m_TcpClient)
+                    CloseSocket();
             }
         }
     }

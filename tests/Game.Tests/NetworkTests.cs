@@ -117,6 +117,30 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ADisconnectedModuleConnectsAgain()
+		{
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			var net = Connect(listener, out TcpClient server);
+			try
+			{
+				net.Disconnect();
+				server.Close();
+				bool connected = false;
+				net.OnConnectResponse = result => connected = result;
+				net.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+				Until(() => connected);
+				server = listener.AcceptTcpClient();
+				Assert.True(net.IsConnecting);
+			}
+			finally
+			{
+				net.Disconnect();
+				server.Close();
+				listener.Stop();
+			}
+		}
+
+		[Fact]
 		public void AnUnansweredRequestDropsTheConnectionAfterThirtySeconds()
 		{
 			var listener = new TcpListener(IPAddress.Loopback, 0);
