@@ -164,9 +164,9 @@ public class TeldatiaNetManager<T> where T : new ()
     {
         get
         {
-            // Bytes per whole elapsed second since the read thread started; e.g. 5000 bytes after
-            // 2.7 s gives 5000 / 2 = 2500.
-            return receiveSizeCount / (UInt64)(DateTime.Now - mStartTime).TotalSeconds;
+            // Bytes per whole elapsed second since the read thread started, the first second counted
+            // as one; e.g. 5000 bytes after 2.7 s gives 5000 / 2 = 2500.
+            return receiveSizeCount / (UInt64)Math.Max(1, (DateTime.Now - mStartTime).TotalSeconds);
         }
     }
 
@@ -174,7 +174,7 @@ public class TeldatiaNetManager<T> where T : new ()
     {
         get
         {
-            return sendSizeCount / (UInt64)(DateTime.Now - mStartTime).TotalSeconds;
+            return sendSizeCount / (UInt64)Math.Max(1, (DateTime.Now - mStartTime).TotalSeconds);
         }
     }
     

@@ -131,6 +131,7 @@ namespace Game.Tests
 				Until(() => connected);
 				server = listener.AcceptTcpClient();
 				Assert.True(net.IsConnecting);
+				Assert.Equal((0UL, 0UL), (net.GetAverageReceiveCount(), net.GetAverageSendCount()));	// within the first second
 			}
 			finally
 			{
