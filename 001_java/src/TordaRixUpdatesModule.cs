@@ -165,11 +165,10 @@ public class TordaRixUpdatesModule : TeldatiaModule {
                                     }
 
                                     // Nodes are updated one after another. A failed node does not
-                                    // stop the rest, and only the last node's result is passed to
-                                    // iUserResponse.
+                                    // stop the rest, but iUserResponse is then told false at the end.
                                     if (iNodeList.Count != 0)
                                     {
-                                        UpdateAllNode(iUserResponse, iNodeList);
+                                        UpdateAllNode(iRes ? iUserResponse : delegate(bool iLastRes) { if (iUserResponse != null) iUserResponse(false); }, iNodeList);
                                     }
                                     else if (iUserResponse != null)
                                         iUserResponse(iRes);

@@ -110,6 +110,24 @@ namespace Game.Tests
 			Assert.False(File.Exists(soft + "Assets/NodeMd5_39.txt"));
 		}
 
+		[Fact]
+		public void AFailedNodeFailsTheUpdateThoughTheLastNodeSucceeds()
+		{
+			Node("39", "m39", "{\"AssetNodeList_39.txt\":[5,\"l\"]}");
+			Route("/f/AssetNodeList_39.txt", 200, "40;41");
+			Node("40", "n0", "{\"gone.bin\":[1,\"g\"]}");
+			Node("41", "n1", "{\"a.txt\":[5,\"a\"]}");
+			Route("/f/a.txt", 200, "aaaaa");
+			bool? listed = null, updated = null;
+			module.UpdateList(r => listed = r);
+			Wait(() => listed != null);
+			Assert.True(listed);
+			module.UpdateAllNode(r => updated = r);
+			Wait(() => updated != null);
+			Assert.False(updated);
+			Assert.Equal("aaaaa", File.ReadAllText(soft + "Assets/a.txt"));
+		}
+
 		void Node(string id, string md5, string list)
 		{
 			Route("/node/" + id + "_", 200, "{\"NodeStatus\":\"1\",\"NodeMd5\":\"" + md5 + "\",\"NodeUrlRoot\":\"" + url + "/list/" + id + "\",\"FileUrlRoot\":\"" + url + "/f/\"}");
