@@ -1,5 +1,5 @@
 /// <summary>
-/// Kind of soft-update node: Regist and Develop nodes are asked for with the suffix "R", AssetBundle nodes with none.
+/// Kind of soft-update node: Regist nodes are asked for with the suffix "R", Develop nodes with "D", AssetBundle nodes with none.
 /// </summary>
 public enum NodeType
 {

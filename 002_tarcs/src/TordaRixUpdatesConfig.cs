@@ -128,7 +128,7 @@ public class TordaRixUpdatesConfig
 		switch(iNodeType)
 		{
 		case NodeType.Regist: return "R";
-		case NodeType.Develop: return "R";
+		case NodeType.Develop: return "D";
 		}
 		
 		return string.Empty;

@@ -128,6 +128,17 @@ namespace Game.Tests
 			Assert.Equal("aaaaa", File.ReadAllText(soft + "Assets/a.txt"));
 		}
 
+		[Fact]
+		public void RegistAndDevelopNodesAskForTheirOwnMd5()
+		{
+			foreach (NodeType type in new[] { NodeType.Regist, NodeType.Develop })
+			{
+				TordaRixUpdates.Instance.UpdateNode("39", type, 0, 30f);
+				Wait(() => !TordaRixUpdates.Instance.IsWorking);
+			}
+			lock (routes) Assert.Equal(new[] { "/node/39_R", "/node/39_D" }, asked);
+		}
+
 		void Node(string id, string md5, string list)
 		{
 			Route("/node/" + id + "_", 200, "{\"NodeStatus\":\"1\",\"NodeMd5\":\"" + md5 + "\",\"NodeUrlRoot\":\"" + url + "/list/" + id + "\",\"FileUrlRoot\":\"" + url + "/f/\"}");
